@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ItemUpgradeMission : Mission
+{
+    [Serializable]
+    private class ItemUpgradeDetails
+    {
+        public string upgradeName = string.Empty;
+        public int upgradeLevel = 1;
+    }
+
+    [SerializeField]
+    private ItemUpgradeDetails[] upgrades;
+
+    /// <summary>
+    /// Checks the current upgrade state at once so upgrades owned before tracking already count.
+    /// </summary>
+    public override void Setup()
+    {
+        BRATEVELEventManager.Instance.AddListener(UpgradePurchased, BRATEVELEventDefines.UPGRADE_PURCHASED);
+        UpgradePurchased(null);
+    }
+
+    public override void Cleanup()
+    {
+        BRATEVELEventManager.Instance.DetachListener(UpgradePurchased, BRATEVELEventDefines.UPGRADE_PURCHASED);
+    }
+
+    /// <summary>
+    /// Adds one to progress only when every listed requirement is met at once; each call with all
+    /// met adds another one.
+    /// </summary>
+    private void ItemsUpgraded()
+    {
+        UpgradeLevels upgradeLevels = player.PlayerUpgrades;
+        int upgradesAchieved = 0;
+
+
+        Dictionary<string, UpgradeLevels.UpgradeLevelStruct> checkDictionary = new Dictionary<string, UpgradeLevels.UpgradeLevelStruct>();
+        foreach(UpgradeLevels.UpgradeLevelStruct m in upgradeLevels.upgradeLevels)
+        {
+            checkDictionary[m.upgradeName] = m;
+        }
+
+        foreach(ItemUpgradeDetails i in upgrades)
+        {
+            // A blank name means any single upgrade at or above the level satisfies this entry.
+            if(string.IsNullOrEmpty( i.upgradeName ))
+            {
+                foreach(UpgradeLevels.UpgradeLevelStruct upgrade in upgradeLevels.upgradeLevels)
+                {
+                    if(upgrade.currentLevel >= i.upgradeLevel)
+                    {
+                        ++upgradesAchieved;
+                        break;
+                    }
+                }
+            }
+            else if(checkDictionary.ContainsKey(i.upgradeName))
+            {
+                int upgradeLevel = checkDictionary[i.upgradeName].currentLevel;
+                if(upgradeLevel >= i.upgradeLevel)
+                {
+                    upgradesAchieved++;
+                }
+            }
+            else
+            {
+                // Unknown names are logged and left unmet, so the mission cannot progress until
+                // the name is corrected.
+                Debug.LogError(i.upgradeName + " is not a valid upgrade!");
+            }
+        }
+        if(upgradesAchieved == upgrades.Length)
+        {
+            CurrentProgress++;
+        }
+    }
+
+    private bool UpgradePurchased(object obj)
+    {
+        ItemsUpgraded();
+        VerifyComplete();
+        return false;
+    }
+}

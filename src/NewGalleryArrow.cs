@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NewGalleryArrow : MonoBehaviour {
+	void Start()
+	{
+		// Shown only when there are new captured ghosts.
+		gameObject.SetActiveRecursively(PlayerStats.Instance.HasNewCaptured());
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RecalibrationButton : MonoBehaviour {
+    void OnPress( bool isDown )
+    {
+        if( isDown )
+        {
+
+        }
+    }
+}

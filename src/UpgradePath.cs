@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public abstract class UpgradePath 
+{
+	public string upgradeName = string.Empty;
+	public abstract string GetStatsTextForLevel(int level);
+}
