@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using System.Runtime.Remoting.Messaging;
 
 /// <summary>
 /// Holds its own nested state machine, so free motion has sub-states that live only while this

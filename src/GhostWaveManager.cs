@@ -345,11 +345,11 @@ public class GhostWaveManager : MonoBehaviour
         // The event payload must be a boxed int, or the unbox throws.
         int powerUpUsedInt = (int)obj;
 
-        if (powerUpUsedInt == (int)PowerUpType.PROTON_BOMB)
+        if (powerUpUsedInt == (int)PowerUpEnum.PowerUpsEnum.BOMB)
         {
             CurrentWave.ProtonBombsUsed += 1;
         }
-        else if (powerUpUsedInt == (int)PowerUpType.STASIS_BEAM)
+        else if (powerUpUsedInt == (int)PowerUpEnum.PowerUpsEnum.STUN)
         {
             CurrentWave.StasisBeamsUsed += 1;
         }

@@ -1053,7 +1053,7 @@ public class PlayerStats : BRATEVELBehaviour
     private bool HealthPackConsumed(object obj)
     {
         PowerUpEnum.PowerUpsEnum powerUpType = (PowerUpEnum.PowerUpsEnum)(int)obj;
-        if(powerUpType == PowerUpEnum.PowerUpsEnum.HealthPack)
+        if(powerUpType == PowerUpEnum.PowerUpsEnum.HEALTH_PACK)
         {
             healthStats.Health = healthStats.MaxHealth;
         }
