@@ -69,6 +69,7 @@ public class ExpandableDragPane : ScrollView
 	public override void AddCell(ScrollViewCell cell)
 	{
 		dirtyBit = true;
+		cell.gameObject.SetActiveRecursively(true);
 		base.AddCell(cell);
 		UIWidget[] uiw = cell.GetComponentsInChildren<UIWidget>();
 		foreach (UIWidget wid in uiw)
