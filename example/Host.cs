@@ -32,7 +32,7 @@ public class Host {
 		EngineHost.Step();
 	}
 
-	// The end of the input is the player leaving the game.
+	// The game ends (the end of the input, `quit`, or Application.Quit): the engine sends OnApplicationQuit once.
 	public void Stop() {
 		if (!Finished) {
 			EngineHost.SendApplicationQuit();
@@ -140,7 +140,7 @@ public class Host {
 
 	private string Finish(string result) {
 		if (EngineHost.QuitRequested) {
-			Finished = true;
+			Stop();
 			return result + (result.Length > 0 ? "\n" : "") + "the game has quit";
 		}
 		return result;
