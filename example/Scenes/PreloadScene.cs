@@ -214,10 +214,13 @@ public static class PreloadScene {
 		return go.AddComponent<T>();
 	}
 
+	// Hidden until a cover animates them.
 	static object[] Dots(GameObject parent, string name) {
 		object[] dots = new object[3];
 		for (int i = 0; i < dots.Length; i++) {
-			dots[i] = Build.Add<UISprite>(Build.Object(name + (i + 1), parent), "spriteName", "gb_loading_dot");
+			GameObject dot = Build.Object(name + (i + 1), parent);
+			dots[i] = Build.Add<UISprite>(dot, "spriteName", "gb_loading_dot");
+			dot.active = false;
 		}
 		return dots;
 	}
