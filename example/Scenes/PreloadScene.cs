@@ -45,16 +45,17 @@ public static class PreloadScene {
 		Build.Object("PreloadManager", null, GOTagDefines.PRELOAD_MANAGER).AddComponent<PreloadManager>();
 	}
 
-	// Health 100 (CommonStats' defaults); four upgrades of 5 levels each with their stat paths; four power-ups.
+	// Health 100 (CommonStats' defaults); four upgrades of 4 levels each (the gear cell's level bar has four steps)
+	// with their stat paths; four power-ups.
 	static void Player(GameObject go) {
 		go.AddComponent<CommonStats>();
 		PlayerStats stats = go.AddComponent<PlayerStats>();
 		Build.Set(stats, "currency", 500, "premiumCurrency", 10, "upgradePopupLossCount", new List<string> { "3", "6", "10" });
 		Build.Set(stats.PlayerUpgrades, "upgradeLevels", new object[] {
-			Upgrade("Proton Pack", "PROTON PACK", "Fire longer before the pack overheats.", 400, 800, 1600, 3200),
-			Upgrade("Trap", "GHOST TRAP", "Pull weakened ghosts in faster.", 300, 600, 1200, 2400),
-			Upgrade("Gun Nozzle", "GUN NOZZLE", "A stronger beam wears ghosts down sooner.", 500, 1000, 2000, 4000),
-			Upgrade("Armor", "ARMOR", "Take more slime before going down.", 350, 700, 1400, 2800) });
+			Upgrade("Proton Pack", "PROTON PACK", "Fire longer before the pack overheats.", 400, 800, 1600),
+			Upgrade("Trap", "GHOST TRAP", "Pull weakened ghosts in faster.", 300, 600, 1200),
+			Upgrade("Gun Nozzle", "GUN NOZZLE", "A stronger beam wears ghosts down sooner.", 500, 1000, 2000),
+			Upgrade("Armor", "ARMOR", "Take more slime before going down.", 350, 700, 1400) });
 		ArmorUpgradePath armor = new ArmorUpgradePath { upgradeName = "Armor" };
 		GunNozzleUpgradePath gun = new GunNozzleUpgradePath { upgradeName = "Gun Nozzle" };
 		ProtonPackUpgradePath pack = new ProtonPackUpgradePath { upgradeName = "Proton Pack" };
@@ -78,7 +79,7 @@ public static class PreloadScene {
 	}
 
 	static UpgradeLevels.UpgradeLevelStruct Upgrade(string name, string title, string description, params int[] costs) {
-		return new UpgradeLevels.UpgradeLevelStruct { upgradeName = name, title = title, description = description, currentLevel = 1, maxLevel = Levels, levelCosts = costs };
+		return new UpgradeLevels.UpgradeLevelStruct { upgradeName = name, title = title, description = description, currentLevel = 1, maxLevel = costs.Length + 1, levelCosts = costs };
 	}
 
 	static PlayerStats.PowerUpStruct PowerUp(string name, string title, string description, string flavour) {
