@@ -6,6 +6,19 @@ public static class MapScene {
 	[Scene("MapScene")]
 	static void Load() {
 		QuitPopup();
+		HeadquartersButtons();
+	}
+
+	// The way to the headquarters' screens: equipment, profile and gallery (SceneChangeButton, on press; the
+	// gallery's "new" badge shows while captured ghosts are unseen) and settings (GoToSettingButton).
+	static void HeadquartersButtons() {
+		GameObject menu = Build.Object("HeadquartersMenu");
+		Build.Add<SceneChangeButton>(Button(menu, "EquipmentButton", "EQUIPMENT"), "functionName", "TransitionToEquipment");
+		Build.Add<SceneChangeButton>(Button(menu, "ProfileButton", "PROFILE"), "functionName", "TransitionToProfile");
+		GameObject gallery = Button(menu, "GalleryButton", "GALLERY");
+		Build.Add<SceneChangeButton>(gallery, "functionName", "TransitionToGallery");
+		Build.Add<UILabel>(Build.Object("NewGalleryArrow", gallery), "text", "NEW").gameObject.AddComponent<NewGalleryArrow>();
+		Button(menu, "SettingsButton", "SETTINGS").AddComponent<GoToSettingButton>();
 	}
 
 	// QuitGamePopupManager: the confirm popup (hidden until Back) with its YES button queuing the quit event and

@@ -1,5 +1,5 @@
 // The player's profile (the locker): rank, stars, name and avatar, the stats, the wallet; buttons back to the
-// map, to edit the profile and to the gallery (with its "new" badge).
+// map and to edit the profile.
 using UnityEngine;
 
 public static class ProfileScene {
@@ -8,11 +8,6 @@ public static class ProfileScene {
 		GameObject root = Build.Object("Profile");
 		Build.Add<GoToMapSceneButton>(Button(root, "BackButton"), "currentSceneName", "ProfileScene");
 		Build.Add<SceneChangeButton>(Button(root, "EditProfileButton"), "functionName", "TransitionToProfileCreation");
-		GameObject gallery = Button(root, "GalleryButton");
-		Build.Add<SceneChangeButton>(gallery, "functionName", "TransitionToGallery");
-		GameObject badge = Build.Object("NewGalleryArrow", gallery);
-		Build.Add<UILabel>(badge, "text", "NEW");
-		badge.AddComponent<NewGalleryArrow>();
 
 		GameObject progress = Build.Object("Progress", root);
 		GameObject stars = Build.Object("Stars", progress);
