@@ -56,8 +56,6 @@ public abstract class GhostState : IState
 	protected Vector3 RandomizeGhostPosition()
 	{
 		Vector3 travelTarget = Vector3.zero;
-		// Seeding from the current second gives the same target for calls within the same second.
-		Random.seed = System.DateTime.Now.Second;
 		float angle = Random.Range( travellingStats.AngleRange.x, travellingStats.AngleRange.y) * travellingStats.MaxAngle;
 		float radius = travellingStats.Radius;
 		travelTarget.x = Mathf.Cos(angle) * travellingStats.CircleWidth * radius;

@@ -49,6 +49,7 @@ public class RootBattleScript : MonoBehaviour {
 		}
 		GameObject.FindGameObjectWithTag(GOTagDefines.MAIN_SCENE).GetComponent<BRATEVELBehaviour>().Init();
 		GameObject.FindGameObjectWithTag(GOTagDefines.GHOST_BATTLE_INDICATOR).GetComponent<BRATEVELBehaviour>().Init();
+		GameObject.FindGameObjectWithTag(GOTagDefines.TRAP_TIMER).GetComponent<BRATEVELBehaviour>().Init();
 		GameObject[] nameLabels =  GameObject.FindGameObjectsWithTag(GOTagDefines.NAME_LABEL);
 		foreach (GameObject nameLabel in nameLabels) {
 			nameLabel.GetComponent<BRATEVELBehaviour>().Init();
