@@ -98,6 +98,17 @@ public class Host {
 			return "usage: " + words[0] + " NAME";
 		}
 		GameObject target = GameObject.Find(words[1]);
+		// `click NAME N` (or press, release): the Nth active object of that name, as clones share their name.
+		int nth;
+		if (words.Length == 3 && words[0] != "submit" && words[0] != "select" && int.TryParse(words[2], out nth)) {
+			target = null;
+			foreach (GameObject go in EngineHost.SceneObjects) {
+				if (go.name == words[1] && go.active && --nth == 0) {
+					target = go;
+					break;
+				}
+			}
+		}
 		if (target == null) {
 			return "no active object " + words[1];
 		}

@@ -2,15 +2,6 @@ using UnityEngine;
 
 public class ZoomInButtonClick : BaseMapButtonClick
 {
-	
-	/// <summary>
-	/// An empty Start here hides the base Start, so the map view is never looked up for this
-	/// button.
-	/// </summary>
-	void Start() {
-
-	}
-
 
 	void OnClick() {
 		MapView.Zoom++;
