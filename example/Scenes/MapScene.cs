@@ -71,6 +71,7 @@ public static class MapScene {
 		StayPuft(root, plane);
 		GameObject offline = Build.Object("OfflineIndicator", root);
 		Build.Add<UISprite>(offline, "spriteName", "gb_hq_offline");
+		Label(offline, "Label", "OFFLINE MODE");
 		Build.Add<ToggleActiveForOffline>(offline, "enabledWhenOffline", true);
 	}
 
