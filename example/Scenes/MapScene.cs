@@ -1,5 +1,6 @@
 // The map scene (MapScene), reached from the HQ loader: the cover is lifted by the persistent managers, so the
-// scene holds what the map's own scripts look up; here, the quit popup that the Back key opens.
+// scene holds what the map's own scripts look up: the quit popup that the Back key opens, and the map with the
+// wave's ghost markers, their popup, the wave's reward and the boss.
 using UnityEngine;
 
 public static class MapScene {
@@ -60,8 +61,9 @@ public static class MapScene {
 		Build.Add<UISprite>(Build.Object("Cover", overlay), "spriteName", "gb_loading_bg");
 		Build.Add<UILabel>(Build.Object("Loading", overlay), "text", "LOADING...");
 		GameObject missions = Build.Object("MissionPullDown", root);
+		// The plane is as many units across as the map image has pixels (StaticMapView's size, 640).
 		GameObject map = Build.Object("Map", plane);
-		map.transform.localScale = new Vector3(1024f, 1024f, 1f);
+		map.transform.localScale = new Vector3(640f, 640f, 1f);
 		map.AddComponent<MeshRenderer>();
 		StaticMapView view = Build.Add<StaticMapView>(map, "camera2D", camera2D, "playerGO", player, "markerManager", manager,
 			"loadingOverlay", overlay.AddComponent<LoadingOverlay>(), "newsScroller", news, "missionBouncer", Build.Add<BounceScript>(missions, "enabled", false));

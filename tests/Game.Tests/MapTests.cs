@@ -1,0 +1,163 @@
+using System;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+// Jobs 6-9: the map with the wave's ghost markers, a marker's popup and fight now, the wave reward, the boss.
+// The player is a returning one; where a job needs what battles won would have saved (a wave's ghosts captured,
+// the boss's wave reached), the test writes it into the save through the game's own store before the start.
+public class MapTests {
+	static readonly string[] Venues = { "Library Ruins", "Old Indian Burial Ground", "Psycho-Kinetic Energy Spike",
+		"Battleground Site", "Schoolyard", "Coffee Shop", "Bed & Breakfast", "Abandoned Hospital Grounds",
+		"Police Checkpoint", "Apartment Building", "Bungalow", "Office Building", "Bank" };
+
+	// A returning player on wave `wave` (its index) with its first `captured` ghosts caught, the boss locked or
+	// not and its countdown at `bossSeconds`, saved just now.
+	static GameRun Player(int wave, int captured, bool bossLocked = true, int bossSeconds = 0) {
+		GameRun run = GameRun.ReturningPlayer();
+		run.Save(PlayerStats.PLAYER_SAVE_KEY, text => {
+			JObject save = JObject.Parse(text);
+			save["GhostWaves"]["current"] = wave;
+			save["GhostWaves"]["spLocked"] = bossLocked;
+			for (int i = 0; i < captured; i++) {
+				save["GhostWaves"]["waves"][wave]["waveTuples"][i]["isCaptured"] = true;
+			}
+			save["StayPuftStats"]["SECONDS_LEFT_IN_CYCLE"] = bossSeconds;
+			save["StayPuftStats"]["TIME_STAMP_ON_PAUSE"] = DateTime.Now.ToBinary().ToString();
+			return save.ToString();
+		});
+		return run;
+	}
+
+	static JObject SavedPlayer(GameRun run) {
+		return JObject.Parse(run.Save(PlayerStats.PLAYER_SAVE_KEY));
+	}
+
+	// The popup's text for the marker last clicked: venue, level and ghost.
+	static string[] Popup(string show) {
+		return new[] { Line(show, "MarkerPopup/Box/Venue"), Line(show, "MarkerPopup/Box/Level"), Line(show, "MarkerPopup/Box/GhostName") };
+	}
+
+	static string Line(string show, string path) {
+		return Regex.Match(show, "/" + Regex.Escape(path) + ": (.*)").Groups[1].Value;
+	}
+
+	[Fact]
+	public void TheMapShowsAMarkerPerGhostOfTheWaveAndItsControlsWork() {
+		using (GameRun run = GameRun.ReturningPlayer()) {
+			string output = run.Play("wait 3", "show", "click GhostMarker(Clone) 1", "show", "click GhostMarker(Clone) 2", "show",
+				"click GhostMarker(Clone) 3", "show", "click GhostMarker(Clone) 4", "click ZoomInButton", "click ZoomOutButton",
+				"press ZoomMenu", "drag ZoomMenu -50 80", "release ZoomMenu", "click CenterButton", "wait 10", "show");
+			string[] shows = output.Split("scene: ");
+			Assert.Contains("MapScene\n", shows[1]);
+			Assert.Contains("RootMapScene/WaveNumber: WAVE 1\n", shows[1]);
+			Assert.Contains("RootMapScene/WaveProgress: 0 %\n", shows[1]);
+			// The first wave's three ghosts (levels 0, 0, 1), each at a generated venue, none captured yet.
+			string[] levels = { "Level: MILD", "Level: MILD", "Level: MODERATE" };
+			for (int i = 0; i < 3; i++) {
+				string[] popup = Popup(shows[i + 2]);
+				Assert.Contains(popup[0], Venues);
+				Assert.Equal(levels[i], popup[1]);
+				Assert.Equal("Ghost: ???", popup[2]);
+			}
+			Assert.Contains("no active object GhostMarker(Clone)", output);
+			// The news ticker runs headlines about the venues and filler; no first-visit tutorial for this player.
+			Assert.Matches("NewsTicker/NewsLabel\\(Clone\\): [^\\[\\n]+ - \n", shows[5]);
+			Assert.DoesNotContain("MapTutorial", output);
+			Assert.DoesNotContain("Exception", output);
+		}
+	}
+
+	[Fact]
+	public void AMarkersPopupGoesEnRouteOrCancelsAndFightNowLoadsTheBattle() {
+		using (GameRun run = GameRun.ReturningPlayer()) {
+			string output = run.Play("wait 3", "click GhostMarker(Clone) 3", "show", "click EnRouteButton", "click EnRouteButton",
+				"click EnRouteButton", "click FightNowButton", "wait 3", "show");
+			string[] shows = output.Split("scene: ");
+			string[] popup = Popup(shows[1]);
+			Assert.Contains(popup[0], Venues);
+			Assert.Equal("Level: MODERATE", popup[1]);
+			Assert.Equal("Ghost: ???", popup[2]);
+			// The right button goes en route, then cancels, then goes en route again.
+			Assert.Equal(2, Regex.Matches(output, "SwrveComponent: event Battle.EnRouteClicked").Count);
+			// Fight now leads through the pre-battle cover to the battle's load.
+			Assert.StartsWith("PreBattleLoadingScene\n", shows[2]);
+			Assert.Contains("Level 'BattleScene' couldn't be loaded", output);
+		}
+	}
+
+	[Fact]
+	public void CollectingAFullWavesRewardPaysItAndShowsTheNextWave() {
+		using (GameRun run = Player(0, 3)) {
+			JObject before = SavedPlayer(run);
+			string output = run.Play("wait 3", "show", "click CollectRewardButton", "show", "click WaveCompleteCloseButton",
+				"wait 2", "click WaveCompleteCloseButton", "wait 3", "show", "click GhostMarker(Clone) 4", "show");
+			string[] shows = output.Split("scene: ");
+			Assert.Contains("RootMapScene/WaveProgress: 100 %\n", shows[1]);
+			Assert.Contains("CollectRewardButton/Label: COLLECT\n", shows[1]);
+			// The newspaper: the wave's title, 3 ghosts x 1 buster buck, wave 1 x 100 petty cash.
+			Assert.Contains("Wave Complete UI(Clone)/Newspaper/Title: GHOSTS SIGHTED DOWNTOWN\n", shows[2]);
+			Assert.Contains("Wave Complete UI(Clone)/Newspaper/PettyCashReward: 100\n", shows[2]);
+			Assert.Contains("Wave Complete UI(Clone)/Newspaper/BusterBucksReward: 3\n", shows[2]);
+			Assert.DoesNotContain("COLLECT", shows[2]);
+			Assert.Contains("WaveCompleteCloseButton has no enabled collider", output);
+			Assert.DoesNotContain("Wave Complete UI", shows[3]);
+			Assert.Contains("RootMapScene/WaveNumber: WAVE 2\n", shows[3]);
+			Assert.Contains("RootMapScene/WaveProgress: 0 %\n", shows[3]);
+			// The second wave has a fourth ghost, so a fourth marker.
+			Assert.Equal("Level: SEVERE", Popup(shows[4])[1]);
+			JObject after = SavedPlayer(run);
+			Assert.Equal((int)before["PLAYER_CURRENCY"] + 100, (int)after["PLAYER_CURRENCY"]);
+			Assert.Equal((int)before["PLAYER_PREMIUM_CURRENCY"] + 3, (int)after["PLAYER_PREMIUM_CURRENCY"]);
+			Assert.Equal(1, (int)after["GhostWaves"]["current"]);
+		}
+	}
+
+	[Fact]
+	public void TheBossIsLockedUntilItsWaveThenCountsDownAndFightNowStartsItsBattle() {
+		using (GameRun run = Player(0, 0)) {
+			string[] shows = run.Play("wait 3", "click StayPuftButton", "show", "click StayPuftLockedPopupOkButton", "show").Split("scene: ");
+			Assert.Contains("StayPuftLockedPopup/Text: ", shows[1]);
+			Assert.DoesNotContain("StayPuftButton/", shows[1]);
+			Assert.DoesNotContain("StayPuftLockedPopup", shows[2]);
+		}
+		using (GameRun run = Player(2, 0, false, 30)) {
+			string output = run.Play("wait 3", "show", "click StayPuftButton", "show", "click StayPuftTimerPopupOkButton", "wait 30", "show",
+				"click StayPuftButton", "wait 3", "show");
+			string[] shows = output.Split("scene: ");
+			Assert.Contains("StayPuftButton/Timer/Minutes: 00\n", shows[1]);
+			Assert.InRange(int.Parse(Line(shows[1], "StayPuftButton/Timer/Seconds")), 20, 27);
+			Assert.DoesNotContain("FIGHT NOW!", shows[1]);
+			Assert.Contains("StayPuftTimerPopup/Text: ", shows[2]);
+			Assert.Contains("StayPuftButton/FightNow: FIGHT NOW!\n", shows[3]);
+			Assert.DoesNotContain("StayPuftButton/Timer", shows[3]);
+			Assert.StartsWith("PreBattleLoadingScene\n", shows[4]);
+			Assert.Contains("Level 'BattleScene' couldn't be loaded", output);
+			// The fight restarted the boss's cycle (240 s).
+			Assert.InRange((int)SavedPlayer(run)["StayPuftStats"]["SECONDS_LEFT_IN_CYCLE"], 200, 240);
+		}
+	}
+
+	[Fact]
+	public void OnlyCapturedGhostsAreNamedAndAPartWaveOffersNoReward() {
+		using (GameRun run = Player(0, 1)) {
+			string[] shows = run.Play("wait 3", "show", "click GhostMarker(Clone) 1", "show", "click GhostMarker(Clone) 2", "show",
+				"click CollectRewardButton").Split("scene: ");
+			Assert.Contains("RootMapScene/WaveProgress: 33 %\n", shows[1]);
+			Assert.Equal("Ghost: ORB", Popup(shows[2])[2]);
+			Assert.Equal("Ghost: ???", Popup(shows[3])[2]);
+			Assert.Contains("no active object CollectRewardButton", shows[3]);
+		}
+	}
+
+	[Fact]
+	public void CollectingTheRewardOfTheWaveBeforeTheBossUnlocksIt() {
+		using (GameRun run = Player(1, 4)) {
+			string[] shows = run.Play("wait 3", "click StayPuftButton", "show", "click StayPuftLockedPopupOkButton",
+				"click CollectRewardButton", "wait 2", "click WaveCompleteCloseButton", "wait 3", "show").Split("scene: ");
+			Assert.Contains("StayPuftLockedPopup/Text: ", shows[1]);
+			Assert.Contains("RootMapScene/WaveNumber: WAVE 3\n", shows[2]);
+			Assert.Contains("StayPuftButton/FightNow: FIGHT NOW!\n", shows[2]);
+		}
+	}
+}
