@@ -55,8 +55,20 @@ public class MarkerManager : MonoBehaviour
 		audioManager = GameObject.FindGameObjectWithTag (GOTagDefines.MENUS_AUDIO_MANAGER).GetComponent<AudioManager>();
 		BRATEVELEventManager.Instance.AddListener (MapMarkerPressed, BRATEVELEventDefines.MAP_MARKER_DOWN);
 		
+		// Markers are created off-screen at x 5000 so they stay hidden until RefreshMarkers gives
+		// each a venue.
 		foursquareManager = new FoursquareManager ();
 
+		//Stuff at the location
+		for (int i = 0; i < GhostWaveManager.Instance.CurrentWave.GhostCount; i++) {
+			GameObject prefabGameObject = Instantiate (ghostLocationPrefab) as GameObject;
+			prefabGameObject.transform.parent = ghostLocationParent;
+			prefabGameObject.transform.localPosition = new Vector3 (5000.0f, 0.0f, 0.0f);
+			activeMarkers.Add(prefabGameObject);
+		}
+		
+		// Wave marker index i in activeMarkers matches the wave's ghost tuple index i, so the
+		// count must equal GhostCount.
 		AchievementManager.Instance.ForceUpdateAchievements();
 		BRATEVELEventManager.Instance.QueueEvent(BRATEVELEventDefines.SHOW_APPRATER);
 		
@@ -131,15 +143,6 @@ public class MarkerManager : MonoBehaviour
 	{
 		GhostWave currentWave = GhostWaveManager.Instance.CurrentWave;
 		List<GhostLevelTuple> ghostTupleList = currentWave.GhostLevelTupleList;
-		
-		// Markers are created off-screen at x 5000 so they stay hidden until the loop below gives
-		// each a venue; a wave with more ghosts than markers gets the missing ones.
-		for (int i = activeMarkers.Count; i < ghostTupleList.Count; i++) {
-			GameObject prefabGameObject = Instantiate (ghostLocationPrefab) as GameObject;
-			prefabGameObject.transform.parent = ghostLocationParent;
-			prefabGameObject.transform.localPosition = new Vector3 (5000.0f, 0.0f, 0.0f);
-			activeMarkers.Add(prefabGameObject);
-		}
 		
 		// Removing a marker shifts later ones down, so i is stepped back; ghostTupleList[i] then
 		// pairs with a different marker, and IndexInWave is reassigned on the next pass.

@@ -139,12 +139,12 @@ public static class PreloadScene {
 		return new PurchasableManager.PowerUpUnlockLevel { name = name, level = level };
 	}
 
-	// Three waves of ghosts (GhostNameEnum index, difficulty level), each with its newspaper title.
+	// Three waves of three ghosts (GhostNameEnum index, difficulty level), each with its newspaper title.
 	static void Waves(GameObject go) {
 		List<GhostWave> waves = new List<GhostWave> {
 			Wave("GHOSTS SIGHTED DOWNTOWN", 0, 0, 1, 0, 2, 1),
-			Wave("SPOOK WAVE HITS THE CITY", 3, 1, 2, 1, 1, 2, 0, 2),
-			Wave("CITY UNDER SIEGE", 2, 2, 3, 3, 1, 3, 3, 4) };
+			Wave("SPOOK WAVE HITS THE CITY", 3, 1, 2, 1, 1, 2),
+			Wave("CITY UNDER SIEGE", 2, 2, 3, 3, 3, 4) };
 		Build.Add<GhostWaveManager>(go, "waveList", waves);
 	}
 

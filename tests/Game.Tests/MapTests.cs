@@ -91,7 +91,7 @@ public class MapTests {
 		using (GameRun run = Player(0, 3)) {
 			JObject before = SavedPlayer(run);
 			string output = run.Play("wait 3", "show", "click CollectRewardButton", "show", "click WaveCompleteCloseButton",
-				"wait 2", "click WaveCompleteCloseButton", "wait 3", "show", "click GhostMarker(Clone) 4", "show");
+				"wait 2", "click WaveCompleteCloseButton", "wait 3", "show", "click GhostMarker(Clone) 3", "show");
 			string[] shows = output.Split("scene: ");
 			Assert.Contains("RootMapScene/WaveProgress: 100 %\n", shows[1]);
 			Assert.Contains("CollectRewardButton/Label: COLLECT\n", shows[1]);
@@ -104,7 +104,7 @@ public class MapTests {
 			Assert.DoesNotContain("Wave Complete UI", shows[3]);
 			Assert.Contains("RootMapScene/WaveNumber: WAVE 2\n", shows[3]);
 			Assert.Contains("RootMapScene/WaveProgress: 0 %\n", shows[3]);
-			// The second wave has a fourth ghost, so a fourth marker.
+			// The markers now show the second wave's ghosts.
 			Assert.Equal("Level: SEVERE", Popup(shows[4])[1]);
 			JObject after = SavedPlayer(run);
 			Assert.Equal((int)before["PLAYER_CURRENCY"] + 100, (int)after["PLAYER_CURRENCY"]);
@@ -152,7 +152,7 @@ public class MapTests {
 
 	[Fact]
 	public void CollectingTheRewardOfTheWaveBeforeTheBossUnlocksIt() {
-		using (GameRun run = Player(1, 4)) {
+		using (GameRun run = Player(1, 3)) {
 			string[] shows = run.Play("wait 3", "click StayPuftButton", "show", "click StayPuftLockedPopupOkButton",
 				"click CollectRewardButton", "wait 2", "click WaveCompleteCloseButton", "wait 3", "show").Split("scene: ");
 			Assert.Contains("StayPuftLockedPopup/Text: ", shows[1]);
