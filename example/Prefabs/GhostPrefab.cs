@@ -15,8 +15,7 @@ public static class GhostPrefab {
 		bool melee, bool projectile, bool portals = false) where TAI : GhostAI {
 		GameObject ghost = Build.Object(name, null, GOTagDefines.GHOST_TAG);
 		GhostStats stats = Build.Add<GhostStats>(ghost, "ghostType", type, "gender", gender);
-		Build.Set(stats.AttacksConfig, "chargeAttack", charge, "rangedAttack", ranged, "meleeAttack", melee,
-			"projectileAttack", projectile, "meleeAttackLocalPosition", new Vector3(0f, -1f, 8f));
+		Build.Set(stats.AttacksConfig, "chargeAttack", charge, "rangedAttack", ranged, "meleeAttack", melee, "projectileAttack", projectile);
 		Build.Set(stats.PortallingConfig, "hasPortalBehavior", portals);
 		// The ghost waits above the trap, in the battle world (Main Scene), and grows a little as the camera zooms.
 		Build.Set(stats.TrappingStats, "trapPoint", new Vector3(0f, 15f, 45f), "zoomedInTrapScale", new Vector3(1.5f, 1.5f, 1.5f));

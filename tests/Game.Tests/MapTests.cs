@@ -80,9 +80,8 @@ public class MapTests {
 			Assert.Equal("Ghost: ???", popup[2]);
 			// The right button goes en route, then cancels, then goes en route again.
 			Assert.Equal(2, Regex.Matches(output, "SwrveComponent: event Battle.EnRouteClicked").Count);
-			// Fight now leads through the pre-battle cover to the battle's load.
-			Assert.StartsWith("PreBattleLoadingScene\n", shows[2]);
-			Assert.Contains("Level 'BattleScene' couldn't be loaded", output);
+			// Fight now leads through the pre-battle cover to the battle.
+			Assert.StartsWith("BattleScene\n", shows[2]);
 		}
 	}
 
@@ -131,8 +130,7 @@ public class MapTests {
 			Assert.Contains("StayPuftTimerPopup/Text: ", shows[2]);
 			Assert.Contains("StayPuftButton/FightNow: FIGHT NOW!\n", shows[3]);
 			Assert.DoesNotContain("StayPuftButton/Timer", shows[3]);
-			Assert.StartsWith("PreBattleLoadingScene\n", shows[4]);
-			Assert.Contains("Level 'BattleScene' couldn't be loaded", output);
+			Assert.StartsWith("BattleScene\n", shows[4]);
 			// The fight restarted the boss's cycle (240 s).
 			Assert.InRange((int)SavedPlayer(run)["StayPuftStats"]["SECONDS_LEFT_IN_CYCLE"], 200, 240);
 		}
