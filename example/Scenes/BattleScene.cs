@@ -6,9 +6,9 @@
 //   RootBattle (tag RootBattle, root script)            at the origin: a throwing ghost is put under it
 //     UI                                                 far from the battle world, so no ray or trigger meets it
 //       HUD: PauseButton, PlayerHealth(+Slider), GhostHealth(+Slider), GhostName, PlayerName, TrapTimer
-//       Battle UI: OverheatSlider, BeamButton (fire, reticle, overheat effect and sign), TrapBar, TrapButton,
-//         PowerUps (PowerupUIManager; one button per power-up, named like the power-up, with its Count),
-//         CameraButton, PictureTaken, IntroSkip
+//       Battle UI: OverheatSlider, BeamButton (fire, reticle, the overheat smoke, sparks and flare, the
+//         OVERHEATED sign), TrapBar, TrapButton (SwipeHint), PowerUps (PowerupUIManager; one button per power-up,
+//         named like the power-up, with its Count), CameraButton, PictureTaken, IntroSkip
 //       GhostBattleIndicator, RedEdgeSprite, AttackSprite, EffectsGUIManager, TiltIconManager, TrapBeamGlow,
 //       FullScreenTransition, PauseMenu (PausedLabel, ResumeButton, QuitToHQButton)
 //   BattleAudioManager
@@ -24,7 +24,7 @@ using UnityEngine;
 
 public static class BattleScene {
 	// The power-ups' names as PlayerStats and PurchasableManager know them, with their buttons' scripts.
-	public static readonly string[] PowerUpNames = { "Health", "DoubleDamage", "Stun", "Bomb" };
+	private static readonly string[] PowerUpNames = { "Health", "DoubleDamage", "Stun", "Bomb" };
 	private static readonly System.Type[] PowerUpScripts = { typeof(PowerUpHealthPack), typeof(PowerUp2XDamage),
 		typeof(PowerupStasisBeam), typeof(PowerupProtonBomb) };
 
@@ -64,7 +64,8 @@ public static class BattleScene {
 		parts.Camera.AddComponent<Camera>();
 		parts.Camera.AddComponent<GhostIntroNoiseController>();
 		Build.Set(parts.MainScene.AddComponent<MainScene>(), "cameraToFollow", parts.Camera);
-		// The calibration box reaches out along the view to where the ghost waits (40 ahead); rays pass through it.
+		// A thin box along the view out to where the ghost waits (40 ahead): it meets the ghost only once the view is on
+		// it; rays pass through it.
 		parts.Calibration = At("CalibrationCollider", parts.Camera, Vector3.zero, GOTagDefines.CALIBRATION_COLLIDER_TAG);
 		parts.Calibration.layer = 2;
 		parts.Calibration.AddComponent<CalibrationCollider>();
@@ -115,6 +116,9 @@ public static class BattleScene {
 		Build.Add<OverheatEffectSmoke>(smoke, "smokeSystem", smoke.AddComponent<ParticleSystem>());
 		GameObject sparks = Build.Object("OverheatSparks", overheat);
 		Build.Add<OverheatEffectSparks>(sparks, "sparkSystem", sparks.AddComponent<ParticleSystem>(), "overheatTimeRemain", 0.5f);
+		GameObject flare = Build.Object("OverheatFlare", overheat);
+		Build.Add<OverheatAnimationEffect>(flare, "myOverHeatAnimation", flare.AddComponent<Animation>(), "flare", flare.AddComponent<LensFlare>(),
+			"sprayParticles", Build.Object("OverheatSpray", flare));
 		GameObject sign = Build.Object("OverheatSign", beam);
 		Build.Add<UILabel>(sign, "text", "OVERHEATED");
 		Build.Add<BeamButtonClick>(beam, "fireButton", Sprite("Fire", beam), "reticleSprite", Sprite("Reticle", beam),
