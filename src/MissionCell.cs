@@ -196,5 +196,8 @@ public class MissionCell : MonoBehaviour {
         if (!MissionController.Instance.IsTrackedMission(mission) && !mission.IsCompleted) {
             menusAudioManager.PlayAudio(AudioManager.LOCKED_CALL);
         }
+        if (responder != null) {
+            responder.SendMessage("MissionCellClicked", this);
+        }
     }
 }

@@ -9,14 +9,16 @@ public static class MapScene {
 		QuitPopup();
 		Map();
 		HeadquartersButtons();
+		MapSceneDebugPanel.Create();
 	}
 
-	// The way to the headquarters' screens: equipment, profile and gallery (SceneChangeButton, on press; the
+	// The way to the headquarters' screens: equipment, profile, calls and gallery (SceneChangeButton, on press; the
 	// gallery's "new" badge shows while captured ghosts are unseen) and settings (GoToSettingButton).
 	static void HeadquartersButtons() {
 		GameObject menu = Build.Object("HeadquartersMenu");
 		Build.Add<SceneChangeButton>(Button(menu, "EquipmentButton", "EQUIPMENT"), "functionName", "TransitionToEquipment");
 		Build.Add<SceneChangeButton>(Button(menu, "ProfileButton", "PROFILE"), "functionName", "TransitionToProfile");
+		Build.Add<SceneChangeButton>(Button(menu, "MissionsButton", "CALLS"), "functionName", "TransitionToMissions");
 		GameObject gallery = Button(menu, "GalleryButton", "GALLERY");
 		Build.Add<SceneChangeButton>(gallery, "functionName", "TransitionToGallery");
 		Build.Add<UILabel>(Build.Object("NewGalleryArrow", gallery), "text", "NEW").gameObject.AddComponent<NewGalleryArrow>();
@@ -73,7 +75,7 @@ public static class MapScene {
 		GameObject overlay = Build.Object("LoadingOverlay", root);
 		Build.Add<UISprite>(Build.Object("Cover", overlay), "spriteName", "gb_loading_bg");
 		Build.Add<UILabel>(Build.Object("Loading", overlay), "text", "LOADING...");
-		GameObject missions = Build.Object("MissionPullDown", root);
+		GameObject missions = MissionPullDown(root);
 		// The plane is as many units across as the map image has pixels (StaticMapView's size, 640).
 		GameObject map = Build.Object("Map", plane);
 		map.transform.localScale = new Vector3(640f, 640f, 1f);
@@ -88,6 +90,29 @@ public static class MapScene {
 		Build.Add<UISprite>(offline, "spriteName", "gb_hq_offline");
 		Label(offline, "Label", "OFFLINE MODE");
 		Build.Add<ToggleActiveForOffline>(offline, "enabledWhenOffline", true);
+	}
+
+	// The tracked calls' pull-down (PullDownPane, dragged down from the top of the screen): its grip, the "new" grip
+	// that shows, with the pane bouncing once the map is ready, when the tracked calls have changed, and the three
+	// tracked calls (MissionPane).
+	static GameObject MissionPullDown(GameObject root) {
+		GameObject pane = Build.Object("MissionPullDown", root);
+		pane.transform.localPosition = new Vector3(0f, 600f, 0f);
+		Build.Set(pane.AddComponent<BoxCollider>(), "size", new Vector3(700f, 640f, 1f));
+		object[] cells = new object[3];
+		for (int i = 0; i < cells.Length; i++) {
+			GameObject cell = MissionCellPrefab.Cell(pane, "TrackedCall" + (i + 1));
+			cell.transform.localPosition = new Vector3(0f, 180f - 180f * i, 0f);
+			cells[i] = cell.GetComponent<MissionCell>();
+		}
+		Build.Add<MissionPane>(pane, "cells", cells);
+		GameObject grip = Build.Object("Grip", pane);
+		Build.Add<UISprite>(grip, "spriteName", "gb_hq_pulldown");
+		GameObject newGrip = Build.Object("NewCallsGrip", pane);
+		Build.Add<UISprite>(newGrip, "spriteName", "gb_hq_pulldown_new");
+		Label(newGrip, "Label", "NEW CALLS");
+		Build.Add<PullDownPane>(pane, "listeners", new object[0], "normalGrip", grip, "updatedGrip", newGrip);
+		return pane;
 	}
 
 	// A radar ping: a trigger sphere that RefreshPingScript grows over the map once the markers are placed.

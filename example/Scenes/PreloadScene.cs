@@ -30,6 +30,7 @@ public static class PreloadScene {
 		Build.Object("QualitySettingsManager", root).AddComponent<QualitySettingsManager>();
 		Build.Add<AchievementManager>(Build.Object("AchievementManager", root), "achievements", missions);
 		Build.Object("AppraterController", root).AddComponent<AppraterController>();
+		Build.Object("ChartBoostStarter", root).AddComponent<ChartBoostStarter>();
 		Difficulty(Build.Object("DifficultyManager", root, GOTagDefines.DIFFICULTY_OBJECT_TAG));
 		Build.Add<GhostManager>(Build.Object("GhostManager", root, GOTagDefines.GHOST_MANAGER),
 			"ghostNames", Ghosts,

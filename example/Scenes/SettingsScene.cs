@@ -1,4 +1,5 @@
-// The settings: one switch for each setting, and the button back to the map.
+// The settings: one switch for each setting, the button back to the map, and the community corner: the studio's
+// social pages (a one-time bonus each), the support e-mail and the studio's other games.
 using UnityEngine;
 
 public static class SettingsScene {
@@ -13,6 +14,29 @@ public static class SettingsScene {
 		Switch(root, "VibrationSwitch", PlayerStats.PlayerGameSettings.SettingsTypeEnum.VIBRATION);
 		Switch(root, "OfflineSwitch", PlayerStats.PlayerGameSettings.SettingsTypeEnum.FORCE_OFFLINE);
 		Switch(root, "AlertsSwitch", PlayerStats.PlayerGameSettings.SettingsTypeEnum.ALERTS);
+		Community(Build.Object("Community", root));
+	}
+
+	static void Community(GameObject parent) {
+		Social(parent, "FacebookButton", "LIKE US", PlayerStats.SocialMediaBonuses.FACEBOOK, "http://www.facebook.com/examplestudio");
+		Social(parent, "TwitterFollowButton", "FOLLOW US", PlayerStats.SocialMediaBonuses.TWITTER, "http://twitter.com/examplestudio");
+		Social(parent, "YouTubeButton", "WATCH US", PlayerStats.SocialMediaBonuses.YOUTUBE, "http://www.youtube.com/examplestudio");
+		Button(parent, "SupportButton", "SUPPORT").AddComponent<BRATEVELSupportButton>();
+		Button(parent, "MoreGamesButton", "MORE GAMES").AddComponent<MoreBRATEVELButton>();
+	}
+
+	// A social page's button with the checkmark of its claimed bonus.
+	static void Social(GameObject parent, string name, string text, PlayerStats.SocialMediaBonuses network, string page) {
+		GameObject button = Button(parent, name, text);
+		UISprite checkmark = Build.Add<UISprite>(Build.Object("Checkmark", button), "spriteName", "gb_settings_checkmarkinactive");
+		Build.Add<SocialBusterBucksButton>(button, "checkmark", checkmark, "webPage", page, "socialMediaBonus", network, "busterBuckBonus", 100);
+	}
+
+	static GameObject Button(GameObject parent, string name, string text) {
+		GameObject button = Build.Object(name, parent);
+		button.AddComponent<BoxCollider>();
+		Build.Add<UILabel>(Build.Object("Label", button), "text", text);
+		return button;
 	}
 
 	static void Switch(GameObject parent, string name, PlayerStats.PlayerGameSettings.SettingsTypeEnum setting) {

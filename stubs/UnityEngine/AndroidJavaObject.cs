@@ -1,6 +1,9 @@
 // Stand-in for the Unity engine's AndroidJavaObject (not the engine's code): there is no Java side; every call
-// that would reach it is recorded in Calls ("ClassName.method(arg1, arg2)"). A call returning a Java object gives a
-// new stand-in object named after the call; one returning a string gives null, any other type its default.
+// that would reach it is recorded in Calls ("ClassName.method(arg1, arg2)") and printed as one line. A call
+// returning a Java object gives a new stand-in object named after the call; one returning a string gives null
+// (but the push service's getRegId gives a stand-in registration id, as on a device registered for push), any
+// other type its default.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -17,7 +20,11 @@ namespace UnityEngine {
 		public void Call(string methodName, params object[] args) { Record(methodName, args); }
 
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) {
-			return Result<ReturnType>(Record(methodName, args));
+			string call = Record(methodName, args);
+			if (typeof(ReturnType) == typeof(string) && className.EndsWith(".GCMIntentService") && methodName == "getRegId") {
+				return (ReturnType)(object)"standin-push-registration-id";
+			}
+			return Result<ReturnType>(call);
 		}
 
 		public FieldType GetStatic<FieldType>(string fieldName) {
@@ -31,6 +38,7 @@ namespace UnityEngine {
 		private string Record(string methodName, object[] args) {
 			string call = className + "." + methodName + "(" + string.Join(", ", args ?? new object[0]) + ")";
 			Calls.Add(call);
+			Console.WriteLine("AndroidJavaObject: " + call);
 			return call;
 		}
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's WWW (not the engine's code): a web request (GET, or POST of a form) that runs
 // in the background; isDone turns true when it has ended, and then error is null on success or tells what went
-// wrong (a status other than 2xx included). Requests time out after 10 s.
+// wrong (a status other than 2xx included). Requests time out after 10 s. As on a device, where a frame takes its
+// time, a request still running makes isDone wait for it up to one frame's time (the host's frames take none).
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -9,6 +10,7 @@ namespace UnityEngine {
 	public class WWW {
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		private volatile bool done;
+		private readonly Task fetch;
 		private string failure;
 		private byte[] body = new byte[0];
 		private Texture2D image;
@@ -18,11 +20,18 @@ namespace UnityEngine {
 
 		public WWW(string url, WWWForm form) {
 			this.url = url;
-			Task.Run(() => Fetch(form));
+			fetch = Task.Run(() => Fetch(form));
 		}
 
 		public string url { get; }
-		public bool isDone { get { return done; } }
+		public bool isDone {
+			get {
+				if (!done) {
+					fetch.Wait(TimeSpan.FromSeconds(EngineHost.FrameTime));
+				}
+				return done;
+			}
+		}
 		public string error { get { return failure; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(body); } }
 
