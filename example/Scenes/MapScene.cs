@@ -81,7 +81,7 @@ public static class MapScene {
 		map.transform.localScale = new Vector3(640f, 640f, 1f);
 		map.AddComponent<MeshRenderer>();
 		StaticMapView view = Build.Add<StaticMapView>(map, "camera2D", camera2D, "playerGO", player, "markerManager", manager,
-			"loadingOverlay", overlay.AddComponent<LoadingOverlay>(), "newsScroller", news, "missionBouncer", Build.Add<BounceScript>(missions, "enabled", false));
+			"loadingOverlay", overlay.AddComponent<LoadingOverlay>(), "newsScroller", news, "missionBouncer", Build.Add<BounceScript>(missions, "initialVelocity", 300f, "acceleration", -1500f, "enabled", false));
 		Build.Set(manager, "mapView", view);
 		MapControls(root);
 		Waves(root);
