@@ -156,26 +156,28 @@ public static class PreloadScene {
 		return Fields(new GhostWave(), "newsPaperTitle", title, "ghostLevelTupleList", tuples);
 	}
 
-	// A row of DifficultyStats per ghost type (in GhostType order) and difficulty level.
+	// A row of DifficultyStats per ghost type (in GhostType order) and difficulty level; the boss swings at every
+	// chance and pays its bonus at every level.
 	static void Difficulty(GameObject go) {
 		go.AddComponent<CommonStats>();
 		go.AddComponent<DifficultyMultipliers>();
 		object[] types = new object[(int)GhostType.Size];
 		for (int type = 0; type < types.Length; type++) {
 			object[] rows = new object[Levels];
-			int health = type == (int)GhostType.StayPuft ? 1000 : 100;
+			bool boss = type == (int)GhostType.StayPuft;
+			int health = boss ? 300 : 100;
 			for (int level = 0; level < Levels; level++) {
 				rows[level] = Fields(new DifficultyStats(),
 					"freeMotionFloating", new DifficultyStats.FreeMotionFloatingStats(),
 					"freeMotionTravelling", new DifficultyStats.FreeMotionTravellingStats(),
 					"freeMotionAttacking", new DifficultyStats.FreeMotionAttackingStats(),
 					"trapping", new DifficultyStats.TrappingStats(),
-					"idleStatsStayPuft", new DifficultyStats.IdleStateStatsStayPuft(),
+					"idleStatsStayPuft", Fields(new DifficultyStats.IdleStateStatsStayPuft(), "attackChance", 100f),
 					"attackingStatsStayPuft", new DifficultyStats.AttackingStateStatsStayPuft(),
 					"hitReactStatsStayPuft", new DifficultyStats.HitReactStateStatsStayPuft(),
 					"tauntReactStatsStayPuft", new DifficultyStats.TauntReactStateStatsStayPuft(),
-					"maxHealth", health + health / 2 * level, "pettyCashReward", 100 + 50 * level,
-					"busterBucksReward", 1 + level / 2, "hasBusterBucksReward", level >= 3);
+					"maxHealth", health + 50 * level, "pettyCashReward", 100 + 50 * level,
+					"busterBucksReward", 1 + level / 2, "hasBusterBucksReward", boss || level >= 3);
 			}
 			types[type] = Fields(new DifficultyManager.GhostBehaviourDifficulties(), "ghostType", type, "difficultyStats", rows);
 		}
