@@ -51,6 +51,12 @@ public class TutorialRootBattleScript : RootBattleScript
 	}
 	#endregion
 	
+	protected override void Init()
+	{
+		base.Init();
+		GameObject.FindGameObjectWithTag(GOTagDefines.TUTORIAL_PHONE_MANAGER).GetComponent<BRATEVELBehaviour>().Init();
+	}
+	
 	/// <summary>
 	/// Disable the GhostManager.
 	/// </summary>
