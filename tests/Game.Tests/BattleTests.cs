@@ -81,8 +81,7 @@ public class BattleTests {
 			Assert.InRange(health, 1, 90);
 			Assert.Equal(0, health % 10);
 			// At zero the battle is lost: the fade, then the post-battle scene through the loading cover.
-			Assert.StartsWith("TransitionScene", shows[2]);
-			Assert.Contains("Level 'PostBattleScene' couldn't be loaded", output);
+			Assert.StartsWith("PostBattleScene\n", shows[2]);
 			JObject player = SavedPlayer(run);
 			Assert.Equal(1, (int)player["PLAYER_GHOSTS_FOUGHT"]);
 			Assert.Equal(0, (int)player["PLAYER_GHOSTS_CAPTURED"]);
@@ -115,8 +114,7 @@ public class BattleTests {
 			Assert.DoesNotContain("SwipeHint", shows[2]);
 			// The trap opens, the ghost is drawn in: the countdown shows and the capture is won.
 			Assert.Contains("HUD/TrapTimer: 0\n", shows[3]);
-			Assert.StartsWith("TransitionScene", shows[4]);
-			Assert.Contains("Level 'PostBattleScene' couldn't be loaded", output);
+			Assert.StartsWith("PostBattleScene\n", shows[4]);
 			string ghost = Label(shows[1], "HUD/GhostName") == "ORB" ? "Orb" : "Teleporter";
 			JObject player = SavedPlayer(run);
 			Assert.Equal(1, (int)player["PLAYER_GHOSTS_CAPTURED"]);
@@ -127,7 +125,7 @@ public class BattleTests {
 			string output = Fight(run, Mild, Join(BeamUntilDown, "show", "wait 15", "show"));
 			string[] shows = output.Split("scene: ");
 			Assert.Contains("SwipeHint", shows[1]);
-			Assert.StartsWith("TransitionScene", shows[2]);
+			Assert.StartsWith("PostBattleScene\n", shows[2]);
 		}
 	}
 

@@ -4,13 +4,11 @@ using Xunit;
 
 // Jobs 1-3: starting the game, moving between its first screens, quitting, and the save kept between starts.
 public class StartTests {
-	const string NoTutorialBattle = "Level 'BattleSceneTutorial' couldn't be loaded";
-
 	[Fact]
 	public void FirstStartGoesToTheTutorialBattleAndAReturningPlayerToTheMap() {
 		using (GameRun run = new GameRun()) {
 			string output = run.Play("wait 5", "show");
-			Assert.Contains(NoTutorialBattle, output);
+			Assert.Contains("scene: BattleSceneTutorial\n", output);
 			Assert.DoesNotContain("MapScene", output);
 			Assert.DoesNotContain("Exception", output);
 		}
@@ -26,7 +24,7 @@ public class StartTests {
 	public void TheTutorialHintCoversTheLoadingUntilTheBattleIsIn() {
 		using (GameRun run = new GameRun()) {
 			string[] shows = run.Play("wait 1", "show", "wait 3", "show").Split("scene: ");
-			Assert.StartsWith("PreBattleLoadingScene\nBestExperienceManager/HintLabel: ", shows[1]);
+			Assert.StartsWith("BattleSceneTutorial\nBestExperienceManager/HintLabel: ", shows[1]);
 			Assert.DoesNotContain("HintLabel", shows[2]);
 		}
 	}

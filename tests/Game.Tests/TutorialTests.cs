@@ -1,0 +1,34 @@
+using Xunit;
+
+// Job 19: the tutorial battle of a new player's first start. Raised upright during the hint (`aim 90 0 90`), the
+// phone sees the ghost's intro; it then flies up (`aim 122 0 90` raises the phone 32 degrees to it) and to the left
+// (`aim 60 125 -141` turns the phone up and left to it); found twice, it strikes, and the gun comes up.
+public class TutorialTests {
+	[Fact]
+	public void ANewPlayerFindsTheGhostTwiceShootsAndTrapsItThenMakesAProfile() {
+		using (GameRun run = new GameRun()) {
+			string output = run.Play("wait 2", "aim 90 0 90", "wait 10", "show", "aim 122 0 90", "wait 6", "show",
+				"aim 60 125 -141", "wait 6", "show", "press BeamButton", "wait 3", "release BeamButton", "show",
+				"drag TrapButton 0 60", "wait 10", "show");
+			// Each part: what a show printed, then what the game logged until the next show.
+			string[] shows = output.Split("scene: ");
+			Assert.StartsWith("BattleSceneTutorial\n", shows[1]);
+			Assert.Contains("HUD/GhostName: Slimer\n", shows[1]);
+			Assert.Contains("FindGhostPopup1/Text: ", shows[1]);
+			Assert.Contains("TutorialStep.0.CompleteFindGhost1", shows[1]);
+			Assert.Contains("TutorialStep.1.CompleteFindGhost2", shows[2]);
+			// Found twice, the popups are done with and the ghost strikes; the gun comes up for the beam.
+			Assert.DoesNotContain("FindGhostPopup", shows[3]);
+			Assert.Contains("HUD/PlayerHealth: 60\n", shows[3]);
+			Assert.Contains("TutorialStep.2.CompleteShootGhost", shows[3]);
+			Assert.Contains("HUD/GhostHealth: 0\n", shows[4]);
+			Assert.Contains("Battle UI/TrapButton/SwipeHint: SWIPE TO THROW THE TRAP\n", shows[4]);
+			Assert.Contains("TutorialStep.3.CompleteOpenContainer", shows[4]);
+			Assert.Contains("TutorialStep.4.CompleteCatchGhost", shows[4]);
+			// Caught: the tutorial leads on to making the profile, not to the results.
+			Assert.Matches("scene: CreateProfileScene|Level 'CreateProfileScene' couldn't be loaded", output);
+			Assert.DoesNotContain("PostBattleScene", output);
+			Assert.DoesNotContain("Exception", output);
+		}
+	}
+}
