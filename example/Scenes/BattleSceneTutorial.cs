@@ -27,15 +27,16 @@ public static class BattleSceneTutorial {
 			"firstPopup", Popup("FindGhostPopup1", parts.Ui, "A GHOST! RAISE YOUR PHONE AND TURN UNTIL IT IS IN SIGHT."),
 			"secondPopup", Popup("FindGhostPopup2", parts.Ui, "IT MOVED! FOLLOW IT WITH YOUR PHONE."));
 
-		GameObject arrows = Build.Object("PhoneArrows", parts.Ui, GOTagDefines.TUTORIAL_PHONE_ARROW_MANAGER);
-		object[] arrow = new object[4];
+		GameObject phoneArrows = Build.Object("PhoneArrows", parts.Ui, GOTagDefines.TUTORIAL_PHONE_ARROW_MANAGER);
 		string[] directions = { "Up", "Down", "Right", "Left" };
-		for (int i = 0; i < arrow.Length; i++) {
-			arrow[i] = Build.Object(directions[i], arrows);
-			Build.Add<UISprite>((GameObject)arrow[i], "spriteName", "gb_tutorial_arrow" + directions[i].ToLowerInvariant());
-			((GameObject)arrow[i]).active = false;
+		object[] arrows = new object[directions.Length];
+		for (int i = 0; i < arrows.Length; i++) {
+			GameObject arrow = Build.Object(directions[i], phoneArrows);
+			Build.Add<UISprite>(arrow, "spriteName", "gb_tutorial_arrow" + directions[i].ToLowerInvariant());
+			arrow.active = false;
+			arrows[i] = arrow;
 		}
-		Build.Add<TutorialPhoneArrowManager>(arrows, "arrowArray", arrow);
+		Build.Add<TutorialPhoneArrowManager>(phoneArrows, "arrowArray", arrows);
 		GameObject phone = Build.Object("TutorialPhone", parts.Camera, GOTagDefines.TUTORIAL_PHONE_MANAGER);
 		Build.Add<UISprite>(phone, "spriteName", "gb_tutorial_iphone");
 		phone.AddComponent<TutorialPhoneManager>();
