@@ -26,7 +26,7 @@ public class TutorialTests {
 			Assert.Contains("TutorialStep.3.CompleteOpenContainer", shows[4]);
 			Assert.Contains("TutorialStep.4.CompleteCatchGhost", shows[4]);
 			// Caught: the tutorial leads on to making the profile, not to the results.
-			Assert.Matches("scene: CreateProfileScene|Level 'CreateProfileScene' couldn't be loaded", output);
+			Assert.StartsWith("CreateProfileScene\n", shows[5]);
 			Assert.DoesNotContain("PostBattleScene", output);
 			Assert.DoesNotContain("Exception", output);
 		}
