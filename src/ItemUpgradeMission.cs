@@ -34,7 +34,7 @@ public class ItemUpgradeMission : Mission
     /// </summary>
     private void ItemsUpgraded()
     {
-        UpgradeLevels upgradeLevels = player.PlayerUpgrades;
+        UpgradeLevels upgradeLevels = PlayerStats.Instance.PlayerUpgrades;
         int upgradesAchieved = 0;
 
 

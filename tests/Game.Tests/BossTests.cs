@@ -8,7 +8,7 @@ using Xunit;
 // Every 11 s after it turns up it swings an arm for 4 s. The boss unlocked by the waves before and its countdown
 // over are written into the save through the game's own store before the start.
 public class BossTests {
-	static GameRun BossReady() {
+	internal static GameRun BossReady() {
 		GameRun run = GameRun.ReturningPlayer();
 		run.Save(PlayerStats.PLAYER_SAVE_KEY, text => {
 			JObject save = JObject.Parse(text);

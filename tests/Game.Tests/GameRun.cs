@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 
 /// <summary>
@@ -17,6 +19,16 @@ public sealed class GameRun : IDisposable {
 	}
 
 	public string Play(params string[] commands) {
+		return Run(commands, null);
+	}
+
+	// As Play, but once the game has printed a line holding `answer` it is killed, as the system's force-stop does:
+	// the engine sends no pause or quit message, so the game saves nothing more.
+	public string PlayAndKill(string answer, params string[] commands) {
+		return Run(commands, answer);
+	}
+
+	private string Run(string[] commands, string killAfter) {
 		ProcessStartInfo start = new ProcessStartInfo("dotnet", "Example.dll") {
 			WorkingDirectory = AppContext.BaseDirectory,
 			RedirectStandardInput = true,
@@ -27,17 +39,36 @@ public sealed class GameRun : IDisposable {
 		start.Environment["GAME_DATA_DIR"] = DataDir;
 		using (Process process = Process.Start(start)) {
 			var error = process.StandardError.ReadToEndAsync();
-			var output = process.StandardOutput.ReadToEndAsync();
+			var output = killAfter == null ? process.StandardOutput.ReadToEndAsync() : ReadUntil(process.StandardOutput, killAfter);
 			foreach (string command in commands) {
 				process.StandardInput.WriteLine(command);
 			}
-			process.StandardInput.Close();
-			if (!process.WaitForExit(120000)) {
+			process.StandardInput.Flush();
+			if (killAfter == null) {
+				process.StandardInput.Close();
+			}
+			if (!(killAfter == null ? process.WaitForExit(120000) : output.Wait(120000))) {
 				process.Kill(true);
 				throw new TimeoutException("the game did not finish: " + output.Result);
 			}
+			if (killAfter != null) {
+				process.Kill(true);
+				process.WaitForExit();
+			}
 			return output.Result + error.Result;
 		}
+	}
+
+	private static async Task<string> ReadUntil(StreamReader reader, string answer) {
+		StringBuilder text = new StringBuilder();
+		string line;
+		while ((line = await reader.ReadLineAsync()) != null) {
+			text.AppendLine(line);
+			if (line.Contains(answer)) {
+				break;
+			}
+		}
+		return text.ToString();
 	}
 
 	// A player whose tutorial is done: a first start makes the new player's save, then the tutorial flag is
