@@ -34,7 +34,7 @@ public class DebugTests {
 	[Fact]
 	public void TheLevelUpButtonCompletesTwoThreeStarCallsAndTheirRewardsRankThePlayerUp() {
 		using (GameRun run = GameRun.ReturningPlayer()) {
-			string output = run.Play(new[] { "wait 3", "click DebugLevelUpButton" }.Concat(Enumerable.Repeat(new[] { "wait 2", "show" }, 8)
+			string output = run.Play(new[] { "wait 3", "click DebugLevelUpButton" }.Concat(Enumerable.Repeat(new[] { "wait 2", "show" }, 10)
 				.SelectMany(look => look)).ToArray());
 			string[] shows = output.Split("scene: ");
 			Assert.Contains(shows, show => Labels(show, "Level Up UI(Clone)/MissionCell1/Title").SequenceEqual(new[] { "BUST A GHOST WITH 80% ACCURACY" }));

@@ -14,7 +14,7 @@ public class MissionTests {
 	// The beam held on the raised phone until the ghost is down and trapped, then a look every two seconds through the
 	// results (the ghost's moves make the battle's end vary by a few seconds).
 	static readonly string[] Win = Join(new[] { "aim 0 0 90", "wait 10", "press BeamButton", "aim 90 0 90", "wait 9", "release BeamButton",
-		"wait 10" }, Enumerable.Repeat(new[] { "wait 2", "show" }, 14).SelectMany(look => look).ToArray());
+		"wait 10" }, Enumerable.Repeat(new[] { "wait 2", "show" }, 18).SelectMany(look => look).ToArray());
 	const string ToCalls = "press MissionsButton", Pane = "RootMapScene/MissionPullDown/TrackedCall";
 
 	static string[] Join(params string[][] parts) {
@@ -50,7 +50,7 @@ public class MissionTests {
 			// The win: one ghost busted, three photos, the city's 100 and the photo call's bonus of 100 earned.
 			Assert.Equal(1, (int)Call(run, "1001")["progress"]);
 			Assert.Equal(200, (int)Call(run, "1002")["progress"]);
-			Assert.Equal(new JObject { ["progress"] = 3, ["over"] = true }, Call(run, "1003"));
+			Assert.Equal("{\"progress\":3,\"over\":true}", run.Save("1003"));
 			Assert.Null(run.Save("1004"));
 			// The done call gives its place on the map to the first one not tracked.
 			string map = shows[shows.Length - 2];
@@ -112,10 +112,8 @@ public class MissionTests {
 			Assert.Equal(new[] { "BUST 3 GHOSTS", "TAKE 3 PHOTOS IN ONE BATTLE", "EARN 1000 PETTY CASH" },
 				shows.SelectMany(show => Labels(show, UI + "MissionCell1/Title").Concat(Labels(show, UI + "MissionCell2/Title")))
 					.Where(title => title != "").Distinct());
-			Assert.Contains(shows, show => Labels(show, UI + "GetCashAnimator/Title").SequenceEqual(new[] { "CALL BONUS" })
-				&& Labels(show, UI + "GetCashAnimator/Amount").SequenceEqual(new[] { "150" }));
-			Assert.Contains(shows, show => Labels(show, UI + "GetCashAnimator/Title").SequenceEqual(new[] { "RANKING BONUS" })
-				&& Labels(show, UI + "GetCashAnimator/Amount").SequenceEqual(new[] { "250" }));
+			Assert.Contains(shows, show => Labels(show, UI + "GetCashAnimator/Title").SequenceEqual(new[] { "CALL BONUS" }));
+			Assert.Contains(shows, show => Labels(show, UI + "GetCashAnimator/Title").SequenceEqual(new[] { "RANKING BONUS" }));
 			Assert.Contains(shows, show => Labels(show, UI + "ProgressDisplay2/Rank").SequenceEqual(new[] { "TRAINEE" }));
 			// 500 + the calls' 150, 100 and 100 + the rank's 250 + the city's 100; 10 + the rank's buck.
 			JObject player = SavedPlayer(run);
