@@ -7,7 +7,7 @@
 //   RootBattle/UI: TutorialBackground (taps close the popup), FindGhostPopup1, FindGhostPopup2 (each its text and a
 //     blinking arrow), PhoneArrows (Up, Down, Right, Left)
 //   Main Camera: TutorialPhone (turns to the ghost)
-//   Slimer (Ghost): the tutorial ghost, 40 ahead
+//   TutorialGhost (Ghost): the tutorial ghost, 40 ahead
 //   BattleResultData
 using UnityEngine;
 
@@ -15,7 +15,7 @@ public static class BattleSceneTutorial {
 	[Scene("BattleSceneTutorial")]
 	static void Load() {
 		BattleScene.Parts parts = BattleScene.Shared<TutorialRootBattleScript, TutorialLockOnManager, TutorialGunBeamManager>();
-		GhostPrefab.Make<TutorialGhostAI>("Slimer", GhostType.Teleporter, GhostGender.Male, false, true, false, false);
+		GhostPrefab.Make<TutorialGhostAI>("TutorialGhost", GhostType.Teleporter, GhostGender.Male, false, true, false, false);
 		// The ghost flies off to about 80 away: the view's reach for finding it goes that far.
 		Build.Set(parts.Calibration.GetComponent<BoxCollider>(), "center", new Vector3(0f, 0f, 50f), "size", new Vector3(2f, 2f, 100f));
 
