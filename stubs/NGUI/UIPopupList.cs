@@ -17,7 +17,7 @@ public class UIPopupList : MonoBehaviour {
 				return;
 			}
 			mSelection = value;
-			gameObject.SendMessage("OnSelectionChange", value);
+			gameObject.SendMessageUnrequired("OnSelectionChange", value);
 		}
 	}
 }

@@ -84,7 +84,7 @@ public abstract class UITweener : MonoBehaviour {
 				// Disabled before the message, so that a receiver may start the tween again.
 				enabled = false;
 				if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) {
-					eventReceiver.SendMessage(callWhenFinished, this);
+					eventReceiver.SendMessageUnrequired(callWhenFinished, this);
 				}
 				return;
 			}

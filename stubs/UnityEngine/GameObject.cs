@@ -179,15 +179,20 @@ namespace UnityEngine {
 		}
 
 		public void SendMessage(string methodName) {
-			Deliver(methodName, null, false);
+			Deliver(methodName, null, false, true);
 		}
 
 		public void SendMessage(string methodName, object value) {
-			Deliver(methodName, value, true);
+			Deliver(methodName, value, true, true);
+		}
+
+		// As Unity's SendMessageOptions.DontRequireReceiver, which NGUI sends its messages with.
+		internal void SendMessageUnrequired(string methodName, object value) {
+			Deliver(methodName, value, true, false);
 		}
 
 		// To every script of the object, disabled ones too; an inactive object gets nothing.
-		private void Deliver(string methodName, object value, bool hasValue) {
+		private void Deliver(string methodName, object value, bool hasValue, bool requireReceiver) {
 			if (!IsLive || !activeInHierarchy) {
 				return;
 			}
@@ -197,7 +202,7 @@ namespace UnityEngine {
 					received |= script.ReceiveSendMessage(methodName, value, hasValue);
 				}
 			}
-			if (!received) {
+			if (!received && requireReceiver) {
 				Console.Error.WriteLine("SendMessage " + methodName + " has no receiver!");
 			}
 		}
