@@ -20,6 +20,18 @@ public class StartTests {
 		}
 	}
 
+	// A save that cannot be read (damaged in the file) is no save: the game starts a new player.
+	[Fact]
+	public void ASaveThatCannotBeReadStartsANewPlayer() {
+		using (GameRun run = GameRun.ReturningPlayer()) {
+			string prefs = Path.Combine(run.DataDir, "PlayerPrefs.json");
+			File.WriteAllText(prefs, Regex.Replace(File.ReadAllText(prefs), "\"PLAYER_DATA\": \"[^\"]*\"", "\"PLAYER_DATA\": \"bm90IGEgc2F2ZQ==\""));
+			string output = run.Play("wait 5", "show");
+			Assert.Contains("scene: BattleSceneTutorial\n", output);
+			Assert.DoesNotContain("Exception", output);
+		}
+	}
+
 	[Fact]
 	public void TheTutorialHintCoversTheLoadingUntilTheBattleIsIn() {
 		using (GameRun run = new GameRun()) {
