@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static GameRun;
 
 // Jobs 10-17 and 21: the ghost battle, entered from a ghost marker's fight now on the map by a returning player.
 // The device starts lying flat (the camera looks down at the floor): the ghost waits at the horizon until the
@@ -35,10 +36,6 @@ public class BattleTests {
 
 	static int Health(string show, string who) {
 		return int.Parse(Label(show, "HUD/" + who + "Health"));
-	}
-
-	static JObject SavedPlayer(GameRun run) {
-		return JObject.Parse(run.Save(PlayerStats.PLAYER_SAVE_KEY));
 	}
 
 	[Fact]
@@ -82,7 +79,7 @@ public class BattleTests {
 			Assert.Equal(0, health % 10);
 			// At zero the battle is lost: the fade, then the post-battle scene through the loading cover.
 			Assert.StartsWith("PostBattleScene\n", shows[2]);
-			JObject player = SavedPlayer(run);
+			JObject player = run.SavedPlayer();
 			Assert.Equal(1, (int)player["PLAYER_GHOSTS_FOUGHT"]);
 			Assert.Equal(0, (int)player["PLAYER_GHOSTS_CAPTURED"]);
 			Assert.DoesNotContain("Exception", output);
@@ -107,7 +104,7 @@ public class BattleTests {
 	[Fact]
 	public void TheBeatenGhostIsTrappedBySwipeOrAfterSevenSecondsAndTheCaptureCounted() {
 		using (GameRun run = GameRun.ReturningPlayer()) {
-			string output = Fight(run, Mild, Join(BeamUntilDown, "show", "drag TrapButton 0 60", "show", "wait 5", "show", "wait 5", "show"));
+			string output = Fight(run, Mild, Join(BeamUntilDown, new[] { "show", "drag TrapButton 0 60", "show", "wait 5", "show", "wait 5", "show" }));
 			string[] shows = output.Split("scene: ");
 			Assert.Equal(0, Health(shows[1], "Ghost"));
 			Assert.Contains("Battle UI/TrapButton/SwipeHint: SWIPE TO THROW THE TRAP\n", shows[1]);
@@ -116,13 +113,13 @@ public class BattleTests {
 			Assert.Contains("HUD/TrapTimer: 0\n", shows[3]);
 			Assert.StartsWith("PostBattleScene\n", shows[4]);
 			string ghost = Label(shows[1], "HUD/GhostName") == "ORB" ? "Orb" : "Teleporter";
-			JObject player = SavedPlayer(run);
+			JObject player = run.SavedPlayer();
 			Assert.Equal(1, (int)player["PLAYER_GHOSTS_CAPTURED"]);
 			Assert.Contains(ghost, ((string)player["PLAYER_GHOSTS_CAPTURED_NAMES"]).Split('|'));
 			Assert.DoesNotContain("Exception", output);
 		}
 		using (GameRun run = GameRun.ReturningPlayer()) {
-			string output = Fight(run, Mild, Join(BeamUntilDown, "show", "wait 15", "show"));
+			string output = Fight(run, Mild, Join(BeamUntilDown, new[] { "show", "wait 15", "show" }));
 			string[] shows = output.Split("scene: ");
 			Assert.Contains("SwipeHint", shows[1]);
 			Assert.StartsWith("PostBattleScene\n", shows[2]);
@@ -185,7 +182,7 @@ public class BattleTests {
 			// Coming back from the background pauses the battle too; quitting goes back to the map, the battle unrecorded.
 			Assert.Contains(paused, shows[4]);
 			Assert.StartsWith("MapScene\n", shows[5]);
-			Assert.Equal(0, (int)SavedPlayer(run)["PLAYER_GHOSTS_FOUGHT"]);
+			Assert.Equal(0, (int)run.SavedPlayer()["PLAYER_GHOSTS_FOUGHT"]);
 			Assert.DoesNotContain("Exception", output);
 		}
 	}
@@ -193,7 +190,7 @@ public class BattleTests {
 	[Fact]
 	public void APhotoTakenInBattleGoesToTheGalleryAsAPictureWhenTheBattleEnds() {
 		using (GameRun run = GameRun.ReturningPlayer()) {
-			string output = Fight(run, Mild, Join(new[] { "wait 2", "click CameraButton", "wait 2" }, Join(BeamUntilDown, "drag TrapButton 0 60", "wait 10")));
+			string output = Fight(run, Mild, Join(new[] { "wait 2", "click CameraButton", "wait 2" }, BeamUntilDown, new[] { "drag TrapButton 0 60", "wait 10" }));
 			// The battle's own snapshot at its start, then the photo.
 			MatchCollection saved = Regex.Matches(output, "EtceteraAndroid: saveImageToGallery (.*GBPicture\\d\\.png) ");
 			Assert.Equal(2, saved.Count);
@@ -216,12 +213,5 @@ public class BattleTests {
 			Assert.Equal(150, Health(shows[1], "Ghost"));
 			Assert.Equal(225, Health(shows[2], "Ghost"));
 		}
-	}
-
-	static string[] Join(string[] first, params string[] then) {
-		string[] all = new string[first.Length + then.Length];
-		first.CopyTo(all, 0);
-		then.CopyTo(all, first.Length);
-		return all;
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -9,15 +8,7 @@ using Xunit;
 // over are written into the save through the game's own store before the start.
 public class BossTests {
 	internal static GameRun BossReady() {
-		GameRun run = GameRun.ReturningPlayer();
-		run.Save(PlayerStats.PLAYER_SAVE_KEY, text => {
-			JObject save = JObject.Parse(text);
-			save["GhostWaves"]["spLocked"] = false;
-			save["StayPuftStats"]["SECONDS_LEFT_IN_CYCLE"] = 0;
-			save["StayPuftStats"]["TIME_STAMP_ON_PAUSE"] = DateTime.Now.ToBinary().ToString();
-			return save.ToString();
-		});
-		return run;
+		return MapTests.Player(0, 0, false);
 	}
 
 	[Fact]
@@ -43,7 +34,7 @@ public class BossTests {
 			Assert.Contains("TopStats/Title: GHOST BUSTED!\n", shows[4]);
 			Assert.Contains("GetCashAnimator/Title: STAY PUFT BONUS\n", shows[4]);
 			Assert.StartsWith("MapScene", shows[5]);
-			JObject player = JObject.Parse(run.Save(PlayerStats.PLAYER_SAVE_KEY));
+			JObject player = run.SavedPlayer();
 			Assert.InRange((int)player["PLAYER_CURRENCY"], 600, 700);
 			Assert.InRange((int)player["PLAYER_PREMIUM_CURRENCY"], 11, 12);
 			Assert.Contains("StayPuft", ((string)player["PLAYER_GHOSTS_CAPTURED_NAMES"]).Split('|'));

@@ -1,30 +1,22 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static GameRun;
 
 // Job 35: the debug tools, on the map's debug panel, used by a returning player.
 public class DebugTests {
-	static JObject SavedPlayer(GameRun run) {
-		return JObject.Parse(run.Save(PlayerStats.PLAYER_SAVE_KEY));
-	}
-
-	static string[] Labels(string show, string path) {
-		return Regex.Matches(show, "(?m)^" + Regex.Escape(path) + ": (.*)$").Select(m => m.Groups[1].Value).ToArray();
-	}
-
 	[Fact]
 	public void TheCurrencyButtonsGiveCashOrBucksAndTheCallButtonsCompleteTheFirstTrackedCallOrEveryCall() {
 		using (GameRun run = GameRun.ReturningPlayer()) {
 			run.Play("wait 3", "click DebugCashButton", "click DebugBucksButton", "click DebugBucksButton", "click DebugCompleteCallButton");
-			JObject player = SavedPlayer(run);
+			JObject player = run.SavedPlayer();
 			Assert.Equal(new[] { 1500, 30 }, new[] { (int)player["PLAYER_CURRENCY"], (int)player["PLAYER_PREMIUM_CURRENCY"] });
 			// The first tracked call, and the cash call by the cash given.
 			Assert.Equal(new[] { "{\"progress\":3,\"over\":false}", "{\"progress\":1000,\"over\":false}", null },
 				new[] { "1001", "1002", "1003" }.Select(uid => run.Save(uid)));
 			run.Play("wait 3", "click DebugCompleteAllCallsButton");
 			for (int uid = 1001; uid <= 1013; uid++) {
-				JObject call = JObject.Parse(run.Save(uid.ToString()));
+				JObject call = run.Saved(uid.ToString());
 				Assert.True((float)call["progress"] >= 1, uid + ": " + call);
 			}
 			Assert.Equal("{\"progress\":2,\"over\":false}", run.Save("1004"));
@@ -40,8 +32,8 @@ public class DebugTests {
 			Assert.Contains(shows, show => Labels(show, "Level Up UI(Clone)/MissionCell1/Title").SequenceEqual(new[] { "BUST A GHOST WITH 80% ACCURACY" }));
 			Assert.Contains(shows, show => Labels(show, "Level Up UI(Clone)/GetCashAnimator/Title").SequenceEqual(new[] { "RANKING BONUS" }));
 			Assert.Contains(shows, show => Labels(show, "Level Up UI(Clone)/ProgressDisplay2/Rank").SequenceEqual(new[] { "TRAINEE" }));
-			Assert.True((bool)JObject.Parse(run.Save("1008"))["over"]);
-			Assert.Equal(3, (int)JObject.Parse(run.Save("1009"))["progress"]);
+			Assert.True((bool)run.Saved("1008")["over"]);
+			Assert.Equal(3, (int)run.Saved("1009")["progress"]);
 			Assert.Null(run.Save("1010"));
 			Assert.DoesNotContain("Exception", output);
 		}
@@ -65,13 +57,13 @@ public class DebugTests {
 		using (GameRun run = GameRun.ReturningPlayer()) {
 			// Quitting saves the player again.
 			run.Play("wait 3", "click DebugCashButton", "click DebugRemoveSaveButton", "quit");
-			Assert.Equal(1500, (int)SavedPlayer(run)["PLAYER_CURRENCY"]);
+			Assert.Equal(1500, (int)run.SavedPlayer()["PLAYER_CURRENCY"]);
 			// Stopped at once after the removal, the game starts a new player: to the tutorial battle.
 			run.PlayAndKill("scene: MapScene", "wait 3", "click DebugRemoveSaveButton", "show");
 			Assert.Null(run.Save(PlayerStats.PLAYER_SAVE_KEY));
 			string output = run.Play("wait 1", "show");
 			Assert.Contains("scene: BattleSceneTutorial\n", output);
-			Assert.Equal(500, (int)SavedPlayer(run)["PLAYER_CURRENCY"]);
+			Assert.Equal(500, (int)run.SavedPlayer()["PLAYER_CURRENCY"]);
 		}
 	}
 }

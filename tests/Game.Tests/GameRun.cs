@@ -1,8 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -92,6 +95,30 @@ public sealed class GameRun : IDisposable {
 			}
 			return value;
 		}
+	}
+
+	// The player's save, or another field of it (a call, ...), as JSON.
+	public JObject SavedPlayer() {
+		return Saved(PlayerStats.PLAYER_SAVE_KEY);
+	}
+
+	public JObject Saved(string key) {
+		return JObject.Parse(Save(key));
+	}
+
+	// Each `show` of an output, from its scene's name on.
+	public static string[] Shows(string output) {
+		return output.Split("scene: ").Skip(1).ToArray();
+	}
+
+	// The texts of the labels at that path (from the root) in a `show`, in order.
+	public static string[] Labels(string show, string path) {
+		return Regex.Matches(show, "(?m)^" + Regex.Escape(path) + ": (.*)$").Select(m => m.Groups[1].Value).ToArray();
+	}
+
+	// Commands in a row.
+	public static string[] Join(params string[][] parts) {
+		return parts.SelectMany(part => part).ToArray();
 	}
 
 	public void Dispose() {

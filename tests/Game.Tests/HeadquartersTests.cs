@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static GameRun;
 
 // Jobs 4, 5 and 22-26: the profile, the equipment panes, the settings and the gallery, reached from the map by a
 // returning player. Money, stats and captured ghosts come from the save, written through the game's own store
@@ -26,20 +27,6 @@ public class HeadquartersTests {
 		return run;
 	}
 
-	static JObject Saved(GameRun run) {
-		return JObject.Parse(run.Save(PlayerStats.PLAYER_SAVE_KEY));
-	}
-
-	// Each `show` of the output, from its scene's name on.
-	static string[] Shows(string output) {
-		return output.Split("scene: ").Skip(1).ToArray();
-	}
-
-	// The texts of the labels at that path, in order.
-	static string[] Labels(string show, string path) {
-		return Regex.Matches(show, "(?m)^" + Regex.Escape(path) + ": (.*)$").Select(m => m.Groups[1].Value).ToArray();
-	}
-
 	static string Label(string show, string path) {
 		return Labels(show, path).SingleOrDefault();
 	}
@@ -55,7 +42,7 @@ public class HeadquartersTests {
 			Assert.Equal("NEW RECRUIT", Label(shows[0], "ProfileCreation/NameInput/Label"));
 			Assert.StartsWith("ProfileScene", shows[1]);
 			Assert.Equal("VENKMAN", Label(shows[1], "Profile/Progress/Name"));
-			JObject save = Saved(run);
+			JObject save = run.SavedPlayer();
 			Assert.Equal(new object[] { "VENKMAN", "03", 3 },
 				new object[] { (string)save["PLAYER_NAME"], (string)save["PLAYER_AVATAR_IMAGE_NAME"], (int)save["PLAYER_AVATAR_INDEX"] });
 
@@ -65,7 +52,7 @@ public class HeadquartersTests {
 			Assert.Equal("VENKMAN", Label(shows[0], "Profile/Progress/Name"));
 			Assert.Equal("VENKMAN", Label(shows[1], "ProfileCreation/NameInput/Label"));
 			Assert.Equal("NEW RECRUIT", Label(shows[2], "Profile/Progress/Name"));
-			Assert.Equal("", (string)Saved(run)["PLAYER_NAME"]);
+			Assert.Equal("", (string)run.SavedPlayer()["PLAYER_NAME"]);
 		}
 	}
 
@@ -102,7 +89,7 @@ public class HeadquartersTests {
 			Assert.Equal("150", Label(shows[1], "Equipment/Wallet/Cash"));
 			Assert.Equal(new[] { "700", "500", "400", "300" }, Labels(shows[1], Gear + "Cost"));
 			Assert.Equal("Upgrade health to 150HP", Labels(shows[1], Gear + "Stats")[0]);
-			Assert.Equal(2, (int)Saved(run)["Armor"]);
+			Assert.Equal(2, (int)run.SavedPlayer()["Armor"]);
 			Assert.Equal(new[] { "INSUFFICIENT FUNDS", "Visit the bank to get more cash" },
 				new[] { Label(shows[2], "Equipment/FundsPane/Top"), Label(shows[2], "Equipment/FundsPane/Bottom") });
 			Assert.Equal("150", Label(shows[2], "Equipment/Wallet/Cash"));
@@ -119,7 +106,7 @@ public class HeadquartersTests {
 			Assert.Equal(new[] { "--", "500", "400", "300" }, Labels(show, Gear + "Cost"));
 			Assert.Equal("600", Label(show, "Equipment/Wallet/Cash"));
 			Assert.Contains("no active object UpgradeButton", output);
-			Assert.Equal(4, (int)Saved(run)["Armor"]);
+			Assert.Equal(4, (int)run.SavedPlayer()["Armor"]);
 		}
 	}
 
@@ -133,7 +120,7 @@ public class HeadquartersTests {
 			string[] shows = Shows(run.Play("wait 3", ToEquipment, "wait 3", "show", "click NoticeOkButton", "show"));
 			Assert.Equal(shown ? "UPGRADE YOUR GEAR" : null, Label(shows[0], "Equipment/UpgradeNotice/Popup"));
 			Assert.Null(Label(shows[1], "Equipment/UpgradeNotice/Popup"));
-			JObject save = Saved(run);
+			JObject save = run.SavedPlayer();
 			Assert.Equal(shown ? 1 : 0, (int)save["PLAYER_TOTAL_UPGRADE_PROMPTS_SHOWN"]);
 			Assert.False((bool)save["PLAYER_PROMPT_AT_LOSS_COUNT"]);
 		}
@@ -150,7 +137,7 @@ public class HeadquartersTests {
 			Assert.Equal(new[] { "2", "1" }, new[] { Label(shows[1], Util + "Count/Label"), Label(shows[1], "Equipment/Wallet/Bucks") });
 			Assert.Equal(new[] { "2", "1" }, new[] { Label(shows[2], Util + "Count/Label"), Label(shows[2], "Equipment/Wallet/Bucks") });
 			Assert.Equal("Visit the Bank to Purchase More Buster Bucks", Label(shows[2], "Equipment/FundsPane/Bottom"));
-			JObject save = Saved(run);
+			JObject save = run.SavedPlayer();
 			Assert.Equal(new[] { 2, 1 }, new[] { (int)save["Health"], (int)save["PLAYER_PREMIUM_CURRENCY"] });
 		}
 	}
@@ -170,7 +157,7 @@ public class HeadquartersTests {
 			// 5 bucks to 500 cash; the 20-buck conversion is refused with the one-button pane.
 			Assert.Equal(new[] { "1,000", "5" }, new[] { Label(shows[1], "Equipment/Wallet/Cash"), Label(shows[1], "Equipment/Wallet/Bucks") });
 			Assert.Single(Regex.Matches(output, "OkButton has no enabled collider"));
-			JObject save = Saved(run);
+			JObject save = run.SavedPlayer();
 			Assert.Equal(new[] { 1000, 5 }, new[] { (int)save["PLAYER_CURRENCY"], (int)save["PLAYER_PREMIUM_CURRENCY"] });
 		}
 	}
@@ -182,10 +169,10 @@ public class HeadquartersTests {
 				"click OfflineSwitch", "click AlertsSwitch", "click BackButton", "wait 3", "show"));
 			Assert.StartsWith("MapScene", shows[0]);
 			Assert.Equal("{\"vibrationOn\":false,\"sfxOn\":false,\"musicOn\":false,\"forceOfflineMode\":true,\"alerts\":false}",
-				Saved(run)["PLAYER_SETTINGS"].ToString(Newtonsoft.Json.Formatting.None));
+				run.SavedPlayer()["PLAYER_SETTINGS"].ToString(Newtonsoft.Json.Formatting.None));
 			run.Play("wait 3", ToSettings, "wait 3", "click MusicSwitch", "click OfflineSwitch");
 			Assert.Equal("{\"vibrationOn\":false,\"sfxOn\":false,\"musicOn\":true,\"forceOfflineMode\":false,\"alerts\":false}",
-				Saved(run)["PLAYER_SETTINGS"].ToString(Newtonsoft.Json.Formatting.None));
+				run.SavedPlayer()["PLAYER_SETTINGS"].ToString(Newtonsoft.Json.Formatting.None));
 		}
 	}
 
@@ -203,7 +190,7 @@ public class HeadquartersTests {
 			Assert.StartsWith("MapScene", shows[2]);
 			Assert.Null(Label(shows[2], Badge));
 			Assert.Empty(Regex.Matches(shows[3], "/New: "));
-			Assert.Equal("", (string)Saved(run)["PLAYER_NEW_GHOSTS_CAPTURED_NAMES"]);
+			Assert.Equal("", (string)run.SavedPlayer()["PLAYER_NEW_GHOSTS_CAPTURED_NAMES"]);
 		}
 	}
 }

@@ -13,7 +13,7 @@ public class MapTests {
 
 	// A returning player on wave `wave` (its index) with its first `captured` ghosts caught, the boss locked or
 	// not and its countdown at `bossSeconds`, saved just now.
-	static GameRun Player(int wave, int captured, bool bossLocked = true, int bossSeconds = 0) {
+	internal static GameRun Player(int wave, int captured, bool bossLocked = true, int bossSeconds = 0) {
 		GameRun run = GameRun.ReturningPlayer();
 		run.Save(PlayerStats.PLAYER_SAVE_KEY, text => {
 			JObject save = JObject.Parse(text);
@@ -27,10 +27,6 @@ public class MapTests {
 			return save.ToString();
 		});
 		return run;
-	}
-
-	static JObject SavedPlayer(GameRun run) {
-		return JObject.Parse(run.Save(PlayerStats.PLAYER_SAVE_KEY));
 	}
 
 	// The popup's text for the marker last clicked: venue, level and ghost.
@@ -88,7 +84,7 @@ public class MapTests {
 	[Fact]
 	public void CollectingAFullWavesRewardPaysItAndShowsTheNextWave() {
 		using (GameRun run = Player(0, 3)) {
-			JObject before = SavedPlayer(run);
+			JObject before = run.SavedPlayer();
 			string output = run.Play("wait 3", "show", "click CollectRewardButton", "show", "click WaveCompleteCloseButton",
 				"wait 2", "click WaveCompleteCloseButton", "wait 3", "show", "click GhostMarker(Clone) 3", "show");
 			string[] shows = output.Split("scene: ");
@@ -105,7 +101,7 @@ public class MapTests {
 			Assert.Contains("RootMapScene/WaveProgress: 0 %\n", shows[3]);
 			// The markers now show the second wave's ghosts.
 			Assert.Equal("Level: SEVERE", Popup(shows[4])[1]);
-			JObject after = SavedPlayer(run);
+			JObject after = run.SavedPlayer();
 			Assert.Equal((int)before["PLAYER_CURRENCY"] + 100, (int)after["PLAYER_CURRENCY"]);
 			Assert.Equal((int)before["PLAYER_PREMIUM_CURRENCY"] + 3, (int)after["PLAYER_PREMIUM_CURRENCY"]);
 			Assert.Equal(1, (int)after["GhostWaves"]["current"]);
@@ -132,7 +128,7 @@ public class MapTests {
 			Assert.DoesNotContain("StayPuftButton/Timer", shows[3]);
 			Assert.StartsWith("BattleScene\n", shows[4]);
 			// The fight restarted the boss's cycle (240 s).
-			Assert.InRange((int)SavedPlayer(run)["StayPuftStats"]["SECONDS_LEFT_IN_CYCLE"], 200, 240);
+			Assert.InRange((int)run.SavedPlayer()["StayPuftStats"]["SECONDS_LEFT_IN_CYCLE"], 200, 240);
 		}
 	}
 

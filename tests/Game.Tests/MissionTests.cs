@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static GameRun;
 
 // Jobs 27-29: the calls (missions) made by play, shown on the calls screen and the map's pull-down, swapped into the
 // tracked three; their rewards, stars and rank-ups after a won battle; the prestige screen; achievements. The player
@@ -17,26 +18,6 @@ public class MissionTests {
 		"wait 10" }, Enumerable.Repeat(new[] { "wait 2", "show" }, 18).SelectMany(look => look).ToArray());
 	const string ToCalls = "press MissionsButton", Pane = "RootMapScene/MissionPullDown/TrackedCall";
 
-	static string[] Join(params string[][] parts) {
-		return parts.SelectMany(part => part).ToArray();
-	}
-
-	static string[] Shows(string output) {
-		return output.Split("scene: ").Skip(1).ToArray();
-	}
-
-	static string[] Labels(string show, string path) {
-		return Regex.Matches(show, "(?m)^" + Regex.Escape(path) + ": (.*)$").Select(m => m.Groups[1].Value).ToArray();
-	}
-
-	static JObject Call(GameRun run, string uid) {
-		return JObject.Parse(run.Save(uid));
-	}
-
-	static JObject SavedPlayer(GameRun run) {
-		return JObject.Parse(run.Save(PlayerStats.PLAYER_SAVE_KEY));
-	}
-
 	[Fact]
 	public void TrackedCallsProgressFromABattleAreSavedEachUnderItsIdAndShownOnTheCallsScreenAndTheMap() {
 		using (GameRun run = GameRun.ReturningPlayer()) {
@@ -48,8 +29,8 @@ public class MissionTests {
 				new[] { 1, 2, 3 }.Select(i => Labels(shows[0], Pane + i + "/Title").Single()));
 			Assert.Contains("MissionPullDown/NewCallsGrip/Label: NEW CALLS\n", shows[0]);
 			// The win: one ghost busted, three photos, the city's 100 and the photo call's bonus of 100 earned.
-			Assert.Equal(1, (int)Call(run, "1001")["progress"]);
-			Assert.Equal(200, (int)Call(run, "1002")["progress"]);
+			Assert.Equal(1, (int)run.Saved("1001")["progress"]);
+			Assert.Equal(200, (int)run.Saved("1002")["progress"]);
 			Assert.Equal("{\"progress\":3,\"over\":true}", run.Save("1003"));
 			Assert.Null(run.Save("1004"));
 			// The done call gives its place on the map to the first one not tracked.
@@ -90,9 +71,9 @@ public class MissionTests {
 			output = run.Play(Join(Fight, Win));
 			string venue = Regex.Match(output, "MarkerPopup/Box/Venue: (.*)").Groups[1].Value;
 			Assert.Contains(" Mission: 1013 complete", output);
-			Assert.Equal(1, (int)Call(run, "1013")["progress"]);
+			Assert.Equal(1, (int)run.Saved("1013")["progress"]);
 			Assert.Equal(venue == "Bed & Breakfast" ? "{\"progress\":1,\"over\":false}" : null, run.Save("1010"));
-			Assert.Equal(1, (int)Call(run, "1001")["progress"]);
+			Assert.Equal(1, (int)run.Saved("1001")["progress"]);
 			Assert.DoesNotContain("Exception", output);
 		}
 	}
@@ -116,11 +97,11 @@ public class MissionTests {
 			Assert.Contains(shows, show => Labels(show, UI + "GetCashAnimator/Title").SequenceEqual(new[] { "RANKING BONUS" }));
 			Assert.Contains(shows, show => Labels(show, UI + "ProgressDisplay2/Rank").SequenceEqual(new[] { "TRAINEE" }));
 			// 500 + the calls' 150, 100 and 100 + the rank's 250 + the city's 100; 10 + the rank's buck.
-			JObject player = SavedPlayer(run);
+			JObject player = run.SavedPlayer();
 			Assert.Equal(1200, (int)player["PLAYER_CURRENCY"]);
 			Assert.Equal(11, (int)player["PLAYER_PREMIUM_CURRENCY"]);
 			foreach (string uid in new[] { "1001", "1002", "1003" }) {
-				Assert.True((bool)Call(run, uid)["over"], uid);
+				Assert.True((bool)run.Saved(uid)["over"], uid);
 			}
 			// The second rank unlocks double damage: the utility tab is marked new and its cell has no lock.
 			string equipment = shows[shows.Length - 1];

@@ -1,6 +1,7 @@
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static GameRun;
 
 // Job 20: the results after a battle, reached from a wave marker's fight now: a win is busted, paid and contained,
 // a loss lets the ghost escape; both return to the map. A mission one capture short of done (as earlier battles
@@ -22,14 +23,6 @@ public class PostBattleTests {
 		return run;
 	}
 
-	static string[] Join(params string[][] parts) {
-		return parts.SelectMany(part => part).ToArray();
-	}
-
-	static JObject SavedPlayer(GameRun run) {
-		return JObject.Parse(run.Save(PlayerStats.PLAYER_SAVE_KEY));
-	}
-
 	[Fact]
 	public void AWinPaysTheMissionAndTheCityAndIsContainedALossEscapesToHeadquarters() {
 		using (GameRun run = Player(2)) {
@@ -47,7 +40,7 @@ public class PostBattleTests {
 			Assert.Contains("ContainButton/Label: CONTAIN\n", last);
 			Assert.DoesNotContain("HEADQUARTERS", last);
 			Assert.StartsWith("MapScene", shows[shows.Length - 1]);
-			JObject player = SavedPlayer(run);
+			JObject player = run.SavedPlayer();
 			Assert.Equal(750, (int)player["PLAYER_CURRENCY"]);
 			// Contained, the wave's ghost of that marker counts as captured.
 			JArray tuples = (JArray)player["GhostWaves"]["waves"][0]["waveTuples"];
@@ -66,7 +59,7 @@ public class PostBattleTests {
 			Assert.Contains("HeadquartersButton/Label: HEADQUARTERS\n", shows[1]);
 			Assert.Contains("GetCashAnimator/Title: \n", shows[1]);
 			Assert.StartsWith("MapScene", shows[2]);
-			JObject player = SavedPlayer(run);
+			JObject player = run.SavedPlayer();
 			Assert.Equal(500, (int)player["PLAYER_CURRENCY"]);
 			Assert.DoesNotContain(player["GhostWaves"]["waves"][0]["waveTuples"], tuple => (bool)tuple["isCaptured"]);
 			Assert.Contains("\"over\":false", run.Save("1001"));

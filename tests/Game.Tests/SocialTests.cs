@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static GameRun;
 
 // Jobs 30-34: the tweet after a battle, the studio's social pages, the rate prompt, the support e-mail, the other
 // games and the ads, analytics and the remote configuration, push and the boss reminder. Every run is offline (the
@@ -14,16 +15,8 @@ public class SocialTests {
 	static readonly string[] Win = { "wait 3", "click GhostMarker(Clone) 1", "click FightNowButton", "wait 1", "aim 0 0 90", "wait 10",
 		"press BeamButton", "aim 90 0 90", "wait 9", "release BeamButton", "wait 30" };
 
-	static string[] Join(params string[][] parts) {
-		return parts.SelectMany(part => part).ToArray();
-	}
-
-	static JObject SavedPlayer(GameRun run) {
-		return JObject.Parse(run.Save(PlayerStats.PLAYER_SAVE_KEY));
-	}
-
 	static string Label(string output, string path) {
-		return Regex.Matches(output, "(?m)^" + Regex.Escape(path) + ": (.*)$").Select(m => m.Groups[1].Value).First();
+		return Labels(output, path).First();
 	}
 
 	const string Reminder = "AndroidJavaObject: com.ralnerio.common.BRATEVELLocalNotification.Instance().RegisterNotification(";
@@ -41,7 +34,7 @@ public class SocialTests {
 			Assert.Single(Regex.Matches(output, "toast \"Thanks for Tweeting!\"\n"));
 			Assert.Equal("11", Label(shows[1], "RootPostBattle/TopStats/Bucks"));
 			Assert.Equal("12", Label(shows[2], "RootPostBattle/TopStats/Bucks"));
-			Assert.Equal(12, (int)SavedPlayer(run)["PLAYER_PREMIUM_CURRENCY"]);
+			Assert.Equal(12, (int)run.SavedPlayer()["PLAYER_PREMIUM_CURRENCY"]);
 			Assert.Equal(3, Regex.Matches(output, "SwrveComponent: event Community.TWITTERPOSTED").Count);
 			Assert.DoesNotContain("Exception", output);
 		}
@@ -53,14 +46,14 @@ public class SocialTests {
 			string output = run.Play("wait 3", ToSettings, "wait 3", "click FacebookButton", "click FacebookButton", "click YouTubeButton");
 			Assert.Equal(2, Regex.Matches(output, "EtceteraAndroid: showWebView http://www.facebook.com/examplestudio\n").Count);
 			Assert.Contains("EtceteraAndroid: showWebView http://www.youtube.com/examplestudio\n", output);
-			JObject player = SavedPlayer(run);
+			JObject player = run.SavedPlayer();
 			Assert.Equal(210, (int)player["PLAYER_PREMIUM_CURRENCY"]);
 			Assert.Equal("False|True|True", (string)player["PLAYER_SOCIAL_BUSTER_BUCKS"]);
 			Assert.Equal(new[] { 0, 2, 1 }, new[] { "Community_Twitter", "Community_Facebook", "Community_Youtube" }.Select(key => (int)player[key]));
 			// After a restart the claimed bonus is not paid again; the one left is.
 			output = run.Play("wait 3", ToSettings, "wait 3", "click FacebookButton", "click TwitterFollowButton");
 			Assert.Contains("EtceteraAndroid: showWebView http://twitter.com/examplestudio\n", output);
-			Assert.Equal(310, (int)SavedPlayer(run)["PLAYER_PREMIUM_CURRENCY"]);
+			Assert.Equal(310, (int)run.SavedPlayer()["PLAYER_PREMIUM_CURRENCY"]);
 		}
 	}
 
@@ -137,7 +130,7 @@ public class SocialTests {
 			string output = run.Play("wait 3");
 			Assert.Matches("AndroidJavaObject: \\S+\\.GCMIntentService\\.getRegId\\(\\)\n", output);
 			Assert.Matches("Push token Registration error.*push\\.staging\\.example", output);
-			Assert.Equal("standin-push-registration-id", (string)SavedPlayer(run)["PLAYER_PUSH_TOKEN"]);
+			Assert.Equal("standin-push-registration-id", (string)run.SavedPlayer()["PLAYER_PUSH_TOKEN"]);
 			Assert.DoesNotContain("Push token Registration error", run.Play("wait 3"));
 		}
 		using (GameRun run = BossTests.BossReady()) {
