@@ -11,17 +11,8 @@ namespace UnityEngine {
 		private const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		private static readonly Dictionary<Type, FieldInfo[]> serializedFields = new Dictionary<Type, FieldInfo[]>();
 		private static readonly Dictionary<Type, FieldInfo[]> allFields = new Dictionary<Type, FieldInfo[]>();
-		private static readonly Dictionary<Type, FieldInfo[]> copiedFields = new Dictionary<Type, FieldInfo[]>();
-
-		// The game object that GameObject.CreateComponent is making a component for, so that the component
-		// knows its object while its constructor (field initialisers) runs.
-		internal static GameObject constructingOwner;
 
 		internal GameObject attachedTo;
-
-		public Component() {
-			attachedTo = constructingOwner;
-		}
 
 		public GameObject gameObject { get { return attachedTo; } }
 		public Transform transform { get { return attachedTo is null ? null : attachedTo.tr; } }
@@ -46,15 +37,6 @@ namespace UnityEngine {
 		}
 
 		// --- The serializer's rules ---
-
-		// The fields Instantiate copies: a script's serialized fields; all the inner state of an engine component.
-		internal static FieldInfo[] CopiedFields(Type t) {
-			if (!copiedFields.TryGetValue(t, out FieldInfo[] fields)) {
-				fields = typeof(MonoBehaviour).IsAssignableFrom(t) ? SerializedFields(t) : AllFields(t);
-				copiedFields[t] = fields;
-			}
-			return fields;
-		}
 
 		// Public or [SerializeField] instance fields of a serializable type, not [NonSerialized], not readonly,
 		// declared by the type or a base class below the engine's own classes.

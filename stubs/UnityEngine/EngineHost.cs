@@ -249,33 +249,24 @@ namespace UnityEngine {
 				return;
 			}
 			removals = true;
+			MonoBehaviour[] going = o is GameObject tree ? tree.GetComponentsInChildren<MonoBehaviour>(true)
+				: o is MonoBehaviour script ? new[] { script } : new MonoBehaviour[0];
+			foreach (MonoBehaviour s in going) {
+				if (s.onEnableSent) {
+					s.onEnableSent = false;
+					s.SendEngineMessage(MonoBehaviour.EngineMessage.OnDisable, null);
+				}
+			}
+			foreach (MonoBehaviour s in going) {
+				if (s.awakeSent) {
+					s.SendEngineMessage(MonoBehaviour.EngineMessage.OnDestroy, null);
+				}
+			}
 			if (o is GameObject go) {
-				var tree = new List<MonoBehaviour>();
-				foreach (MonoBehaviour s in go.GetComponentsInChildren<MonoBehaviour>(true)) {
-					tree.Add(s);
-				}
-				foreach (MonoBehaviour s in tree) {
-					if (s.onEnableSent) {
-						s.onEnableSent = false;
-						s.SendEngineMessage(MonoBehaviour.EngineMessage.OnDisable, null);
-					}
-				}
-				foreach (MonoBehaviour s in tree) {
-					if (s.awakeSent) {
-						s.SendEngineMessage(MonoBehaviour.EngineMessage.OnDestroy, null);
-					}
-				}
 				go.tr.Detach();
 				Forget(go.tr);
 			} else if (o is Component c) {
 				if (c is MonoBehaviour s) {
-					if (s.onEnableSent) {
-						s.onEnableSent = false;
-						s.SendEngineMessage(MonoBehaviour.EngineMessage.OnDisable, null);
-					}
-					if (s.awakeSent) {
-						s.SendEngineMessage(MonoBehaviour.EngineMessage.OnDestroy, null);
-					}
 					s.StopRoutines(null);
 				}
 				c.attachedTo.components.Remove(c);
@@ -366,10 +357,13 @@ namespace UnityEngine {
 		}
 
 		internal static Object LoadAsset(string path) {
-			if (path != null && assets.TryGetValue(path, out Object asset)) {
+			if (path == null) {
+				return null;
+			}
+			if (assets.TryGetValue(path, out Object asset)) {
 				return asset;
 			}
-			if (path == null || !prefabs.TryGetValue(path, out Func<Object> build)) {
+			if (!prefabs.TryGetValue(path, out Func<Object> build)) {
 				return null;
 			}
 			buildingAssets++;

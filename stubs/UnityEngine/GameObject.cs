@@ -101,16 +101,12 @@ namespace UnityEngine {
 
 		// Makes and attaches a component without the serializer's work and without messages.
 		internal Component CreateComponent(Type componentType) {
-			GameObject outer = Component.constructingOwner;
-			Component.constructingOwner = this;
 			Component c;
 			try {
 				c = (Component)Activator.CreateInstance(componentType, true);
 			} catch (System.Reflection.TargetInvocationException e) {
 				EngineHost.Report(e.InnerException ?? e);
 				return null;
-			} finally {
-				Component.constructingOwner = outer;
 			}
 			c.attachedTo = this;
 			components.Add(c);

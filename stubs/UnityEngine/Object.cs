@@ -125,8 +125,9 @@ namespace UnityEngine {
 			if (source is Behaviour b) {
 				((Behaviour)clone).enabledFlag = b.enabledFlag;
 			}
+			// A script's serialized fields; all the inner state of an engine component.
 			bool native = !(source is MonoBehaviour);
-			foreach (var f in Component.CopiedFields(source.GetType())) {
+			foreach (var f in native ? Component.AllFields(source.GetType()) : Component.SerializedFields(source.GetType())) {
 				f.SetValue(clone, CopyValue(f.GetValue(source), map, native, 0));
 			}
 		}

@@ -27,8 +27,9 @@ namespace UnityEngine {
 			Vector3 toCentre = transform.TransformPoint(center) - origin;
 			float r = WorldRadius;
 			float along = Vector3.Dot(toCentre, direction);
-			float offSquared = Vector3.Dot(toCentre, toCentre) - along * along;
-			if (Vector3.Dot(toCentre, toCentre) <= r * r || offSquared > r * r) {
+			float distanceSquared = Vector3.Dot(toCentre, toCentre);
+			float offSquared = distanceSquared - along * along;
+			if (distanceSquared <= r * r || offSquared > r * r) {
 				return false;
 			}
 			float enter = along - (float)Math.Sqrt(r * r - offSquared);

@@ -96,7 +96,7 @@ namespace UnityEngine {
 
 		// The engine's old overload: turns it by angle degrees about the world axis through its own position.
 		public void RotateAround(Vector3 axis, float angle) {
-			rotation = AngleAxis(angle, axis) * rotation;
+			rotation = Quaternion.AngleAxis(angle, axis) * rotation;
 		}
 
 		internal void SetLocalPose(Vector3 position, Quaternion rotation, Vector3 scale) {
@@ -122,13 +122,6 @@ namespace UnityEngine {
 		internal static Quaternion Inverse(Quaternion q) {
 			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
 			return n > 0f ? new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n) : q;
-		}
-
-		private static Quaternion AngleAxis(float degrees, Vector3 axis) {
-			Vector3 n = axis.normalized;
-			double half = degrees * Math.PI / 360.0;
-			float s = (float)Math.Sin(half);
-			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
 		}
 
 		// The rotation whose forward is f (unit) and whose up is as near `up` as can be.
