@@ -46,7 +46,6 @@ public class BaseBattleGhostAI : BRATEVELBehaviour {
 	
 	public override void Init() {
 		base.Init();
-		ghostStats = GetComponent<GhostStats>();
 		
 		GameObject attackSpriteObject = GameObject.FindGameObjectWithTag(GOTagDefines.ATTACK_SPRITE_TAG);
 		if (attackSpriteObject != null) {

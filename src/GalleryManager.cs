@@ -72,15 +72,10 @@ public class GalleryManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Starts closing both doors and returns the right door's tween, which ends with the left one.
-	/// The view counts as transitioning from here on.
+	/// The view counts as transitioning from here on. The back button, the only caller, passes false.
 	/// </summary>
-	public UITweener CloseDoors(bool playSound) {
+	public UITweener CloseDoors(bool unused) {
 		currentGalleryView = GalleryViewEnum.Transitioning;
-		
-		if (playSound) {
-			AudioManager audioManager = GameObject.FindGameObjectWithTag(GOTagDefines.MENUS_AUDIO_MANAGER).GetComponent<AudioManager>();
-			audioManager.PlayAudio(AudioManager.DOOR_CLOSE);
-		}
 		
 		TweenPosition leftTween = TweenPosition.Begin(leftDoor, doorCloseDuration, leftDoorClosedPosition);
 		leftTween.method = UITweener.Method.EaseIn;
