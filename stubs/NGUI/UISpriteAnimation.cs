@@ -1,5 +1,6 @@
-// Stand-in for NGUI's UISpriteAnimation (own code written from the game's callers, not NGUI's source): shows the
-// frames in mSpriteNames one after another on the UISprite of its object, mFPS frames a second, looping.
+// Stand-in for NGUI's UISpriteAnimation (own code written from the game's callers, not NGUI's source): the state of
+// a sprite animation (its frames in mSpriteNames, mFPS frames a second) on the UISprite of its object; the game's
+// UISpriteAnimationEx, its only kind here, advances the frames.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -16,20 +17,5 @@ public class UISpriteAnimation : MonoBehaviour {
 
 	void Start() {
 		mSprite = GetComponent<UISprite>();
-	}
-
-	void Update() {
-		if (mSpriteNames.Count < 2 || mFPS <= 0 || mSprite == null) {
-			return;
-		}
-		mDelta += Time.deltaTime;
-		float period = 1f / mFPS;
-		if (period < mDelta) {
-			// The time past the frame's end counts towards the next one.
-			mDelta -= period;
-			mIndex = (mIndex + 1) % mSpriteNames.Count;
-			mSprite.spriteName = mSpriteNames[mIndex];
-			mSprite.MakePixelPerfect();
-		}
 	}
 }

@@ -2,7 +2,6 @@
 namespace UnityEngine {
 	public class AndroidJavaClass : AndroidJavaObject {
 		public AndroidJavaClass(string className) : base(className) {
-			Calls.Add("new AndroidJavaClass(" + className + ")");
 		}
 	}
 }

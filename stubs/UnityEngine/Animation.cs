@@ -12,13 +12,12 @@ namespace UnityEngine {
 		private const float PlaceholderLength = 1f;
 		private readonly List<AnimationState> states = new List<AnimationState>();
 		private readonly List<string> queued = new List<string>();
-		private WrapMode defaultWrapMode = WrapMode.Default;
 
 		public AnimationState this[string name] {
 			get {
 				AnimationState state = Find(name);
 				if (state == null) {
-					state = new AnimationState(this, name, PlaceholderLength, defaultWrapMode);
+					state = new AnimationState(this, name, PlaceholderLength, WrapMode.Default);
 					states.Add(state);
 				}
 				return state;
@@ -26,19 +25,6 @@ namespace UnityEngine {
 		}
 
 		public void SetClipLength(string name, float length) { this[name].length = length; }
-
-		// Sets the wrap mode of every clip, those made later included.
-		public WrapMode wrapMode {
-			get { return defaultWrapMode; }
-			set {
-				defaultWrapMode = value;
-				foreach (AnimationState state in states) {
-					state.wrapMode = value;
-				}
-			}
-		}
-
-		public bool isPlaying { get { return states.Exists(s => s.IsPlaying); } }
 
 		public bool IsPlaying(string name) {
 			AnimationState state = Find(name);
@@ -68,13 +54,6 @@ namespace UnityEngine {
 			queued.Add(animation);
 			Advance();
 			return this[animation];
-		}
-
-		public void Stop() {
-			queued.Clear();
-			foreach (AnimationState state in states) {
-				state.Stop();
-			}
 		}
 
 		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }

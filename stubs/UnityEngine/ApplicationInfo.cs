@@ -35,7 +35,5 @@ namespace UnityEngine {
 		}
 
 		public static bool HasUserAuthorization(UserAuthorization mode) { return (authorized & mode) == mode; }
-
-		public static void OpenURL(string url) { Console.Out.WriteLine("OpenURL: " + url); }
 	}
 }

@@ -1,24 +1,18 @@
 // Stand-in for the Unity engine's AudioSource (not the engine's code): nothing is heard; it plays in engine time
-// (Time.time) from Play until the end of its clip. Until given one, its clip is a 1 s placeholder.
+// (Time.time) from Play until the end of its clip, a 1 s placeholder.
 namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		private const float SampleRate = 44100f;
 		private AudioClip audioClip;
-		private bool clipGiven;
 		private bool playing;
 		private float startTime;
 
 		public AudioClip clip {
 			get {
-				if (!clipGiven) {
+				if (audioClip is null) {
 					audioClip = new AudioClip(gameObject.name, 1f);
-					clipGiven = true;
 				}
 				return audioClip;
-			}
-			set {
-				audioClip = value;
-				clipGiven = true;
 			}
 		}
 

@@ -10,6 +10,5 @@ namespace UnityEngine {
 		public LocationInfo lastData { get { return new LocationInfo(); } }
 
 		public void Start() { status = LocationServiceStatus.Running; }
-		public void Stop() { status = LocationServiceStatus.Stopped; }
 	}
 }

@@ -32,7 +32,8 @@ namespace UnityEngine {
 			Write();
 		}
 
-		public static void Save() { Write(); }
+		// Every change is written at once.
+		public static void Save() { }
 
 		// Forgets the copy in memory: the next use reads the file again (from the data folder of that time).
 		internal static void Reload() { prefs = null; }

@@ -4,8 +4,7 @@ namespace UnityEngine {
 		public static float lodBias { get; set; } = 1f;
 		public static BlendWeights blendWeights { get; set; } = BlendWeights.OneBone;
 
-		internal static int qualityLevel { get; private set; }
-
-		public static void SetQualityLevel(int index) { qualityLevel = index; }
+		// Nothing is rendered here.
+		public static void SetQualityLevel(int index) { }
 	}
 }

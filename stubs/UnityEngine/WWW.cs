@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 namespace UnityEngine {
 	public class WWW {
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-		private volatile bool done;
 		private readonly Task fetch;
 		private string failure;
 		private byte[] body = new byte[0];
@@ -24,14 +23,7 @@ namespace UnityEngine {
 		}
 
 		public string url { get; }
-		public bool isDone {
-			get {
-				if (!done) {
-					fetch.Wait(TimeSpan.FromSeconds(EngineHost.FrameTime));
-				}
-				return done;
-			}
-		}
+		public bool isDone { get { return fetch.Wait(TimeSpan.FromSeconds(EngineHost.FrameTime)); } }
 		public string error { get { return failure; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(body); } }
 
@@ -62,7 +54,6 @@ namespace UnityEngine {
 			} catch (Exception e) {
 				failure = e is TaskCanceledException ? "The request timed out" : e.Message;
 			}
-			done = true;
 		}
 
 		private int ReadInt(int at) { return body[at] << 24 | body[at + 1] << 16 | body[at + 2] << 8 | body[at + 3]; }

@@ -10,10 +10,8 @@ namespace UnityEngine {
 		public static WebCamDevice[] devices { get { return new[] { new WebCamDevice("Camera 0", false) }; } }
 
 		public string deviceName { get { return "Camera 0"; } }
-		public bool isPlaying { get; private set; }
-
-		public void Play() { isPlaying = true; }
-		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Pause() { }
+		public void Stop() { }
 	}
 }
