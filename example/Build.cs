@@ -30,6 +30,39 @@ public static class Build {
 		return go;
 	}
 
+	// An object at localPosition under its parent.
+	public static GameObject At(string name, GameObject parent, Vector3 localPosition, string tag = null) {
+		GameObject go = Object(name, parent, tag);
+		go.transform.localPosition = localPosition;
+		return go;
+	}
+
+	// An object with a UILabel showing text.
+	public static UILabel Label(string name, GameObject parent, string text = "") {
+		return Add<UILabel>(Object(name, parent), "text", text);
+	}
+
+	// An object with a UISprite drawing spriteName.
+	public static UISprite Sprite(string name, GameObject parent, string spriteName = "") {
+		return Add<UISprite>(Object(name, parent), "spriteName", spriteName);
+	}
+
+	// A button NGUI can touch (a collider for the taps) with its caption.
+	public static GameObject Button(string name, GameObject parent, string text) {
+		GameObject button = Object(name, parent);
+		button.AddComponent<BoxCollider>();
+		Label("Label", button, text);
+		return button;
+	}
+
+	// The headquarters screens' way back to the map; the caller adds its label or sprite.
+	public static GameObject BackToMap(GameObject parent, string sceneName) {
+		GameObject back = Object("BackButton", parent);
+		Add<GoToMapSceneButton>(back, "currentSceneName", sceneName);
+		back.AddComponent<BoxCollider>();
+		return back;
+	}
+
 	// Adds T and sets its serialized fields from name/value pairs: Add<UILabel>(go, "text", "Hi").
 	public static T Add<T>(GameObject go, params object[] fields) where T : Component {
 		T component = go.AddComponent<T>();
@@ -37,7 +70,8 @@ public static class Build {
 		return component;
 	}
 
-	public static void Set(object target, params object[] fields) {
+	// Sets target's serialized fields from name/value pairs and returns it.
+	public static T Set<T>(T target, params object[] fields) {
 		for (int i = 0; i + 1 < fields.Length; i += 2) {
 			string name = (string)fields[i];
 			MemberInfo member = Find(target.GetType(), name);
@@ -49,6 +83,13 @@ public static class Build {
 				throw new ArgumentException(target.GetType().Name + " has no field " + name);
 			}
 		}
+		return target;
+	}
+
+	// A value of a class nested out of reach in the game's code (a private [Serializable] class), with its fields
+	// set, as the inspector makes it.
+	public static object Nested(Type owner, string name, params object[] fields) {
+		return Set(Activator.CreateInstance(owner.GetNestedType(name, BindingFlags.NonPublic), true), fields);
 	}
 
 	// Arrays are given as object[] in the builders; they become arrays of the field's element type.

@@ -71,9 +71,10 @@ public class Host {
 			Input.SetAttitude(Quaternion.Euler(Number(words, 1), Number(words, 2), Number(words, 3)));
 			break;
 		case "touch":
-			Input.SetTouches(new Touch(new Vector2(Number(words, 1), Number(words, 2)), TouchPhase.Began));
+			Vector2 point = new Vector2(Number(words, 1), Number(words, 2));
+			Input.SetTouches(new Touch(point, TouchPhase.Began));
 			EngineHost.Step();
-			Input.SetTouches(new Touch(new Vector2(Number(words, 1), Number(words, 2)), TouchPhase.Ended));
+			Input.SetTouches(new Touch(point, TouchPhase.Ended));
 			EngineHost.Step();
 			Input.SetTouches();
 			break;
@@ -97,23 +98,26 @@ public class Host {
 		if (words.Length < 2) {
 			return "usage: " + words[0] + " NAME";
 		}
-		GameObject target = GameObject.Find(words[1]);
-		// `click NAME N` (or press, release): the Nth active object of that name, as clones share their name.
+		// A touch (all but submit and select) needs an enabled collider.
+		bool touch = words[0] != "submit" && words[0] != "select";
+		GameObject target = null;
+		// `click NAME N` (or press, release, drag): the Nth active object of that name, as clones share their name.
 		int nth;
-		if (words.Length == 3 && words[0] != "submit" && words[0] != "select" && int.TryParse(words[2], out nth)) {
-			target = null;
+		if (words.Length == 3 && touch && int.TryParse(words[2], out nth)) {
 			foreach (GameObject go in EngineHost.SceneObjects) {
 				if (go.name == words[1] && go.active && --nth == 0) {
 					target = go;
 					break;
 				}
 			}
+		} else {
+			target = GameObject.Find(words[1]);
 		}
 		if (target == null) {
 			return "no active object " + words[1];
 		}
 		Collider collider = target.GetComponent<Collider>();
-		if (words[0] != "submit" && words[0] != "select" && (collider == null || !collider.enabled)) {
+		if (touch && (collider == null || !collider.enabled)) {
 			return words[1] + " has no enabled collider";
 		}
 		string rest = words.Length > 2 ? string.Join(" ", words, 2, words.Length - 2) : "";

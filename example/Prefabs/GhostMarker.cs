@@ -6,7 +6,7 @@ public static class GhostMarker {
 	[Prefab("Map/GhostMarker")]
 	static Object Load() {
 		GameObject marker = Build.Object("GhostMarker");
-		UISprite sprite = Build.Add<UISprite>(Build.Object("Sprite", marker), "spriteName", "gb_hq_ghost");
+		UISprite sprite = Build.Sprite("Sprite", marker, "gb_hq_ghost");
 		Build.Add<MapMarkerButtonClick>(marker, "markerSprite", sprite);
 		marker.AddComponent<MapMarkerAnimator>();
 		marker.AddComponent<BounceScript>();

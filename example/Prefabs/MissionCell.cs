@@ -20,24 +20,16 @@ public static class MissionCellPrefab {
 	// the tick of a finished call, the banner of a tracked one and the cover over one not tracked.
 	public static GameObject Cell(GameObject parent, string name) {
 		GameObject cell = Build.Object(name, parent);
-		UISprite background = Sprite(cell, "Background", "gb_call_CellDefault"), icon = Sprite(cell, "Icon", "");
-		UILabel title = Label(cell, "Title", ""), progress = Label(cell, "Progress", ""), description = Label(cell, "Description", "");
+		UISprite background = Build.Sprite("Background", cell, "gb_call_CellDefault"), icon = Build.Sprite("Icon", cell);
+		UILabel title = Build.Label("Title", cell), progress = Build.Label("Progress", cell), description = Build.Label("Description", cell);
 		description.lineWidth = 420;
-		UISprite banner = Sprite(cell, "TrackBanner", "gb_call_tracked"), check = Sprite(cell, "Check", "gb_call_check");
+		UISprite banner = Build.Sprite("TrackBanner", cell, "gb_call_tracked"), check = Build.Sprite("Check", cell, "gb_call_check");
 		GameObject stars = Build.Object("Stars", cell);
-		Sprite(stars, "Star", "gb_call_star");
-		GameObject cover = Sprite(cell, "Foreground", "gb_call_cover").gameObject;
-		Label(cover, "Label", "NOT TRACKED");
+		Build.Sprite("Star", stars, "gb_call_star");
+		GameObject cover = Build.Sprite("Foreground", cell, "gb_call_cover").gameObject;
+		Build.Label("Label", cover, "NOT TRACKED");
 		Build.Add<MissionCell>(cell, "backgroundSprite", background, "iconSprite", icon, "titleLabel", title, "progressLabel", progress,
 			"descriptionLabel", description, "trackBannerSprite", banner, "completeCheckSprite", check, "starParent", stars, "foreground", cover);
 		return cell;
-	}
-
-	static UILabel Label(GameObject parent, string name, string text) {
-		return Build.Add<UILabel>(Build.Object(name, parent), "text", text);
-	}
-
-	static UISprite Sprite(GameObject parent, string name, string spriteName) {
-		return Build.Add<UISprite>(Build.Object(name, parent), "spriteName", spriteName);
 	}
 }

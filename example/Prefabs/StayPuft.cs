@@ -55,8 +55,7 @@ public static class StayPuftPrefab {
 
 	// A part of the body the beam can hit.
 	private static GameObject Part(string name, GameObject model, Vector3 localPosition, Vector3 size) {
-		GameObject part = Build.Object(name, model, GOTagDefines.GHOST_COLLIDER_TAG);
-		part.transform.localPosition = localPosition;
+		GameObject part = Build.At(name, model, localPosition, GOTagDefines.GHOST_COLLIDER_TAG);
 		Build.Add<BoxCollider>(part, "size", size);
 		return part;
 	}

@@ -9,19 +9,15 @@ public static class WaveCompleteUI {
 		GameObject paper = Build.Object("Newspaper", root);
 		Build.Add<UISprite>(paper, "spriteName", "gb_newspaper");
 		Build.Add<GhostWaveCompleteUIManager>(root,
-			"newspaperTitle", Label(paper, "Title", ""),
-			"avatarIcon", Build.Add<UISprite>(Build.Object("Avatar", paper)),
-			"pettyCashRewardLabel", Label(paper, "PettyCashReward", ""),
-			"busterBucksRewardLabel", Label(paper, "BusterBucksReward", ""));
+			"newspaperTitle", Build.Label("Title", paper),
+			"avatarIcon", Build.Sprite("Avatar", paper),
+			"pettyCashRewardLabel", Build.Label("PettyCashReward", paper),
+			"busterBucksRewardLabel", Build.Label("BusterBucksReward", paper));
 		GameObject close = Build.Object("WaveCompleteCloseButton", root);
 		BoxCollider collider = Build.Add<BoxCollider>(close, "enabled", false);
-		UILabel tapToClose = Label(close, "TapToClose", "TAP TO CLOSE");
+		UILabel tapToClose = Build.Label("TapToClose", close, "TAP TO CLOSE");
 		tapToClose.enabled = false;
 		Build.Add<GhostWaveCompleteCloseButton>(close, "rootWaveComplete", root, "tapToCloseLabel", tapToClose, "myCollider", collider);
 		return root;
-	}
-
-	static UILabel Label(GameObject parent, string name, string text) {
-		return Build.Add<UILabel>(Build.Object(name, parent), "text", text);
 	}
 }

@@ -53,7 +53,7 @@ public static class BattleScene {
 		parts.BattleUi = BattleUi(parts.Ui, Hud(parts.Ui));
 		Overlays(parts.Ui);
 
-		Sounds(Build.Object("BattleAudioManager", null, GOTagDefines.BATTLE_AUDIO_MANAGER));
+		BattleSounds(Build.Object("BattleAudioManager", null, GOTagDefines.BATTLE_AUDIO_MANAGER));
 
 		parts.MainScene = Build.Object(GONameDefines.MAIN_SCENE, null, GOTagDefines.MAIN_SCENE);
 		Trap(parts.MainScene);
@@ -66,13 +66,13 @@ public static class BattleScene {
 		Build.Set(parts.MainScene.AddComponent<MainScene>(), "cameraToFollow", parts.Camera);
 		// A thin box along the view out to where the ghost waits (40 ahead): it meets the ghost only once the view is on
 		// it; rays pass through it.
-		parts.Calibration = At("CalibrationCollider", parts.Camera, Vector3.zero, GOTagDefines.CALIBRATION_COLLIDER_TAG);
+		parts.Calibration = Build.At("CalibrationCollider", parts.Camera, Vector3.zero, GOTagDefines.CALIBRATION_COLLIDER_TAG);
 		parts.Calibration.layer = 2;
 		parts.Calibration.AddComponent<CalibrationCollider>();
 		Build.Add<BoxCollider>(parts.Calibration, "isTrigger", true, "center", new Vector3(0f, 0f, 40f), "size", new Vector3(2f, 2f, 40f));
 		Build.Object("LockOnManager", parts.Camera, GOTagDefines.LOCK_ON_MANAGER_TAG).AddComponent<TLockOn>().enabled = false;
-		At("ChargeCameraOffset", parts.Camera, new Vector3(0f, 0f, 6f), GOTagDefines.CHARGE_CAMERA_OFFSET);
-		At("ProjectileTargetOffset", parts.Camera, new Vector3(0f, -1f, 4f), GOTagDefines.PROJECTILE_TARGET_OFFSET_TAG);
+		Build.At("ChargeCameraOffset", parts.Camera, new Vector3(0f, 0f, 6f), GOTagDefines.CHARGE_CAMERA_OFFSET);
+		Build.At("ProjectileTargetOffset", parts.Camera, new Vector3(0f, -1f, 4f), GOTagDefines.PROJECTILE_TARGET_OFFSET_TAG);
 		Gun<TGun>(parts.Camera);
 		ArCamera(parts.Camera);
 		ProtonBomb(parts.Camera);
@@ -99,10 +99,10 @@ public static class BattleScene {
 
 	// A health number and bar of the CommonStats on the object tagged statsTag.
 	private static void Health(string who, GameObject parent, string statsTag) {
-		Build.Object(who + "Health", parent).AddComponent<UILabel>().gameObject.AddComponent<HealthLabel>().statsTag = statsTag;
+		Build.Label(who + "Health", parent).gameObject.AddComponent<HealthLabel>().statsTag = statsTag;
 		GameObject bar = Build.Object(who + "HealthSlider", parent);
 		Build.Add<HealthSlider>(bar, "sliderScript", Build.Add<UISlider>(bar, "mFullSize", new Vector2(200f, 20f)),
-			"thumb", Sprite("Thumb", bar), "healthBarAnimSpeed", 1f).statsTag = statsTag;
+			"thumb", Build.Sprite("Thumb", bar), "healthBarAnimSpeed", 1f).statsTag = statsTag;
 	}
 
 	private static GameObject BattleUi(GameObject ui, GameObject hud) {
@@ -117,33 +117,32 @@ public static class BattleScene {
 		GameObject sparks = Build.Object("OverheatSparks", overheat);
 		Build.Add<OverheatEffectSparks>(sparks, "sparkSystem", sparks.AddComponent<ParticleSystem>(), "overheatTimeRemain", 0.5f);
 		GameObject flare = Build.Object("OverheatFlare", overheat);
-		Build.Add<OverheatAnimationEffect>(flare, "myOverHeatAnimation", flare.AddComponent<Animation>(), "flare", flare.AddComponent<LensFlare>(),
-			"sprayParticles", Build.Object("OverheatSpray", flare));
+		Build.Add<OverheatAnimationEffect>(flare, "flare", flare.AddComponent<LensFlare>(), "sprayParticles", Build.Object("OverheatSpray", flare));
 		GameObject sign = Build.Object("OverheatSign", beam);
 		Build.Add<UILabel>(sign, "text", "OVERHEATED");
-		Build.Add<BeamButtonClick>(beam, "fireButton", Sprite("Fire", beam), "reticleSprite", Sprite("Reticle", beam),
+		Build.Add<BeamButtonClick>(beam, "fireButton", Build.Sprite("Fire", beam), "reticleSprite", Build.Sprite("Reticle", beam),
 			"overheatEffectParent", overheat, "overheatSign", sign);
 
 		GameObject trapBar = Build.Object("TrapBar", battleUi);
 		GameObject activeBar = Build.Object("TrapBarActive", trapBar);
 		activeBar.AddComponent<UISlicedSprite>();
-		Build.Add<TrapBarActivator>(trapBar, "trapBarInActive", Sprite("TrapBarInactive", trapBar).gameObject,
-			"trapBarActive", activeBar, "glowBar", Sprite("GlowBar", trapBar).gameObject);
+		Build.Add<TrapBarActivator>(trapBar, "trapBarInActive", Build.Sprite("TrapBarInactive", trapBar).gameObject,
+			"trapBarActive", activeBar, "glowBar", Build.Sprite("GlowBar", trapBar).gameObject);
 		GameObject trap = Build.Object("TrapButton", battleUi);
 		GameObject frame = Build.Object("TrapButtonFrame", trap);
 		frame.AddComponent<UISlicedSprite>();
 		GameObject hint = Build.Object("SwipeHint", trap);
 		Build.Add<UILabel>(hint, "text", "SWIPE TO THROW THE TRAP");
 		Build.Add<TrapButtonClick>(trap, "trapButtonParent", frame, "trapTutorialParent", hint, "boxCollider", trap.AddComponent<BoxCollider>(),
-			"trapIconGO", Hidden(Sprite("TrapIcon", trap)), "traplight1GO", Hidden(Sprite("TrapLight1", trap)),
-			"trapLight2GO", Hidden(Sprite("TrapLight2", trap)), "traplight3GO", Hidden(Sprite("TrapLight3", trap)));
+			"trapIconGO", Hidden(Build.Sprite("TrapIcon", trap)), "traplight1GO", Hidden(Build.Sprite("TrapLight1", trap)),
+			"trapLight2GO", Hidden(Build.Sprite("TrapLight2", trap)), "traplight3GO", Hidden(Build.Sprite("TrapLight3", trap)));
 
 		// The power-ups show once the intro is over, the unlocked ones only.
 		GameObject powerUps = Build.Object("PowerUps", battleUi);
 		object[] buttons = new object[PowerUpNames.Length];
 		for (int i = 0; i < buttons.Length; i++) {
 			GameObject button = Build.Object(PowerUpNames[i], powerUps);
-			Build.Set(button.AddComponent(PowerUpScripts[i]), "powerupName", PowerUpNames[i], "powerupSprite", Sprite("Icon", button));
+			Build.Set(button.AddComponent(PowerUpScripts[i]), "powerupName", PowerUpNames[i], "powerupSprite", Build.Sprite("Icon", button));
 			button.AddComponent<BoxCollider>();
 			GameObject count = Build.Object("Count", button);
 			count.AddComponent<UILabel>();
@@ -166,30 +165,30 @@ public static class BattleScene {
 	private static void Overlays(GameObject ui) {
 		GameObject indicator = Build.Object("GhostBattleIndicator", ui, GOTagDefines.GHOST_BATTLE_INDICATOR);
 		GameObject ghostSpriteParent = Build.Object("GhostSpriteParent", indicator);
-		Build.Add<GhostBattleIndicator>(indicator, "arrowIndicator", Sprite("Arrow", Build.Object("ArrowPivot", indicator)),
-			"ghostSprite", Sprite("GhostSprite", ghostSpriteParent).gameObject, "ghostSpriteParent", ghostSpriteParent,
+		Build.Add<GhostBattleIndicator>(indicator, "arrowIndicator", Build.Sprite("Arrow", Build.Object("ArrowPivot", indicator)),
+			"ghostSprite", Build.Sprite("GhostSprite", ghostSpriteParent).gameObject, "ghostSpriteParent", ghostSpriteParent,
 			"screenTopBound", 280f, "screenBottomBound", -280f, "screenLeftBound", -440f, "screenRightBound", 440f);
 		GameObject redEdge = Build.Object("RedEdgeSprite", ui, GOTagDefines.RED_EDGE_SPRITE);
 		object[] edges = new object[4];
 		for (int i = 0; i < edges.Length; i++) {
-			edges[i] = Sprite("Edge" + i, redEdge);
+			edges[i] = Build.Sprite("Edge" + i, redEdge);
 			((UISprite)edges[i]).enabled = false;
 		}
 		Build.Add<RedEdgeImpactManager>(redEdge, "redEdgeSprites", edges);
 		Build.Object("AttackSprite", ui, GOTagDefines.ATTACK_SPRITE_TAG).AddComponent<AttackSpriteAnimManager>();
 		Build.Object("EffectsGUIManager", ui, GOTagDefines.EFFECTS_GUI_MANAGER_TAG).AddComponent<EffectsGUIManager>();
 		GameObject tilt = Build.Object("TiltIconManager", ui, GOTagDefines.TILT_ICON_MANAGER);
-		Build.Add<TiltIconManager>(tilt, "iconLeftTilt", Sprite("TiltLeft", tilt), "iconRightTilt", Sprite("TiltRight", tilt),
-			"iconDefaultTilt", Sprite("TiltDefault", tilt));
+		Build.Add<TiltIconManager>(tilt, "iconLeftTilt", Build.Sprite("TiltLeft", tilt), "iconRightTilt", Build.Sprite("TiltRight", tilt),
+			"iconDefaultTilt", Build.Sprite("TiltDefault", tilt));
 		GameObject glow = Build.Object("TrapBeamGlow", ui);
 		Build.Add<TrapBeamGlowManager>(glow, "leftGlow", Glow("LeftGlow", glow), "rightGlow", Glow("RightGlow", glow));
 		GameObject transition = Build.Object("FullScreenTransition", ui);
-		GameObject fade = Hidden(Sprite("Fade", transition));
+		GameObject fade = Hidden(Build.Sprite("Fade", transition));
 		Build.Add<FullScreenTransition>(transition, "tweenColorComponent", fade.AddComponent<TweenColor>());
 
 		// Its widgets and buttons are off until the battle is paused.
 		GameObject pause = Build.Object("PauseMenu", ui, GOTagDefines.PAUSE_MENU_BATTLE);
-		Build.Add<UILabel>(Build.Object("PausedLabel", pause), "text", "PAUSED");
+		Build.Label("PausedLabel", pause, "PAUSED");
 		GameObject resume = Build.Object("ResumeButton", pause);
 		Build.Add<UILabel>(resume, "text", "RESUME");
 		resume.AddComponent<ResumeButton>();
@@ -210,23 +209,23 @@ public static class BattleScene {
 		Animation doors = trap.AddComponent<Animation>();
 		Build.Object("TrapFX", trap, GOTagDefines.TRAP_FX_TAG);
 		Build.Object(GONameDefines.LIGHTNING_BEAM, trap);
-		GameObject cone = At("TrapCone", trap, new Vector3(0f, 12f, 8f));
+		GameObject cone = Build.At("TrapCone", trap, new Vector3(0f, 12f, 8f));
 		cone.layer = 2;
 		cone.AddComponent<TrapConeCollider>();
 		Build.Add<BoxCollider>(cone, "isTrigger", true, "size", new Vector3(30f, 30f, 30f));
-		Build.Add<TrapController>(trap, "trapSlidedTransform", At("TrapSlided", mainScene, new Vector3(0f, -8f, 22f)).transform,
+		Build.Add<TrapController>(trap, "trapSlidedTransform", Build.At("TrapSlided", mainScene, new Vector3(0f, -8f, 22f)).transform,
 			"openAnimArray", new object[] { TrapClip(doors, "open") }, "closeAnimArray", new object[] { TrapClip(doors, "close") });
 		trap.transform.localPosition = new Vector3(0f, -12f, 15f);
 	}
 
 	private static object TrapClip(Animation animation, string clip) {
-		return Nested(typeof(TrapController), "AnimClipWithNameStruct", "animationComponent", animation, "clipName", clip,
+		return Build.Nested(typeof(TrapController), "AnimClipWithNameStruct", "animationComponent", animation, "clipName", clip,
 			"componentThatAnimates", animation.gameObject.AddComponent<ParticleSystem>());
 	}
 
-	// The battle's sounds, one AudioSource (a blank clip) each: the ghosts' in each voice (GhostManager's gender
-	// suffixes), the music, the gun's, the trap's, the power-ups' and the boss's.
-	private static void Sounds(GameObject go) {
+	// The battle's sounds: the music, the gun's, the trap's, the power-ups' and the boss's, and the ghosts' in each
+	// voice (GhostManager's gender suffixes).
+	private static void BattleSounds(GameObject go) {
 		List<string> names = new List<string> { AudioManager.PRE_BATTLE_MUSIC_1, AudioManager.PRE_BATTLE_MUSIC_2,
 			AudioManager.BATTLE_MUSIC, AudioManager.BEAM_SOUND_ON, AudioManager.BEAM_SOUND_ACTIVE, AudioManager.LOWER_GUN,
 			AudioManager.PROTON_PACK_OVERHEAT, AudioManager.TRAP_OPEN, AudioManager.TRAP_LOOP, AudioManager.TRAP_CLOSE,
@@ -239,19 +238,18 @@ public static class BattleScene {
 			}
 			names.AddRange(new[] { AudioManager.GHOST_TAUNT_1 + voice, AudioManager.GHOST_TAUNT_2 + voice });
 		}
-		object[] sounds = new object[names.Count];
-		for (int i = 0; i < sounds.Length; i++) {
-			sounds[i] = Nested(typeof(AudioManager), "GBAudioComponent", "name", names[i], "audioSource", Build.Object(names[i], go).AddComponent<AudioSource>(),
-				"audioType", i < 3 ? AudioManager.AudioType.MUSIC : AudioManager.AudioType.SFX);
-		}
-		Build.Add<AudioManager>(go, "audioComponentArray", sounds);
+		Sounds(go, names, 3);
 	}
 
-	// A value of a private [Serializable] class of the game's, with its fields set, as the inspector makes it.
-	private static object Nested(System.Type owner, string name, params object[] fields) {
-		object value = System.Activator.CreateInstance(owner.GetNestedType(name, System.Reflection.BindingFlags.NonPublic), true);
-		Build.Set(value, fields);
-		return value;
+	// go's AudioManager with its sounds, one AudioSource (a blank clip) each on an object of its name; the first
+	// musicCount are music.
+	public static void Sounds(GameObject go, IList<string> names, int musicCount) {
+		object[] sounds = new object[names.Count];
+		for (int i = 0; i < sounds.Length; i++) {
+			sounds[i] = Build.Nested(typeof(AudioManager), "GBAudioComponent", "name", names[i], "audioSource", Build.Object(names[i], go).AddComponent<AudioSource>(),
+				"audioType", i < musicCount ? AudioManager.AudioType.MUSIC : AudioManager.AudioType.SFX);
+		}
+		Build.Add<AudioManager>(go, "audioComponentArray", sounds);
 	}
 
 	private static void Gun<TGun>(GameObject camera) where TGun : GunBeamManager {
@@ -259,10 +257,10 @@ public static class BattleScene {
 		gun.AddComponent<ControlPointNoise>().enabled = false;
 		gun.AddComponent<GunNoiseController>();
 		Build.Object("GunBeamStats", gun).AddComponent<GunBeamStats>();
-		Build.Add<TGun>(gun, "pretrapTransform", At("PretrapTransform", gun, new Vector3(0f, 1f, 2f)).transform).enabled = false;
+		Build.Add<TGun>(gun, "pretrapTransform", Build.At("PretrapTransform", gun, new Vector3(0f, 1f, 2f)).transform).enabled = false;
 		Build.Object("BeamSystem", gun, GOTagDefines.BEAM_SYSTEM_TAG);
 		Build.Object("StunBeamSystem", gun, GOTagDefines.STUN_BEAM_SYSTEM_TAG);
-		At("OrangeEmitterEndPoint", gun, new Vector3(0f, 0f, 30f), GOTagDefines.ORANGE_BEAM_END_POINT);
+		Build.At("OrangeEmitterEndPoint", gun, new Vector3(0f, 0f, 30f), GOTagDefines.ORANGE_BEAM_END_POINT);
 		Build.Object(GONameDefines.FX_GUN_SPARKS_NAME, camera).AddComponent<ParticleSystem>();
 		Build.Object(GONameDefines.FX_STUN_SPARKS_NAME, camera).AddComponent<ParticleSystem>();
 		GameObject collateral = Build.Object(GONameDefines.FX_COLLATERAL_SPARKS_NAME, camera);
@@ -276,7 +274,7 @@ public static class BattleScene {
 		GameObject ar = Build.Object("ARCamera", camera, GOTagDefines.AR_CAMERA);
 		Build.Add<ARCameraNoiseController>(ar, "noise", ar.AddComponent<ControlPointNoise>());
 		ar.GetComponent<ControlPointNoise>().enabled = false;
-		GameObject feed = At("CameraFeed", ar, new Vector3(0f, 0f, 100f));
+		GameObject feed = Build.At("CameraFeed", ar, new Vector3(0f, 0f, 100f));
 		feed.AddComponent<MeshRenderer>();
 		Build.Add<MobileCameraManager>(feed, "cameraAR", ar.AddComponent<Camera>(), "vignette", Build.Object("Vignette", feed));
 	}
@@ -287,20 +285,10 @@ public static class BattleScene {
 		GameObject bomb = Build.Object("ProtonBomb", manager);
 		Build.Add<ProtonBomb>(bomb, "bombComponentsArray", new object[] { bomb.AddComponent<LensFlare>() });
 		Build.Add<ProtonBombManager>(manager, "burst", Build.Add<ProtonBombBurst>(burst, "protonBombParticleSystem", burst.AddComponent<ParticleSystem>()),
-			"bomb", bomb.GetComponent<ProtonBomb>(), "startPointTransform", At("BombStart", manager, new Vector3(0f, -3f, 2f)).transform,
-			"endPointTransform", At("BombEnd", manager, new Vector3(0f, 0f, 35f)).transform);
+			"bomb", bomb.GetComponent<ProtonBomb>(), "startPointTransform", Build.At("BombStart", manager, new Vector3(0f, -3f, 2f)).transform,
+			"endPointTransform", Build.At("BombEnd", manager, new Vector3(0f, 0f, 35f)).transform);
 		GameObject explosion = Build.Object("ProtonBombExplosion", manager);
 		Build.Add<ProtonBombExplosion>(explosion, "myParticleSystem", explosion.AddComponent<ParticleSystem>(), "doesNotifyOnExplosionEnd", true);
-	}
-
-	private static GameObject At(string name, GameObject parent, Vector3 localPosition, string tag = null) {
-		GameObject go = Build.Object(name, parent, tag);
-		go.transform.localPosition = localPosition;
-		return go;
-	}
-
-	private static UISprite Sprite(string name, GameObject parent) {
-		return Build.Object(name, parent).AddComponent<UISprite>();
 	}
 
 	private static GameObject Hidden(Component c) {

@@ -41,9 +41,7 @@ public static class BattleSceneTutorial {
 		Build.Add<UISprite>(phone, "spriteName", "gb_tutorial_iphone");
 		phone.AddComponent<TutorialPhoneManager>();
 
-		Build.Add<BattleResultData>(Build.Object("BattleResultData", null, GOTagDefines.BATTLE_RESULT_DATA_TAG),
-			"keys", new object[] { "Photos Taken", "Overheat Count", "Did Overheat", "Is Go To Location Challenge", "ACCURACY", "Time Taken Seconds", "Battle Category Location" },
-			"defaultValues", new object[] { "0", "0", "false", "false", "0", "0", "None" });
+		MapScene.ResultData();
 	}
 
 	// A popup that scales in with its text and an arrow whose two sprites blink in turn.
@@ -51,10 +49,10 @@ public static class BattleSceneTutorial {
 		GameObject popup = Build.Object(name, parent);
 		Build.Add<UISprite>(popup, "spriteName", "gb_tutorial_popup");
 		GameObject arrow = Build.Object("Arrow", popup);
-		Build.Add<SwapSpriteScript>(arrow, "spriteOne", Build.Add<UISprite>(Build.Object("ArrowOn", arrow), "spriteName", "gb_tutorial_arrow1"),
-			"spriteTwo", Build.Add<UISprite>(Build.Object("ArrowOff", arrow), "spriteName", "gb_tutorial_arrow2"), "duration", 0.5f);
+		Build.Add<SwapSpriteScript>(arrow, "spriteOne", Build.Sprite("ArrowOn", arrow, "gb_tutorial_arrow1"),
+			"spriteTwo", Build.Sprite("ArrowOff", arrow, "gb_tutorial_arrow2"), "duration", 0.5f);
 		// The text comes last: its fade, which no blinking stops, reports the end of a close.
-		Build.Add<UILabel>(Build.Object("Text", popup), "text", text);
+		Build.Label("Text", popup, text);
 		return popup;
 	}
 }

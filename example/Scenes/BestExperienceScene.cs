@@ -5,10 +5,10 @@ using UnityEngine;
 public static class BestExperienceScene {
 	[Scene("BestExperienceScene")]
 	static void Load() {
-		GameObject go = Build.Object("BestExperienceManager", null, GOTagDefines.BEST_EXPERIENCE_MANAGER);
+		GameObject go = Build.Object("BestExperienceManager");
 		UnityEngine.Object.DontDestroyOnLoad(go);
-		UISprite phone = Build.Add<UISprite>(Build.Object("PhoneSprite", go), "spriteName", "gb_tutorial_iphonedefault");
-		UILabel label = Build.Add<UILabel>(Build.Object("HintLabel", go), "text", "FOR THE BEST EXPERIENCE, HOLD YOUR PHONE UP AND TURN IN ITS DIRECTION");
+		UISprite phone = Build.Sprite("PhoneSprite", go, "gb_tutorial_iphonedefault");
+		UILabel label = Build.Label("HintLabel", go, "FOR THE BEST EXPERIENCE, HOLD YOUR PHONE UP AND TURN IN ITS DIRECTION");
 		Build.Add<BestExperienceManager>(go, "spritesToSwitch", new object[] { phone }, "label", label);
 	}
 }

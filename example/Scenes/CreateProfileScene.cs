@@ -15,7 +15,7 @@ public static class CreateProfileScene {
 
 		// The field shows its text in its own label; the name is read back from that label, trimmed on submit.
 		GameObject field = Build.Object("NameInput", root);
-		UILabel nameLabel = Build.Add<UILabel>(Build.Object("Label", field));
+		UILabel nameLabel = Build.Label("Label", field);
 		UIInput input = Build.Add<UIInput>(field);
 		Build.Add<CopyInputToLabel>(field, "copyTo", nameLabel);
 		field.AddComponent<BoxCollider>();
@@ -24,7 +24,7 @@ public static class CreateProfileScene {
 		List<GameObject> items = new List<GameObject>();
 		foreach (string avatar in Avatars) {
 			GameObject item = Build.Object("Avatar", carousel);
-			Build.Add<UISprite>(Build.Object("Sprite", item), "spriteName", avatar);
+			Build.Sprite("Sprite", item, avatar);
 			items.Add(item);
 		}
 		SnapPanel snapPanel = Build.Add<SnapPanel>(carousel, "items", items);
@@ -36,7 +36,7 @@ public static class CreateProfileScene {
 		swipe.AddComponent<BoxCollider>();
 
 		GameObject large = Build.Object("AvatarLarge", root);
-		Build.Add<UISprite>(Build.Object("Sprite", large));
+		Build.Sprite("Sprite", large);
 		Build.Add<ImageChanger>(large, "snapPanel", snapPanel);
 		Build.Add<UIPagination>(Build.Object("Pagination", root), "reference", snapPanel);
 

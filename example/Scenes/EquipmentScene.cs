@@ -7,10 +7,8 @@ public static class EquipmentScene {
 	[Scene("EquipmentScene")]
 	static void Create() {
 		GameObject root = Build.Object("Equipment");
-		Build.Add<GoToMapSceneButton>(Button(root, "BackButton"), "currentSceneName", "EquipmentScene");
-		GameObject wallet = Build.Object("Wallet", root);
-		Build.Add<UILabel>(Build.Object("Cash", wallet)).gameObject.AddComponent<CashLabel>();
-		Build.Add<UILabel>(Build.Object("Bucks", wallet)).gameObject.AddComponent<BucksLabel>();
+		Build.Add<UISprite>(Build.BackToMap(root, "EquipmentScene"));
+		Wallet(root);
 
 		UpgradeOverlay overlay = Overlay(root);
 		GameObject panes = Build.Object("Panes", root);
@@ -18,9 +16,7 @@ public static class EquipmentScene {
 		PaneSwapButton gearTab = Tab(tabs, "Gear", 0);
 		PaneSwapButton utilTab = Tab(tabs, "Util", 1);
 		utilTab.gameObject.AddComponent<UtilPaneButton>();
-		GameObject newUtil = Build.Object("NewUtilArrow", utilTab.transform.parent.gameObject);
-		Build.Add<UILabel>(newUtil, "text", "NEW");
-		newUtil.AddComponent<NewUtilArrow>();
+		Build.Label("NewUtilArrow", utilTab.transform.parent.gameObject, "NEW").gameObject.AddComponent<NewUtilArrow>();
 		PaneSwapButton bankTab = Tab(tabs, "Bank", 2);
 
 		ExpandableDragPane gearPane = Pane<GearPane>(panes, "GearPane", GearCell(overlay));
@@ -36,6 +32,13 @@ public static class EquipmentScene {
 
 		FundsPane(root, overlay, swap);
 		UpgradeNotice(root);
+	}
+
+	// The player's cash and bucks; the profile shows them too.
+	public static void Wallet(GameObject parent) {
+		GameObject wallet = Build.Object("Wallet", parent);
+		Build.Label("Cash", wallet).gameObject.AddComponent<CashLabel>();
+		Build.Label("Bucks", wallet).gameObject.AddComponent<BucksLabel>();
 	}
 
 	// A tab: its sprite, and the button under it (PaneSwapButton swaps the sprites of the tab it is under).
@@ -58,24 +61,20 @@ public static class EquipmentScene {
 	static GameObject Cell(string name) {
 		GameObject cell = Build.Object(name);
 		cell.AddComponent<BoxCollider>();
-		Build.Add<ExpandableCell>(cell, "arrow", Build.Add<UISprite>(Build.Object("Arrow", cell)));
+		Build.Add<ExpandableCell>(cell, "arrow", Build.Sprite("Arrow", cell));
 		return cell;
 	}
 
-	static UILabel Label(GameObject parent, string name) {
-		return Build.Add<UILabel>(Build.Object(name, parent));
-	}
-
 	static CostLabel Cost(GameObject parent, string name) {
-		return Label(parent, name).gameObject.AddComponent<CostLabel>();
+		return Build.Label(name, parent).gameObject.AddComponent<CostLabel>();
 	}
 
 	static GameObject GearCell(UpgradeOverlay overlay) {
 		GameObject cell = Cell("GearCell");
 		GameObject bar = Build.Object("LevelBar", cell);
-		GameObject fill = Build.Add<UISprite>(Build.Object("Fill", bar)).gameObject;
-		Build.Add<GearCell>(cell, "titleLabel", Label(cell, "Title"), "statsLabel", Label(cell, "Stats"), "flavorLabel", Label(cell, "Flavor"),
-			"icon", Build.Add<UISprite>(Build.Object("Icon", cell)),
+		GameObject fill = Build.Sprite("Fill", bar).gameObject;
+		Build.Add<GearCell>(cell, "titleLabel", Build.Label("Title", cell), "statsLabel", Build.Label("Stats", cell), "flavorLabel", Build.Label("Flavor", cell),
+			"icon", Build.Sprite("Icon", cell),
 			"levelBar", Build.Add<LevelBar>(bar, "levelBar", fill),
 			"costLabel", Cost(cell, "Cost"));
 		Build.Add<UpgradeButton>(Button(cell, "UpgradeButton"), "overlay", overlay);
@@ -86,11 +85,11 @@ public static class EquipmentScene {
 		GameObject cell = Cell("UtilCell");
 		// The owned count beside the title; PowerUpTracker keeps it up to date.
 		GameObject count = Build.Object("Count", cell);
-		Label(count, "Label").gameObject.AddComponent<PowerUpTracker>();
+		Build.Label("Label", count).gameObject.AddComponent<PowerUpTracker>();
 		GameObject locked = Build.Object("Locked", cell);
-		Label(locked, "UnlockLevel");
-		Build.Add<UtilCell>(cell, "titleLabel", Label(cell, "Title"), "statsLabel", Label(cell, "Stats"), "flavorLabel", Label(cell, "Flavor"),
-			"numberContainer", count, "icon", Build.Add<UISprite>(Build.Object("Icon", cell)), "foreground", locked);
+		Build.Label("UnlockLevel", locked);
+		Build.Add<UtilCell>(cell, "titleLabel", Build.Label("Title", cell), "statsLabel", Build.Label("Stats", cell), "flavorLabel", Build.Label("Flavor", cell),
+			"numberContainer", count, "icon", Build.Sprite("Icon", cell), "foreground", locked);
 		Button(cell, "BuyUtilButton").AddComponent<UtilButtonScript>();
 		Cost(cell, "Cost");
 		return cell;
@@ -101,8 +100,8 @@ public static class EquipmentScene {
 		// The petty cash a conversion gives, beside its cost in bucks.
 		GameObject cash = Build.Object("Cash", cell);
 		Cost(cash, "Amount");
-		Build.Add<BankCell>(cell, "titleLabel", Label(cell, "Title"), "transactionTypeLabel", Label(cell, "Type"), "flavorLabel", Label(cell, "Flavor"),
-			"costLabel", Cost(cell, "Cost"), "numberBox", cash, "iconSprite", Build.Add<UISprite>(Build.Object("Icon", cell)));
+		Build.Add<BankCell>(cell, "titleLabel", Build.Label("Title", cell), "transactionTypeLabel", Build.Label("Type", cell), "flavorLabel", Build.Label("Flavor", cell),
+			"costLabel", Cost(cell, "Cost"), "numberBox", cash, "iconSprite", Build.Sprite("Icon", cell));
 		Button(cell, "BuyBankButton").AddComponent<BankButtonScript>();
 		return cell;
 	}
@@ -112,15 +111,15 @@ public static class EquipmentScene {
 	static UpgradeOverlay Overlay(GameObject root) {
 		GameObject overlay = Build.Object("UpgradeOverlay", root);
 		GameObject stamp = Build.Object("Stamp", overlay);
-		Build.Add<UISprite>(Build.Object("StampSprite", stamp));
+		Build.Sprite("StampSprite", stamp);
 		GameObject effects = Build.Object("Effects", overlay);
 		Build.Object("Sparks", effects).AddComponent<ParticleSystem>();
 		effects.SetActiveRecursively(false);
 		Build.Add<CallOnClick>(Button(overlay, "TapToClose"), "target", overlay, "functionName", "Close");
 		return Build.Add<UpgradeOverlay>(overlay, "stamp", stamp, "effects", effects,
-			"numberSprite", Build.Add<UISprite>(Build.Object("Level", overlay)),
-			"upgradeImageSprite", Build.Add<UISprite>(Build.Object("Picture", overlay)),
-			"upgradeTitleLabel", Label(overlay, "Title"));
+			"numberSprite", Build.Sprite("Level", overlay),
+			"upgradeImageSprite", Build.Sprite("Picture", overlay),
+			"upgradeTitleLabel", Build.Label("Title", overlay));
 	}
 
 	// The insufficient-funds pane: one button (OK) or two (cancel, and continue to the bank tab).
@@ -132,7 +131,7 @@ public static class EquipmentScene {
 		Build.Add<NoFundsCancelButton>(Button(two, "CancelButton"), "overlay", overlay);
 		Build.Add<NoFundsContinueButton>(Button(two, "ContinueButton"), "overlay", overlay, "swapScript", swap);
 		Build.Set(overlay, "fundsPane", pane, "singleButton", single, "doubleButton", two,
-			"fundsTopLabel", Label(pane, "Top"), "fundsBottomLabel", Label(pane, "Bottom"));
+			"fundsTopLabel", Build.Label("Top", pane), "fundsBottomLabel", Build.Label("Bottom", pane));
 	}
 
 	// The "upgrade your gear" notice, hidden until UpgradeGearPopupManager shows it; its buttons close it.

@@ -7,14 +7,14 @@ public static class FireHallScene {
 	static void Load() {
 		GameObject go = Build.Object("FirehallManager");
 		Build.Add<FirehallManager>(go,
-			"downloadingLabel", Label(go, "DownloadingLabel", "DOWNLOADING HD ART"),
-			"loadingLabel", Label(go, "LoadingLabel", "LOADING..."),
-			"progressLabel", Label(go, "ProgressLabel", "0%"));
+			"downloadingLabel", Hidden("DownloadingLabel", go, "DOWNLOADING HD ART"),
+			"loadingLabel", Hidden("LoadingLabel", go, "LOADING..."),
+			"progressLabel", Hidden("ProgressLabel", go, "0%"));
 	}
 
-	// Hidden until the manager shows it.
-	static UILabel Label(GameObject parent, string name, string text) {
-		UILabel label = Build.Add<UILabel>(Build.Object(name, parent), "text", text);
+	// A label hidden until the manager shows it.
+	static UILabel Hidden(string name, GameObject parent, string text) {
+		UILabel label = Build.Label(name, parent, text);
 		label.enabled = false;
 		return label;
 	}

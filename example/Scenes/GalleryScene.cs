@@ -17,18 +17,16 @@ public static class GalleryScene {
 			GameObject newMark = Build.Object("New", tile);
 			Build.Add<UILabel>(newMark, "text", "NEW");
 			tiles[i] = Build.Add<GalleryTile>(tile,
-				"nameLabel", Build.Add<UILabel>(Build.Object("Name", tile)),
-				"ghostSprite", Build.Add<UISprite>(Build.Object("Picture", tile)),
+				"nameLabel", Build.Label("Name", tile),
+				"ghostSprite", Build.Sprite("Picture", tile),
 				"newMark", newMark,
 				"spriteNamePrefix", "gb_gallery_");
 		}
 		Build.Add<GalleryCell>(row, "tiles", tiles);
 
-		GameObject leftDoor = Build.Object("LeftDoor", root);
-		leftDoor.transform.localPosition = new Vector3(-800, 0, 0);
+		GameObject leftDoor = Build.At("LeftDoor", root, new Vector3(-800, 0, 0));
 		Build.Add<UISprite>(leftDoor);
-		GameObject rightDoor = Build.Object("RightDoor", root);
-		rightDoor.transform.localPosition = new Vector3(800, 0, 0);
+		GameObject rightDoor = Build.At("RightDoor", root, new Vector3(800, 0, 0));
 		Build.Add<UISprite>(rightDoor);
 		GalleryManager manager = Build.Add<GalleryManager>(root, "scrollView", scrollView, "cellTemplate", row,
 			"leftDoor", leftDoor, "rightDoor", rightDoor,

@@ -16,13 +16,13 @@ public static class MapScene {
 	// gallery's "new" badge shows while captured ghosts are unseen) and settings (GoToSettingButton).
 	static void HeadquartersButtons() {
 		GameObject menu = Build.Object("HeadquartersMenu");
-		Build.Add<SceneChangeButton>(Button(menu, "EquipmentButton", "EQUIPMENT"), "functionName", "TransitionToEquipment");
-		Build.Add<SceneChangeButton>(Button(menu, "ProfileButton", "PROFILE"), "functionName", "TransitionToProfile");
-		Build.Add<SceneChangeButton>(Button(menu, "MissionsButton", "CALLS"), "functionName", "TransitionToMissions");
-		GameObject gallery = Button(menu, "GalleryButton", "GALLERY");
+		Build.Add<SceneChangeButton>(Button("EquipmentButton", menu, "EQUIPMENT"), "functionName", "TransitionToEquipment");
+		Build.Add<SceneChangeButton>(Button("ProfileButton", menu, "PROFILE"), "functionName", "TransitionToProfile");
+		Build.Add<SceneChangeButton>(Button("MissionsButton", menu, "CALLS"), "functionName", "TransitionToMissions");
+		GameObject gallery = Button("GalleryButton", menu, "GALLERY");
 		Build.Add<SceneChangeButton>(gallery, "functionName", "TransitionToGallery");
-		Build.Add<UILabel>(Build.Object("NewGalleryArrow", gallery), "text", "NEW").gameObject.AddComponent<NewGalleryArrow>();
-		Button(menu, "SettingsButton", "SETTINGS").AddComponent<GoToSettingButton>();
+		Build.Label("NewGalleryArrow", gallery, "NEW").gameObject.AddComponent<NewGalleryArrow>();
+		Button("SettingsButton", menu, "SETTINGS").AddComponent<GoToSettingButton>();
 	}
 
 	// QuitGamePopupManager: the confirm popup (hidden until Back) with its YES button queuing the quit event and
@@ -31,10 +31,10 @@ public static class MapScene {
 		GameObject manager = Build.Object("QuitGamePopup");
 		GameObject popup = Build.Object("QuitConfirmPopup", manager);
 		Build.Add<UISprite>(popup, "spriteName", "gb_popup_bg");
-		Build.Add<UILabel>(Build.Object("QuitQuestion", popup), "text", "ARE YOU SURE YOU WANT TO QUIT?");
-		GameObject yes = Button(popup, "QuitYesButton", "YES");
+		Build.Label("QuitQuestion", popup, "ARE YOU SURE YOU WANT TO QUIT?");
+		GameObject yes = Button("QuitYesButton", popup, "YES");
 		Build.Add<EventOnClick>(yes, "eventName", BRATEVELEventDefines.QUIT_GAME);
-		GameObject no = Button(popup, "QuitNoButton", "NO");
+		GameObject no = Button("QuitNoButton", popup, "NO");
 		Build.Add<PopupCancelButtonClick>(no, "objectToDisableOnClick", popup);
 		GameObject vignette = Build.Object("QuitVignette", manager);
 		Build.Add<UISprite>(vignette, "spriteName", "gb_vignette");
@@ -48,8 +48,7 @@ public static class MapScene {
 	// MarkerManager is made before StaticMapView, whose Start asks it for the venues at once.
 	static void Map() {
 		GameObject root = Build.Object("RootMapScene", null, GOTagDefines.ROOT_MAP_SCENE);
-		GameObject cameraObject = Build.Object("Camera2D", root);
-		cameraObject.transform.localPosition = new Vector3(0f, 0f, -1000f);
+		GameObject cameraObject = Build.At("Camera2D", root, new Vector3(0f, 0f, -1000f));
 		Camera camera2D = cameraObject.AddComponent<Camera>();
 		GameObject plane = Build.Object("MapPlane", root, GOTagDefines.STATIC_MAP_TAG);
 		plane.AddComponent<MapPlaneBoundCheck>();
@@ -58,10 +57,7 @@ public static class MapScene {
 		Build.Add<UISprite>(player, "spriteName", "gb_hq_player");
 		Ping(plane, "RefreshPing", GOTagDefines.REFRESH_PING_COLLIDER_TAG, 1000f, 2000f);
 		Ping(plane, "RecurringPing", GOTagDefines.RECURRING_PING_COLLIDER_TAG, 100f, 400f);
-		GameObject battleResultData = Build.Object("BattleResultData", null, GOTagDefines.BATTLE_RESULT_DATA_TAG);
-		Build.Add<BattleResultData>(battleResultData,
-			"keys", new object[] { "Photos Taken", "Overheat Count", "Did Overheat", "Is Go To Location Challenge", "ACCURACY", "Time Taken Seconds", "Battle Category Location" },
-			"defaultValues", new object[] { "0", "0", "false", "false", "0", "0", "None" });
+		ResultData();
 		Build.Add<MapDataManager>(Build.Object("MapDataManager", root),
 			"foursquareKeys", new object[] { new MapDataManager.FoursquareContainer { clientID = "YOUR_CLIENT_ID", clientSecret = "YOUR_CLIENT_SECRET" } });
 		NewsScroller news = Build.Add<NewsScroller>(Build.Object("NewsTicker", root),
@@ -73,8 +69,8 @@ public static class MapScene {
 			"popUp", Popup(plane, markerManager), "mapMarkerParent", markers, "ghostLocationParent", markers.transform,
 			"ghostLocationPrefab", Resources.Load("Map/GhostMarker"), "newsScroller", news);
 		GameObject overlay = Build.Object("LoadingOverlay", root);
-		Build.Add<UISprite>(Build.Object("Cover", overlay), "spriteName", "gb_loading_bg");
-		Build.Add<UILabel>(Build.Object("Loading", overlay), "text", "LOADING...");
+		Build.Sprite("Cover", overlay, "gb_loading_bg");
+		Build.Label("Loading", overlay, "LOADING...");
 		GameObject missions = MissionPullDown(root);
 		// The plane is as many units across as the map image has pixels (StaticMapView's size, 640).
 		GameObject map = Build.Object("Map", plane);
@@ -88,7 +84,7 @@ public static class MapScene {
 		StayPuft(root, plane);
 		GameObject offline = Build.Object("OfflineIndicator", root);
 		Build.Add<UISprite>(offline, "spriteName", "gb_hq_offline");
-		Label(offline, "Label", "OFFLINE MODE");
+		Build.Label("Label", offline, "OFFLINE MODE");
 		Build.Add<ToggleActiveForOffline>(offline, "enabledWhenOffline", true);
 	}
 
@@ -96,8 +92,7 @@ public static class MapScene {
 	// that shows, with the pane bouncing once the map is ready, when the tracked calls have changed, and the three
 	// tracked calls (MissionPane).
 	static GameObject MissionPullDown(GameObject root) {
-		GameObject pane = Build.Object("MissionPullDown", root);
-		pane.transform.localPosition = new Vector3(0f, 600f, 0f);
+		GameObject pane = Build.At("MissionPullDown", root, new Vector3(0f, 600f, 0f));
 		Build.Set(pane.AddComponent<BoxCollider>(), "size", new Vector3(700f, 640f, 1f));
 		object[] cells = new object[3];
 		for (int i = 0; i < cells.Length; i++) {
@@ -110,9 +105,17 @@ public static class MapScene {
 		Build.Add<UISprite>(grip, "spriteName", "gb_hq_pulldown");
 		GameObject newGrip = Build.Object("NewCallsGrip", pane);
 		Build.Add<UISprite>(newGrip, "spriteName", "gb_hq_pulldown_new");
-		Label(newGrip, "Label", "NEW CALLS");
+		Build.Label("Label", newGrip, "NEW CALLS");
 		Build.Add<PullDownPane>(pane, "listeners", new object[0], "normalGrip", grip, "updatedGrip", newGrip);
 		return pane;
+	}
+
+	// The data the battle and the results after it read (BattleResultData); the tutorial battle, which no map comes
+	// before, makes its own.
+	public static void ResultData() {
+		Build.Add<BattleResultData>(Build.Object("BattleResultData", null, GOTagDefines.BATTLE_RESULT_DATA_TAG),
+			"keys", new object[] { "Photos Taken", "Overheat Count", "Did Overheat", "Is Go To Location Challenge", "ACCURACY", "Time Taken Seconds", "Battle Category Location" },
+			"defaultValues", new object[] { "0", "0", "false", "false", "0", "0", "None" });
 	}
 
 	// A radar ping: a trigger sphere that RefreshPingScript grows over the map once the markers are placed.
@@ -135,9 +138,9 @@ public static class MapScene {
 		Build.Add<UISprite>(enRoute, "spriteName", "gb_hq_enroutebutton");
 		enRoute.AddComponent<BoxCollider>();
 		Build.Add<CallOnClick>(enRoute, "target", markerManager, "functionName", "LocationButtonClicked");
-		Build.Add<CallOnClick>(Button(box, "FightNowButton", "FIGHT NOW"), "target", markerManager, "functionName", "FightNowClicked");
-		return Build.Add<PopupScript>(popup, "venueLabel", Label(box, "Venue", ""), "ghostDifficultyLabel", Label(box, "Level", ""),
-			"ghostNameLabel", Label(box, "GhostName", ""), "rightButton", enRoute, "mapPlane", plane, "arrow", arrow, "box", box);
+		Build.Add<CallOnClick>(Button("FightNowButton", box, "FIGHT NOW"), "target", markerManager, "functionName", "FightNowClicked");
+		return Build.Add<PopupScript>(popup, "venueLabel", Build.Label("Venue", box), "ghostDifficultyLabel", Build.Label("Level", box),
+			"ghostNameLabel", Build.Label("GhostName", box), "rightButton", enRoute, "mapPlane", plane, "arrow", arrow, "box", box);
 	}
 
 	// Zoom (the rotating menu and the two buttons), recentre, and the first-visit tutorial popup closed by its
@@ -152,14 +155,14 @@ public static class MapScene {
 		Build.Add<UISprite>(minus, "spriteName", "gb_hq_zoomout");
 		Build.Add<ZoomMenuHandler>(zoomMenu, "buttons", new object[] { plus, minus });
 		Build.Add<RotatingMenu>(zoomMenu, "spinner", spinner, "numberOfItems", 2, "selectionListeners", new object[] { zoomMenu });
-		Button(root, "ZoomInButton", "+").AddComponent<ZoomInButtonClick>();
-		Button(root, "ZoomOutButton", "-").AddComponent<ZoomOutButtonClick>();
-		Button(root, "CenterButton", "CENTER").AddComponent<CenterToPositionClick>();
+		Button("ZoomInButton", root, "+").AddComponent<ZoomInButtonClick>();
+		Button("ZoomOutButton", root, "-").AddComponent<ZoomOutButtonClick>();
+		Button("CenterButton", root, "CENTER").AddComponent<CenterToPositionClick>();
 		GameObject tutorial = Build.Object("MapTutorial", root);
 		GameObject popup = Build.Object("MapTutorialPopup", tutorial);
 		Build.Add<UISprite>(popup, "spriteName", "gb_popup_bg");
-		Label(popup, "Text", "Ghosts are haunting the places around you. Bust every ghost of the wave to earn its reward!");
-		Build.Add<CallOnClick>(Button(popup, "MapTutorialOkButton", "OK"), "target", tutorial, "functionName", "CloseMapTutorial");
+		Build.Label("Text", popup, "Ghosts are haunting the places around you. Bust every ghost of the wave to earn its reward!");
+		Build.Add<CallOnClick>(Button("MapTutorialOkButton", popup, "OK"), "target", tutorial, "functionName", "CloseMapTutorial");
 		popup.SetActiveRecursively(false);
 		Build.Add<MapTutorialManager>(tutorial, "popup", popup);
 	}
@@ -169,33 +172,32 @@ public static class MapScene {
 	static void Waves(GameObject root) {
 		GameObject circle = Build.Object("WaveProgressCircle", root);
 		circle.AddComponent<MeshRenderer>();
-		GameObject collect = Button(circle, "CollectRewardButton", "COLLECT");
+		GameObject collect = Button("CollectRewardButton", circle, "COLLECT");
 		collect.AddComponent<WaveCollectReward>();
 		collect.SetActiveRecursively(false);
 		GameObject indicator = Build.Object("LifebarIndicator", circle);
 		Build.Add<UISprite>(indicator, "spriteName", "gb_hq_lifebarindicator");
 		Build.Add<WaveProgressCircle>(circle, "collectRewardGO", collect, "lifebarIndicatorTransform", indicator.transform);
-		Label(root, "WaveNumber", "").gameObject.AddComponent<WaveNumberLabel>();
-		Label(root, "WaveProgress", "").gameObject.AddComponent<WaveProgressLabel>();
+		Build.Label("WaveNumber", root).gameObject.AddComponent<WaveNumberLabel>();
+		Build.Label("WaveProgress", root).gameObject.AddComponent<WaveProgressLabel>();
 	}
 
 	// The boss: its button, which slides in when the map is ready and shows "fight now" or the countdown (locked
 	// until its wave), the boss walking its paths over the map, and the two popups a tap on a waiting boss opens.
 	static void StayPuft(GameObject root, GameObject plane) {
-		GameObject button = Build.Object("StayPuftButton", root);
-		button.transform.localPosition = new Vector3(600f, -250f, 0f);
+		GameObject button = Build.At("StayPuftButton", root, new Vector3(600f, -250f, 0f));
 		BoxCollider collider = button.AddComponent<BoxCollider>();
 		TweenPosition slide = Build.Add<TweenPosition>(button, "from", new Vector3(600f, -250f, 0f), "to", new Vector3(380f, -250f, 0f),
 			"duration", 0.5f, "eventReceiver", button, "callWhenFinished", "TweenPositionDone");
 		slide.enabled = false;
-		UISprite active = Build.Add<UISprite>(Build.Object("Active", button), "spriteName", "gb_hq_staypuft");
+		UISprite active = Build.Sprite("Active", button, "gb_hq_staypuft");
 		active.enabled = false;
-		UISprite disabled = Build.Add<UISprite>(Build.Object("Locked", button), "spriteName", "gb_hq_staypuft_locked");
-		UILabel fightNow = Label(button, "FightNow", "FIGHT NOW!");
+		UISprite disabled = Build.Sprite("Locked", button, "gb_hq_staypuft_locked");
+		UILabel fightNow = Build.Label("FightNow", button, "FIGHT NOW!");
 		fightNow.enabled = false;
 		GameObject timer = Build.Object("Timer", button);
-		Build.Add<StayPuftMapTimerLabelManager>(timer, "hoursLabel", Label(timer, "Hours", "00"), "minutesLabel", Label(timer, "Minutes", "00"),
-			"secondsLabel", Label(timer, "Seconds", "00"));
+		Build.Add<StayPuftMapTimerLabelManager>(timer, "hoursLabel", Build.Label("Hours", timer, "00"), "minutesLabel", Build.Label("Minutes", timer, "00"),
+			"secondsLabel", Build.Label("Seconds", timer, "00"));
 		timer.SetActiveRecursively(false);
 		Build.Add<StayPuftMapCollider>(button, "activeSprite", active, "disabledSprite", disabled, "fightNowLabel", fightNow,
 			"timerLabelParent", timer, "myCollider", collider, "tweenPosition", slide);
@@ -216,9 +218,7 @@ public static class MapScene {
 		GameObject path = Build.Object(name, plane);
 		object[] points = new object[4];
 		for (int i = 0; i < 4; i++) {
-			GameObject point = Build.Object("Point" + i, path);
-			point.transform.localPosition = new Vector3(xy[2 * i], xy[2 * i + 1], 0f);
-			points[i] = point.transform;
+			points[i] = Build.At("Point" + i, path, new Vector3(xy[2 * i], xy[2 * i + 1], 0f)).transform;
 		}
 		return Build.Add<StayPuftPathControlPoints>(path, "controlPoints", points);
 	}
@@ -227,22 +227,16 @@ public static class MapScene {
 	static GameObject BossPopup(GameObject parent, string name, string text) {
 		GameObject popup = Build.Object(name, parent);
 		Build.Add<UISprite>(popup, "spriteName", "gb_popup_bg");
-		Label(popup, "Text", text);
-		Build.Add<PopupCancelButtonClick>(Button(popup, name + "OkButton", "OK"), "objectToDisableOnClick", popup);
+		Build.Label("Text", popup, text);
+		Build.Add<PopupCancelButtonClick>(Button(name + "OkButton", popup, "OK"), "objectToDisableOnClick", popup);
 		popup.SetActiveRecursively(false);
 		return popup;
 	}
 
-	static UILabel Label(GameObject parent, string name, string text) {
-		return Build.Add<UILabel>(Build.Object(name, parent), "text", text);
-	}
-
-	// An NGUI button: a sprite with a collider for the taps and a label.
-	static GameObject Button(GameObject parent, string name, string text) {
-		GameObject button = Build.Object(name, parent);
+	// The map's buttons also show the button sprite.
+	static GameObject Button(string name, GameObject parent, string text) {
+		GameObject button = Build.Button(name, parent, text);
 		Build.Add<UISprite>(button, "spriteName", "gb_button");
-		button.AddComponent<BoxCollider>();
-		Build.Add<UILabel>(Build.Object("Label", button), "text", text);
 		return button;
 	}
 }

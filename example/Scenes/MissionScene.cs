@@ -7,21 +7,17 @@ public static class MissionScene {
 	[Scene("MissionScene")]
 	static void Load() {
 		GameObject root = Build.Object("Missions");
-		GameObject back = Build.Object("BackButton", root);
-		Build.Add<GoToMapSceneButton>(back, "currentSceneName", "MissionScene");
-		back.AddComponent<BoxCollider>();
-		Build.Add<UILabel>(Build.Object("Label", back), "text", "BACK");
-		Build.Add<UILabel>(Build.Object("Title", root), "text", "CALLS");
+		Build.Label("Label", Build.BackToMap(root, "MissionScene"), "BACK");
+		Build.Label("Title", root, "CALLS");
 		GameObject manager = Build.Object("MissionCellManager", root);
 		object[] lists = new object[3];
 		for (int i = 0; i < lists.Length; i++) {
-			GameObject list = Build.Object("Calls" + (i + 1) + "Star", manager);
-			list.transform.localPosition = new Vector3(-640f + 640f * i, 200f, 0f);
+			GameObject list = Build.At("Calls" + (i + 1) + "Star", manager, new Vector3(-640f + 640f * i, 200f, 0f));
 			lists[i] = Build.Add<ScrollView>(list, "cellClickResponder", manager);
 		}
 		GameObject overlay = Build.Object("TrackedCallsOverlay", manager);
 		Build.Add<UISprite>(overlay, "spriteName", "gb_call_overlay");
-		Build.Add<UILabel>(Build.Object("Hint", overlay), "text", "PICK A TRACKED CALL TO REPLACE");
+		Build.Label("Hint", overlay, "PICK A TRACKED CALL TO REPLACE");
 		Build.Add<MissionCellManager>(manager, "scrollViews", lists, "missionCellPrefab", Resources.Load("Missions/MissionCell"),
 			"overLayMissionCellPrefab", Resources.Load("Missions/OverlayMissionCell"), "trackedMissionOverlay", overlay);
 	}

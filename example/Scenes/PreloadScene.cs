@@ -2,9 +2,7 @@
 // screen relies on, as children of one root kept across level loads (DontDestroyOnLoad). The managers' serialized
 // data (upgrades, power-ups, missions, levels, packs, waves, difficulty rows, sounds, loading covers) is plain
 // placeholder balance, sized for the jobs.
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 public static class PreloadScene {
@@ -19,10 +17,10 @@ public static class PreloadScene {
 		Build.Object("ManagerFactory", root).AddComponent<ManagerFactory>();
 		Build.Object("SceneManager", root).AddComponent<SceneManager>();
 		// The new player's first save (PlayerStats.Awake) holds the waves and the boss timer: these wake first.
-		Waves(Build.Object("GhostWaveManager", root, GOTagDefines.GHOST_WAVE_MANAGER));
+		Waves(Build.Object("GhostWaveManager", root));
 		Build.Add<StayPuftStats>(Build.Object("StayPuftStats", root), "stayPuftAppearsAfterWave", 1, "cycleInSeconds", 240f);
 		Player(Build.Object("Player", root, GOTagDefines.PLAYER_TAG));
-		GameObject analytics = Build.Object("AnalyticsManager", root, GOTagDefines.ANALYTICS_MANAGER_TAG);
+		GameObject analytics = Build.Object("AnalyticsManager", root);
 		Build.Object("SwrveComponent", analytics).AddComponent<SwrveComponent>();
 		analytics.AddComponent<AnalyticsManager>();
 		Mission[] missions = Missions(Build.Object("MissionController", root));
@@ -43,7 +41,7 @@ public static class PreloadScene {
 		Build.Object("InputTransformer", root).AddComponent<InputTransformer>();
 		MenuSounds(Build.Object("MenusAudioManager", root, GOTagDefines.MENUS_AUDIO_MANAGER));
 		Covers(Build.Object("TransitionUI", root, GOTagDefines.TRANSITION_UI));
-		Build.Object("PreloadManager", null, GOTagDefines.PRELOAD_MANAGER).AddComponent<PreloadManager>();
+		Build.Object("PreloadManager").AddComponent<PreloadManager>();
 	}
 
 	// Health 100 (CommonStats' defaults); four upgrades of 4 levels each (the gear cell's level bar has four steps)
@@ -103,11 +101,11 @@ public static class PreloadScene {
 			Mission<BustNGhostsInNTimeInDangerZoneMission>(go, "1011", "BUST 2 GHOSTS IN THE DANGER ZONE", 3, 500, 2),
 			Mission<CompleteNGoToLocationMission>(go, "1012", "BUST 2 GHOSTS ON LOCATION", 3, 500, 2),
 			Mission<ItemUpgradeMission>(go, "1013", "UPGRADE YOUR ARMOR TO LEVEL 2", 1, 200, 1,
-				"upgrades", new object[] { Nested(typeof(ItemUpgradeMission), "ItemUpgradeDetails", "upgradeName", "Armor", "upgradeLevel", 2) }) };
+				"upgrades", new object[] { Build.Nested(typeof(ItemUpgradeMission), "ItemUpgradeDetails", "upgradeName", "Armor", "upgradeLevel", 2) }) };
 		string[] ranks = { "ROOKIE", "TRAINEE", "BUSTER", "SENIOR BUSTER", "VETERAN", "LEGEND" };
 		object[] levels = new object[ranks.Length];
 		for (int i = 0; i < ranks.Length; i++) {
-			levels[i] = Fields(new MissionController.LevelData(), "levelName", ranks[i], "starsToLevel", 3 + i, "pettyCashReward", 250 * (i + 1), "busterBucksReward", i + 1);
+			levels[i] = Build.Set(new MissionController.LevelData(), "levelName", ranks[i], "starsToLevel", 3 + i, "pettyCashReward", 250 * (i + 1), "busterBucksReward", i + 1);
 		}
 		Build.Add<MissionController>(go, "missions", missions, "playerLevels", levels);
 		return missions;
@@ -124,16 +122,16 @@ public static class PreloadScene {
 	static void Packs(GameObject go) {
 		Build.Add<PurchasableManager>(go,
 			"powerUpPurchasables", new object[] {
-				Fields(new PurchasableManager.PowerUpPurchaseData(), "ID", "util.health.1", "powerUpName", "Health", "displayName", "HEALTH PACK", "quantity", 1, "cost", 2),
-				Fields(new PurchasableManager.PowerUpPurchaseData(), "ID", "util.damage.1", "powerUpName", "DoubleDamage", "displayName", "DOUBLE DAMAGE", "quantity", 1, "cost", 3),
-				Fields(new PurchasableManager.PowerUpPurchaseData(), "ID", "util.stun.3", "powerUpName", "Stun", "displayName", "STASIS BEAM x3", "quantity", 3, "cost", 5),
-				Fields(new PurchasableManager.PowerUpPurchaseData(), "ID", "util.bomb.3", "powerUpName", "Bomb", "displayName", "PROTON BOMB x3", "quantity", 3, "cost", 8) },
+				Build.Set(new PurchasableManager.PowerUpPurchaseData(), "ID", "util.health.1", "powerUpName", "Health", "displayName", "HEALTH PACK", "quantity", 1, "cost", 2),
+				Build.Set(new PurchasableManager.PowerUpPurchaseData(), "ID", "util.damage.1", "powerUpName", "DoubleDamage", "displayName", "DOUBLE DAMAGE", "quantity", 1, "cost", 3),
+				Build.Set(new PurchasableManager.PowerUpPurchaseData(), "ID", "util.stun.3", "powerUpName", "Stun", "displayName", "STASIS BEAM x3", "quantity", 3, "cost", 5),
+				Build.Set(new PurchasableManager.PowerUpPurchaseData(), "ID", "util.bomb.3", "powerUpName", "Bomb", "displayName", "PROTON BOMB x3", "quantity", 3, "cost", 8) },
 			"busterBuckPurchasables", new object[] {
-				Fields(new PurchasableManager.BusterBuckPurchaseData(), "ID", "bucks.10", "quantity", 10, "title", "HANDFUL OF BUCKS", "flavorText", "10 buster bucks"),
-				Fields(new PurchasableManager.BusterBuckPurchaseData(), "ID", "bucks.50", "quantity", 50, "title", "STACK OF BUCKS", "flavorText", "50 buster bucks") },
+				Build.Set(new PurchasableManager.BusterBuckPurchaseData(), "ID", "bucks.10", "quantity", 10, "title", "HANDFUL OF BUCKS", "flavorText", "10 buster bucks"),
+				Build.Set(new PurchasableManager.BusterBuckPurchaseData(), "ID", "bucks.50", "quantity", 50, "title", "STACK OF BUCKS", "flavorText", "50 buster bucks") },
 			"busterBuckConversions", new object[] {
-				Fields(new PurchasableManager.BusterBuckToPettyCashConversionData(), "ID", "convert.5", "busterBuckQuantity", 5, "pettyCashQuantity", 500, "title", "SMALL CONVERSION", "flavorText", "5 bucks for 500 cash"),
-				Fields(new PurchasableManager.BusterBuckToPettyCashConversionData(), "ID", "convert.20", "busterBuckQuantity", 20, "pettyCashQuantity", 2500, "title", "BIG CONVERSION", "flavorText", "20 bucks for 2500 cash") },
+				Build.Set(new PurchasableManager.BusterBuckToPettyCashConversionData(), "ID", "convert.5", "busterBuckQuantity", 5, "pettyCashQuantity", 500, "title", "SMALL CONVERSION", "flavorText", "5 bucks for 500 cash"),
+				Build.Set(new PurchasableManager.BusterBuckToPettyCashConversionData(), "ID", "convert.20", "busterBuckQuantity", 20, "pettyCashQuantity", 2500, "title", "BIG CONVERSION", "flavorText", "20 bucks for 2500 cash") },
 			"unlockLevels", new object[] { Unlock("Health", 1), Unlock("DoubleDamage", 2), Unlock("Stun", 3), Unlock("Bomb", 4) });
 	}
 
@@ -153,9 +151,9 @@ public static class PreloadScene {
 	static GhostWave Wave(string title, params int[] ghostAndLevel) {
 		List<GhostLevelTuple> tuples = new List<GhostLevelTuple>();
 		for (int i = 0; i + 1 < ghostAndLevel.Length; i += 2) {
-			tuples.Add(Fields(new GhostLevelTuple(), "ghostName", ghostAndLevel[i], "ghostLevel", ghostAndLevel[i + 1]));
+			tuples.Add(Build.Set(new GhostLevelTuple(), "ghostName", ghostAndLevel[i], "ghostLevel", ghostAndLevel[i + 1]));
 		}
-		return Fields(new GhostWave(), "newsPaperTitle", title, "ghostLevelTupleList", tuples);
+		return Build.Set(new GhostWave(), "newsPaperTitle", title, "ghostLevelTupleList", tuples);
 	}
 
 	// A row of DifficultyStats per ghost type (in GhostType order) and difficulty level; the boss swings at every
@@ -169,37 +167,31 @@ public static class PreloadScene {
 			bool boss = type == (int)GhostType.StayPuft;
 			int health = boss ? 300 : 100;
 			for (int level = 0; level < Levels; level++) {
-				rows[level] = Fields(new DifficultyStats(),
+				rows[level] = Build.Set(new DifficultyStats(),
 					"freeMotionFloating", new DifficultyStats.FreeMotionFloatingStats(),
 					"freeMotionTravelling", new DifficultyStats.FreeMotionTravellingStats(),
 					"freeMotionAttacking", new DifficultyStats.FreeMotionAttackingStats(),
 					"trapping", new DifficultyStats.TrappingStats(),
-					"idleStatsStayPuft", Fields(new DifficultyStats.IdleStateStatsStayPuft(), "attackChance", 100f),
+					"idleStatsStayPuft", Build.Set(new DifficultyStats.IdleStateStatsStayPuft(), "attackChance", 100f),
 					"attackingStatsStayPuft", new DifficultyStats.AttackingStateStatsStayPuft(),
 					"hitReactStatsStayPuft", new DifficultyStats.HitReactStateStatsStayPuft(),
 					"tauntReactStatsStayPuft", new DifficultyStats.TauntReactStateStatsStayPuft(),
 					"maxHealth", health + 50 * level, "pettyCashReward", 100 + 50 * level,
 					"busterBucksReward", 1 + level / 2, "hasBusterBucksReward", boss || level >= 3);
 			}
-			types[type] = Fields(new DifficultyManager.GhostBehaviourDifficulties(), "ghostType", type, "difficultyStats", rows);
+			types[type] = Build.Set(new DifficultyManager.GhostBehaviourDifficulties(), "ghostType", type, "difficultyStats", rows);
 		}
 		Build.Add<DifficultyManager>(go, "behaviourDifficultiesList", types);
 	}
 
-	// The menus' sounds: one AudioSource (a blank clip) per name that the menus play.
+	// The menus' sounds: the menu music and every sound the menus play.
 	static void MenuSounds(GameObject go) {
 		string[] names = { AudioManager.GB_MENU_SOUND, AudioManager.ECTO_1_INTRO, AudioManager.CASH_TRANSACTION, AudioManager.LEVEL_UP,
 			AudioManager.CINEMATIC_IMPACT_FAST, AudioManager.CINEMATIC_IMPACT_SLOW, AudioManager.CANCEL_PURCHASE, AudioManager.MAKE_PURCHASE,
 			AudioManager.DOOR_CLOSE, AudioManager.NO_BACK, AudioManager.GB_UI_08, AudioManager.GENERAL_CLICK, AudioManager.MARKER_SOUND,
 			AudioManager.LOCKED_CALL, AudioManager.FIGHT_NOW_STAYPUFT, AudioManager.NO_POWERUP, AudioManager.NOTIFICATION_PULLDOWN,
 			AudioManager.NOTIFICATION_PUSHUP, AudioManager.TELEPHONE, AudioManager.UPGRADE_CUE };
-		object[] sounds = new object[names.Length];
-		for (int i = 0; i < names.Length; i++) {
-			AudioSource source = Build.Object(names[i], go).AddComponent<AudioSource>();
-			sounds[i] = Nested(typeof(AudioManager), "GBAudioComponent", "name", names[i], "audioSource", source,
-				"audioType", names[i] == AudioManager.GB_MENU_SOUND ? AudioManager.AudioType.MUSIC : AudioManager.AudioType.SFX);
-		}
-		Build.Add<AudioManager>(go, "audioComponentArray", sounds);
+		BattleScene.Sounds(go, names, 1);
 	}
 
 	// The two loading covers: the logo (its main sprite reports the end of the fade in) and the vehicle, each with
@@ -227,17 +219,5 @@ public static class PreloadScene {
 			dot.active = false;
 		}
 		return dots;
-	}
-
-	// A plain serialized value with its fields set.
-	static T Fields<T>(T value, params object[] fields) {
-		Build.Set(value, fields);
-		return value;
-	}
-
-	// A value of a class nested out of reach in the game's code (a private [Serializable] class), as the inspector
-	// makes it.
-	static object Nested(Type owner, string name, params object[] fields) {
-		return Fields(Activator.CreateInstance(owner.GetNestedType(name, BindingFlags.NonPublic), true), fields);
 	}
 }

@@ -6,18 +6,20 @@ public static class ProfileScene {
 	[Scene("ProfileScene")]
 	static void Create() {
 		GameObject root = Build.Object("Profile");
-		Build.Add<GoToMapSceneButton>(Button(root, "BackButton"), "currentSceneName", "ProfileScene");
-		Build.Add<SceneChangeButton>(Button(root, "EditProfileButton"), "functionName", "TransitionToProfileCreation");
+		Build.BackToMap(root, "ProfileScene");
+		GameObject edit = Build.Object("EditProfileButton", root);
+		edit.AddComponent<BoxCollider>();
+		Build.Add<SceneChangeButton>(edit, "functionName", "TransitionToProfileCreation");
 
 		GameObject progress = Build.Object("Progress", root);
 		GameObject stars = Build.Object("Stars", progress);
 		Build.Add<PlayerProgressDisplay>(progress,
-			"avatarIcon", Build.Add<UISprite>(Build.Object("Avatar", progress)),
-			"levelNumberLabel", Build.Add<UILabel>(Build.Object("LevelNumber", progress)),
-			"levelTitleLabel", Build.Add<UILabel>(Build.Object("LevelTitle", progress)),
-			"baseStar", Build.Add<UISprite>(Build.Object("Star", stars)).gameObject,
-			"nameLabel", Build.Add<UILabel>(Build.Object("Name", progress)));
-		Build.Add<UISprite>(Build.Object("IdCardAvatar", root)).gameObject.AddComponent<AvatarSprite>();
+			"avatarIcon", Build.Sprite("Avatar", progress),
+			"levelNumberLabel", Build.Label("LevelNumber", progress),
+			"levelTitleLabel", Build.Label("LevelTitle", progress),
+			"baseStar", Build.Sprite("Star", stars).gameObject,
+			"nameLabel", Build.Label("Name", progress));
+		Build.Sprite("IdCardAvatar", root).gameObject.AddComponent<AvatarSprite>();
 
 		GameObject stats = Build.Object("Stats", root);
 		Stat<AverageAccuracyScript>(stats, "AverageAccuracy");
@@ -31,18 +33,10 @@ public static class ProfileScene {
 		Stat<TotalCurrencyScript>(stats, "TotalCurrency");
 		Stat<UtilitiesDeployedScript>(stats, "UtilitiesDeployed");
 
-		GameObject wallet = Build.Object("Wallet", root);
-		Build.Add<UILabel>(Build.Object("Cash", wallet)).gameObject.AddComponent<CashLabel>();
-		Build.Add<UILabel>(Build.Object("Bucks", wallet)).gameObject.AddComponent<BucksLabel>();
-	}
-
-	static GameObject Button(GameObject parent, string name) {
-		GameObject button = Build.Object(name, parent);
-		button.AddComponent<BoxCollider>();
-		return button;
+		EquipmentScene.Wallet(root);
 	}
 
 	static void Stat<T>(GameObject parent, string name) where T : TrackStatsScript {
-		Build.Add<UILabel>(Build.Object(name, parent)).gameObject.AddComponent<T>();
+		Build.Label(name, parent).gameObject.AddComponent<T>();
 	}
 }

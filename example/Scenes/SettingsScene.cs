@@ -6,9 +6,7 @@ public static class SettingsScene {
 	[Scene("SettingsScene")]
 	static void Create() {
 		GameObject root = Build.Object("Settings");
-		GameObject back = Build.Object("BackButton", root);
-		Build.Add<GoToMapSceneButton>(back, "currentSceneName", "SettingsScene");
-		back.AddComponent<BoxCollider>();
+		Build.BackToMap(root, "SettingsScene");
 		Switch(root, "MusicSwitch", PlayerStats.PlayerGameSettings.SettingsTypeEnum.MUSIC);
 		Switch(root, "SoundSwitch", PlayerStats.PlayerGameSettings.SettingsTypeEnum.SFX);
 		Switch(root, "VibrationSwitch", PlayerStats.PlayerGameSettings.SettingsTypeEnum.VIBRATION);
@@ -21,22 +19,15 @@ public static class SettingsScene {
 		Social(parent, "FacebookButton", "LIKE US", PlayerStats.SocialMediaBonuses.FACEBOOK, "http://www.facebook.com/examplestudio");
 		Social(parent, "TwitterFollowButton", "FOLLOW US", PlayerStats.SocialMediaBonuses.TWITTER, "http://twitter.com/examplestudio");
 		Social(parent, "YouTubeButton", "WATCH US", PlayerStats.SocialMediaBonuses.YOUTUBE, "http://www.youtube.com/examplestudio");
-		Button(parent, "SupportButton", "SUPPORT").AddComponent<BRATEVELSupportButton>();
-		Button(parent, "MoreGamesButton", "MORE GAMES").AddComponent<MoreBRATEVELButton>();
+		Build.Button("SupportButton", parent, "SUPPORT").AddComponent<BRATEVELSupportButton>();
+		Build.Button("MoreGamesButton", parent, "MORE GAMES").AddComponent<MoreBRATEVELButton>();
 	}
 
 	// A social page's button with the checkmark of its claimed bonus.
 	static void Social(GameObject parent, string name, string text, PlayerStats.SocialMediaBonuses network, string page) {
-		GameObject button = Button(parent, name, text);
-		UISprite checkmark = Build.Add<UISprite>(Build.Object("Checkmark", button), "spriteName", "gb_settings_checkmarkinactive");
+		GameObject button = Build.Button(name, parent, text);
+		UISprite checkmark = Build.Sprite("Checkmark", button, "gb_settings_checkmarkinactive");
 		Build.Add<SocialBusterBucksButton>(button, "checkmark", checkmark, "webPage", page, "socialMediaBonus", network, "busterBuckBonus", 100);
-	}
-
-	static GameObject Button(GameObject parent, string name, string text) {
-		GameObject button = Build.Object(name, parent);
-		button.AddComponent<BoxCollider>();
-		Build.Add<UILabel>(Build.Object("Label", button), "text", text);
-		return button;
 	}
 
 	static void Switch(GameObject parent, string name, PlayerStats.PlayerGameSettings.SettingsTypeEnum setting) {
