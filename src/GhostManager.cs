@@ -15,9 +15,6 @@ public class GhostManager : BRATEVELBehaviour {
 	//Names shown to the player, paired by index with ghostNames
 	[SerializeField]
 	private string[] ghostDisplayNames = new string[0];
-	//Voice of each ghost, paired by index with ghostNames
-	[SerializeField]
-	private GhostGender[] ghostGenders = new GhostGender[0];
 	//Ghost prefabs are loaded from Resources at this folder plus the ghost's name
 	[SerializeField]
 	private string ghostResourceFolder = "Ghosts/";
@@ -48,24 +45,16 @@ public class GhostManager : BRATEVELBehaviour {
 	}
 	
 	/// <summary>
-	/// Sound-name suffix for the voice of the ghost in the battle; before a ghost is in the scene,
-	/// that of the ghost chosen to be spawned.
+	/// Sound-name suffix for the voice of the ghost in the battle (none while no ghost is there).
 	/// </summary>
 	public string GhostGenderName {
 		get {
-			GhostGender gender;
 			GhostStats ghostStats = CurrentGhostStats();
-			if (ghostStats != null) {
-				gender = ghostStats.Gender;
-			} else {
-				int ghostIndex = System.Array.IndexOf(ghostNames, GhostNameToGenerate());
-				if (ghostIndex < 0 || ghostIndex >= ghostGenders.Length) {
-					return string.Empty;
-				}
-				gender = ghostGenders[ghostIndex];
+			if (ghostStats == null) {
+				return string.Empty;
 			}
 			
-			int genderIndex = (int)gender;
+			int genderIndex = (int)ghostStats.Gender;
 			if (genderIndex < 0 || genderIndex >= genderNames.Length || genderNames[genderIndex] == null) {
 				return string.Empty;
 			}

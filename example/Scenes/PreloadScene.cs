@@ -33,7 +33,6 @@ public static class PreloadScene {
 		Build.Add<GhostManager>(Build.Object("GhostManager", root, GOTagDefines.GHOST_MANAGER),
 			"ghostNames", Ghosts,
 			"ghostDisplayNames", new[] { "ORB", "TELEPORTER", "TANK", "EVADER", "GIANT" },
-			"ghostGenders", new object[] { GhostGender.Female, GhostGender.Male, GhostGender.Male, GhostGender.Female, GhostGender.Boss },
 			"genderNames", new[] { "_F", "", "_SP" },
 			"levelNames", new[] { "MILD", "MODERATE", "SEVERE", "EXTREME", "LEGENDARY" },
 			"levelColours", new object[] { Color.green, new Color(1f, 1f, 0f, 1f), new Color(1f, 0.5f, 0f, 1f), Color.red, new Color(0.6f, 0f, 1f, 1f) });
