@@ -14,9 +14,6 @@ public class BRATEVELSaveLoadUtils {
 	
 	private static BRATEVELSaveLoadUtils instance;
 	
-	//Throws on bytes that are not UTF-8, so a wrongly decrypted value is not taken as text
-	private static readonly UTF8Encoding strictUTF8 = new UTF8Encoding(false, true);
-	
 	private readonly byte[] aesKey;
 	
 	public static BRATEVELSaveLoadUtils Instance {
@@ -41,22 +38,13 @@ public class BRATEVELSaveLoadUtils {
 	}
 	
 	/// <summary>
-	/// The stored value, or defaultValue when the key is absent or its text does not decrypt.
+	/// The stored value, or defaultValue when the key is absent.
 	/// </summary>
 	public string LoadEncryptedField(string key, string defaultValue) {
 		if (!PlayerPrefs.HasKey(key)) {
 			return defaultValue;
 		}
-		try {
-			return Decrypt(PlayerPrefs.GetString(key));
-		} catch (FormatException) {
-			return defaultValue;
-		} catch (CryptographicException) {
-			return defaultValue;
-		} catch (ArgumentException) {
-			// Includes text that decrypted to bytes which are not UTF-8.
-			return defaultValue;
-		}
+		return Decrypt(PlayerPrefs.GetString(key));
 	}
 	
 	private string Encrypt(string plainText) {
@@ -72,17 +60,14 @@ public class BRATEVELSaveLoadUtils {
 	}
 	
 	private string Decrypt(string storedText) {
-		byte[] stored = Convert.FromBase64String(storedText ?? string.Empty);
-		if (stored.Length <= IV_LENGTH) {
-			throw new CryptographicException("Stored value too short.");
-		}
+		byte[] stored = Convert.FromBase64String(storedText);
 		byte[] iv = new byte[IV_LENGTH];
 		byte[] cipherBytes = new byte[stored.Length - IV_LENGTH];
 		Buffer.BlockCopy(stored, 0, iv, 0, IV_LENGTH);
 		Buffer.BlockCopy(stored, IV_LENGTH, cipherBytes, 0, cipherBytes.Length);
 		using (Aes aes = Aes.Create()) {
 			aes.Key = aesKey;
-			return strictUTF8.GetString(aes.DecryptCbc(cipherBytes, iv, PaddingMode.PKCS7));
+			return Encoding.UTF8.GetString(aes.DecryptCbc(cipherBytes, iv, PaddingMode.PKCS7));
 		}
 	}
 }

@@ -1,10 +1,6 @@
 /// <summary>
-/// Map types of the static maps API; the name is sent as the maptype parameter, and the first is
-/// the default.
+/// Map types of the static maps API; the name is sent as the maptype parameter.
 /// </summary>
 public enum GMapTypeEnum {
-	roadmap,
-	satellite,
-	terrain,
-	hybrid
+	roadmap
 }

@@ -53,12 +53,7 @@ public class GhostManager : BRATEVELBehaviour {
 			if (ghostStats == null) {
 				return string.Empty;
 			}
-			
-			int genderIndex = (int)ghostStats.Gender;
-			if (genderIndex < 0 || genderIndex >= genderNames.Length || genderNames[genderIndex] == null) {
-				return string.Empty;
-			}
-			return genderNames[genderIndex];
+			return genderNames[(int)ghostStats.Gender];
 		}
 	}
 	
@@ -125,22 +120,16 @@ public class GhostManager : BRATEVELBehaviour {
 	}
 	
 	/// <summary>
-	/// Levels past the end of the list take the last name; with no names the number is shown.
+	/// Levels past the end of the list take the last name.
 	/// </summary>
 	public string GetLevelNameForNumber(int level) {
-		if (levelNames.Length == 0) {
-			return level.ToString();
-		}
 		return levelNames[Mathf.Clamp(level, 0, levelNames.Length - 1)];
 	}
 	
 	/// <summary>
-	/// Levels past the end of the list take the last colour; with no colours, white.
+	/// Levels past the end of the list take the last colour.
 	/// </summary>
 	public Color GetLevelColourForNumber(int level) {
-		if (levelColours.Length == 0) {
-			return Color.white;
-		}
 		return levelColours[Mathf.Clamp(level, 0, levelColours.Length - 1)];
 	}
 	

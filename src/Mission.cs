@@ -16,6 +16,8 @@ public abstract class Mission : MonoBehaviour {
     [SerializeField] string uID; // will be defined as script name, this is so we know what to create on mission complete
     [SerializeField] string title = "Insert catch phrase here";
 
+    protected PlayerStats player;
+
     [SerializeField] int pettyCash;
     [SerializeField] int stars;
     float currentProgress;
@@ -52,6 +54,11 @@ public abstract class Mission : MonoBehaviour {
         // be set in the inspector.
         LoadMission();
     }
+
+    void Start () {
+        player = PlayerStats.Instance;
+	}
+
 
     public virtual void Deserialize(JSONObject jMission) {
         // Assigns the fields directly so loading neither re-saves nor raises MissionUpdated.

@@ -1,14 +1,10 @@
 // Stand-in for the Game Center plug-in's binding (its static API): no Game Center. authenticateLocalPlayer
-// signs a player in at once; reportAchievement keeps each report (test-only list) as a GameCenterAchievement;
-// showAchievements only prints. Each call prints one line.
+// signs a player in at once; reportAchievement and showAchievements only print.
+// Each call prints one line.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 
 public class GameCenterBinding {
-	// Test-only: every achievement report, in order.
-	public static readonly List<GameCenterAchievement> ReportedAchievements = new List<GameCenterAchievement>();
-
 	private static bool authenticated;
 
 	public static bool isPlayerAuthenticated() {
@@ -22,16 +18,11 @@ public class GameCenterBinding {
 	}
 
 	public static void reportAchievement(string identifier, float percent) {
-		GameCenterAchievement achievement = new GameCenterAchievement();
-		achievement.identifier = identifier;
-		achievement.percentComplete = percent;
-		achievement.completed = percent >= 100f;
-		ReportedAchievements.Add(achievement);
 		Console.WriteLine("GameCenterBinding: reportAchievement " + identifier + " "
 			+ percent.ToString(CultureInfo.InvariantCulture) + "%");
 	}
 
 	public static void showAchievements() {
-		Console.WriteLine("GameCenterBinding: showAchievements (" + ReportedAchievements.Count + " reports)");
+		Console.WriteLine("GameCenterBinding: showAchievements");
 	}
 }

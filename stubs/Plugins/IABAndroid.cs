@@ -1,22 +1,17 @@
 // Stand-in for the Google Play in-app billing plug-in (its static API): the store always answers UNPAID.
 // init reports billing as supported and purchaseProduct answers with a failure, each answer coming a frame later
 // through IABAndroidManager (as the device's answers do), so a listener subscribed right after the call hears it.
-// Nothing here ever reports a paid purchase: only a test's own IABAndroidManager.Raise* call can do that.
+// Nothing here ever reports a paid purchase.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class IABAndroid {
-	// Test-only: the product ids asked for, in order.
-	public static readonly List<string> RequestedProducts = new List<string>();
-
 	public static void init(string publicKey) {
 		Console.WriteLine("IABAndroid: init (billing will be reported as supported)");
 		IABAndroidManager.Answer(delegate { IABAndroidManager.RaiseBillingSupported(true); });
 	}
 
 	public static void purchaseProduct(string productId) {
-		RequestedProducts.Add(productId);
 		Console.WriteLine("IABAndroid: purchaseProduct " + productId + " (unpaid: the purchase will fail)");
 		IABAndroidManager.Answer(delegate {
 			IABAndroidManager.RaisePurchaseFailed(productId, "purchase not paid (billing stand-in)");

@@ -1,7 +1,7 @@
 // Stand-in for the Google Play in-app billing plug-in's manager component, which relays the store's answers as
 // static events. IABAndroid puts one on a kept object named "IABAndroidManager" (or uses the one the scene has)
-// and it delivers the queued answers in its next Update. The public Raise* methods are test-only: nothing in the
-// game or the host calls them; they are the only way a paid purchase can be reported.
+// and it delivers the queued answers in its next Update. The purchase's success, verification and cancellation are
+// never raised: the stand-in's store answers unpaid.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,10 +11,12 @@ public class IABAndroidManager : MonoBehaviour {
 	private const string ObjectName = "IABAndroidManager";
 
 	public static event Action<bool> billingSupportedEvent;
+#pragma warning disable 0067
 	public static event Action<string, string> purchaseSucceededEvent;
 	public static event Action<Hashtable> purchaseSignatureVerifiedEvent;
-	public static event Action<string, string> purchaseFailedEvent;
 	public static event Action<string, string> purchaseCancelledEvent;
+#pragma warning restore 0067
+	public static event Action<string, string> purchaseFailedEvent;
 
 	private readonly List<Action> answers = new List<Action>();
 
@@ -52,30 +54,6 @@ public class IABAndroidManager : MonoBehaviour {
 		Console.WriteLine("IABAndroidManager: purchaseFailedEvent " + productId + " (" + error + ")");
 		if (purchaseFailedEvent != null) {
 			purchaseFailedEvent(productId, error);
-		}
-	}
-
-	// Test-only: reports a paid purchase of productId.
-	public static void RaisePurchaseSucceeded(string productId, string payload) {
-		Console.WriteLine("IABAndroidManager: purchaseSucceededEvent " + productId + " (raised by a test)");
-		if (purchaseSucceededEvent != null) {
-			purchaseSucceededEvent(productId, payload);
-		}
-	}
-
-	// Test-only: reports a purchase whose signature checked out; the table holds "signedData" and "signature".
-	public static void RaisePurchaseSignatureVerified(Hashtable table) {
-		Console.WriteLine("IABAndroidManager: purchaseSignatureVerifiedEvent (raised by a test)");
-		if (purchaseSignatureVerifiedEvent != null) {
-			purchaseSignatureVerifiedEvent(table);
-		}
-	}
-
-	// Test-only: reports that the player cancelled the purchase of productId.
-	public static void RaisePurchaseCancelled(string productId, string payload) {
-		Console.WriteLine("IABAndroidManager: purchaseCancelledEvent " + productId + " (raised by a test)");
-		if (purchaseCancelledEvent != null) {
-			purchaseCancelledEvent(productId, payload);
 		}
 	}
 }

@@ -1,8 +1,7 @@
 // Stand-in for the Swrve analytics / A-B testing SDK's component: nothing is sent. Each Swrve_* call prints one
-// line; the events added are kept, as text, in Events (test-only), and Swrve_PostEvents marks them all as sent.
+// line; the events added are counted, and Swrve_PostEvents marks them all as sent.
 // The A/B resources are fetched by AnalyticsManager itself (WWW), so they are not the component's business here.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -11,12 +10,12 @@ public class SwrveComponent : MonoBehaviour {
 	public string apiKey;
 	public string abTestServer;
 
-	// Test-only: every event added, in order, and how many of them have been posted.
-	public static readonly List<string> Events = new List<string>();
-	public static int PostedEventCount;
+	// How many events have been added, and how many of them have been posted.
+	private static int eventCount;
+	private static int postedEventCount;
 
 	private static void Record(string swrveEvent) {
-		Events.Add(swrveEvent);
+		eventCount++;
 		Console.WriteLine("SwrveComponent: " + swrveEvent);
 	}
 
@@ -29,9 +28,9 @@ public class SwrveComponent : MonoBehaviour {
 	}
 
 	public void Swrve_PostEvents(string userId, int appVersion) {
-		Console.WriteLine("SwrveComponent: post " + (Events.Count - PostedEventCount) + " events for user " + userId
+		Console.WriteLine("SwrveComponent: post " + (eventCount - postedEventCount) + " events for user " + userId
 			+ " (app version " + appVersion + ")");
-		PostedEventCount = Events.Count;
+		postedEventCount = eventCount;
 	}
 
 	public void Swrve_AddUserUpdateEvent(string attributesJson) {

@@ -1,16 +1,11 @@
 // Stand-in for the Twitter plug-in for Android (its static API): no network. init answers at once with
 // twitterInitializedEvent; showLoginDialog logs a stand-in user in and answers with loginDidSucceedEvent;
-// postUpdate / postUpdateWithImage keep the post and answer with requestSucceededEvent. The answers come during
+// postUpdate / postUpdateWithImage print the post and answer with requestSucceededEvent. The answers come during
 // the call, after which SocialNetworkManager (which subscribes before init) reacts.
 using System;
-using System.Collections.Generic;
 
 public class TwitterAndroid {
 	private const string StandInUser = "standin_player";
-
-	// Test-only: the posts sent, in order, and for each the image sent with it (null for a text-only post).
-	public static readonly List<string> Posts = new List<string>();
-	public static readonly List<byte[]> PostImages = new List<byte[]>();
 
 	private static bool loggedIn;
 
@@ -36,15 +31,11 @@ public class TwitterAndroid {
 	}
 
 	public static void postUpdate(string update) {
-		Posts.Add(update);
-		PostImages.Add(null);
 		Console.WriteLine("TwitterAndroid: postUpdate \"" + update + "\"");
 		TwitterAndroidManager.RaiseRequestSucceeded(update);
 	}
 
 	public static void postUpdateWithImage(string update, byte[] image) {
-		Posts.Add(update);
-		PostImages.Add(image);
 		Console.WriteLine("TwitterAndroid: postUpdateWithImage \"" + update + "\" (" + (image == null ? 0 : image.Length) + " bytes)");
 		TwitterAndroidManager.RaiseRequestSucceeded(update);
 	}

@@ -12,10 +12,6 @@ namespace UnityEngine {
 			return EngineHost.QueueLoad(levelName, false);
 		}
 
-		public static void LoadLevelAdditive(string name) {
-			EngineHost.QueueLoad(name, true);
-		}
-
 		public static AsyncOperation LoadLevelAdditiveAsync(string levelName) {
 			return EngineHost.QueueLoad(levelName, true);
 		}

@@ -6,7 +6,6 @@
 //                                           at the end of each frame Began and Moved become Stationary and
 //                                           Ended and Canceled touches are gone
 //   Input.SetAttitude(Quaternion attitude)  the gyroscope's attitude (identity until set)
-//   Input.SetAcceleration(Vector3 a)        the accelerometer's reading (until set: (0, 0, -1), lying face up)
 // EngineHost calls Input.EndFrame() at the end of every frame and Input.Reset() to go back to the defaults.
 using System.Collections.Generic;
 
@@ -16,18 +15,17 @@ namespace UnityEngine {
 		private static Touch[] currentTouches = new Touch[0];
 		private static Gyroscope gyroscope = new Gyroscope();
 		private static LocationService locationService = new LocationService();
-		private static Vector3 currentAcceleration = new Vector3(0f, 0f, -1f);
 
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static Touch[] touches { get { return (Touch[])currentTouches.Clone(); } }
 		public static Gyroscope gyro { get { return gyroscope; } }
-		public static Vector3 acceleration { get { return currentAcceleration; } }
+		// The accelerometer's reading: the device lies face up.
+		public static Vector3 acceleration { get { return new Vector3(0f, 0f, -1f); } }
 		public static LocationService location { get { return locationService; } }
 
 		public static void PressKey(KeyCode key) { keysDown.Add(key); }
 		public static void SetTouches(params Touch[] touches) { currentTouches = (Touch[])(touches ?? new Touch[0]).Clone(); }
 		public static void SetAttitude(Quaternion attitude) { gyroscope.attitude = attitude; }
-		public static void SetAcceleration(Vector3 acceleration) { currentAcceleration = acceleration; }
 
 		internal static void EndFrame() {
 			keysDown.Clear();
@@ -47,7 +45,6 @@ namespace UnityEngine {
 			currentTouches = new Touch[0];
 			gyroscope = new Gyroscope();
 			locationService = new LocationService();
-			currentAcceleration = new Vector3(0f, 0f, -1f);
 		}
 	}
 }

@@ -1,11 +1,7 @@
-// Stand-in for the Unity engine's Random (not the engine's code): a seedable source of random numbers.
+// Stand-in for the Unity engine's Random (not the engine's code): a source of random numbers.
 namespace UnityEngine {
 	public static class Random {
-		private static System.Random rng = new System.Random();
-
-		public static int seed {
-			set { rng = new System.Random(value); }
-		}
+		private static readonly System.Random rng = new System.Random();
 
 		// In [0, 1], both ends included.
 		public static float value { get { return rng.Next(0, 0x1000001) / (float)0x1000000; } }

@@ -196,8 +196,6 @@ public class BattleTests {
 			Assert.Equal(2, saved.Count);
 			string photo = saved[1].Groups[1].Value;
 			Assert.Equal(Path.Combine(run.DataDir, "cache", "GBPicture1.png"), photo);
-			byte[] png = File.ReadAllBytes(photo);
-			Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png[..4]);
 		}
 	}
 

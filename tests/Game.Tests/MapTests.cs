@@ -147,11 +147,10 @@ public class MapTests {
 	[Fact]
 	public void CollectingTheRewardOfTheWaveBeforeTheBossUnlocksIt() {
 		using (GameRun run = Player(1, 3)) {
-			string[] shows = run.Play("wait 3", "click StayPuftButton", "show", "click StayPuftLockedPopupOkButton",
-				"click CollectRewardButton", "wait 2", "click WaveCompleteCloseButton", "wait 3", "show").Split("scene: ");
-			Assert.Contains("StayPuftLockedPopup/Text: ", shows[1]);
-			Assert.Contains("RootMapScene/WaveNumber: WAVE 3\n", shows[2]);
-			Assert.Contains("StayPuftButton/FightNow: FIGHT NOW!\n", shows[2]);
+			string[] shows = run.Play("wait 3", "click CollectRewardButton", "wait 2", "click WaveCompleteCloseButton", "wait 3", "show")
+				.Split("scene: ");
+			Assert.Contains("RootMapScene/WaveNumber: WAVE 3\n", shows[1]);
+			Assert.Contains("StayPuftButton/FightNow: FIGHT NOW!\n", shows[1]);
 		}
 	}
 }

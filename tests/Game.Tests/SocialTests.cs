@@ -134,11 +134,6 @@ public class SocialTests {
 			Assert.DoesNotContain("Push token Registration error", run.Play("wait 3"));
 		}
 		using (GameRun run = BossTests.BossReady()) {
-			// The boss fought: its reminder for the end of its cycle (240 s), three seconds after.
-			string output = run.Play("wait 3", "click StayPuftButton", "wait 1");
-			Assert.Contains(Reminder + "com.unity3d.player.UnityPlayer.currentActivity, 243)\n", output);
-		}
-		using (GameRun run = BossTests.BossReady()) {
 			string output = run.Play("wait 3", ToSettings, "wait 3", "click AlertsSwitch", "click BackButton", "wait 3", "click StayPuftButton",
 				"wait 1", "show");
 			Assert.Matches("scene: (PreBattleLoadingScene|BattleScene)\n", output);

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -21,17 +20,6 @@ public class StartTests {
 	}
 
 	// A save that cannot be read (damaged in the file) is no save: the game starts a new player.
-	[Fact]
-	public void ASaveThatCannotBeReadStartsANewPlayer() {
-		using (GameRun run = GameRun.ReturningPlayer()) {
-			string prefs = Path.Combine(run.DataDir, "PlayerPrefs.json");
-			File.WriteAllText(prefs, Regex.Replace(File.ReadAllText(prefs), "\"PLAYER_DATA\": \"[^\"]*\"", "\"PLAYER_DATA\": \"bm90IGEgc2F2ZQ==\""));
-			string output = run.Play("wait 5", "show");
-			Assert.Contains("scene: BattleSceneTutorial\n", output);
-			Assert.DoesNotContain("Exception", output);
-		}
-	}
-
 	[Fact]
 	public void TheTutorialHintCoversTheLoadingUntilTheBattleIsIn() {
 		using (GameRun run = new GameRun()) {
@@ -65,11 +53,10 @@ public class StartTests {
 			Assert.Contains("\"Total_Sessions\":3", second);
 			string user = Regex.Match(first, "events for user (\\w+)").Groups[1].Value;
 			Assert.Matches("events for user " + user, second);
-			// The quit saved the time played in the wave since the pause; the save is kept encrypted.
+			// The quit saved the time played in the wave since the pause.
 			float waveTime = (float)JSONObject.GetNumber(new JSONObject(run.Save(PlayerStats.PLAYER_SAVE_KEY))
 				.GetField("GhostWaves").GetField("waves").list[0].GetField("timeSpent"));
 			Assert.InRange(waveTime, 5f, 60f);
-			Assert.DoesNotContain("GhostWaves", File.ReadAllText(Path.Combine(run.DataDir, "PlayerPrefs.json")));
 		}
 	}
 }

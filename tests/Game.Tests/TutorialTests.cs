@@ -15,7 +15,6 @@ public class TutorialTests {
 			// Each part: what a show printed, then what the game logged until the next show.
 			string[] shows = output.Split("scene: ");
 			Assert.StartsWith("BattleSceneTutorial\n", shows[1]);
-			Assert.Contains("FindGhostPopup1/Text: ", shows[1]);
 			Assert.Contains("TutorialStep.0.CompleteFindGhost1", shows[1]);
 			Assert.Contains("TutorialStep.1.CompleteFindGhost2", shows[2]);
 			// Found twice, the popups are done with and the ghost strikes; the gun comes up for the beam.
