@@ -123,7 +123,7 @@ public class Host {
 		string rest = words.Length > 2 ? string.Join(" ", words, 2, words.Length - 2) : "";
 		switch (words[0]) {
 		case "click":
-			target.SendMessage("OnClick");
+			EngineHost.Tap(target);
 			break;
 		case "press":
 			target.SendMessage("OnPress", true);

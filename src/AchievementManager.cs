@@ -42,6 +42,7 @@ public class AchievementManager : MonoBehaviour {
                 mission.MissionUpdated += MissionUpdated;
             }
         }
+        GameCenterBinding.authenticateLocalPlayer();
         isLoaded = true;
     }
 

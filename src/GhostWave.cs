@@ -150,7 +150,7 @@ public class GhostWave
         SetWaveProgression();
     }
     /// <summary>
-    /// Clears per-ghost progress only; time, power-up counts and the completion flag are kept.
+    /// Clears per-ghost progress and the completion flag; time and power-up counts are kept.
     /// </summary>
     public void ResetProgress()
     {
@@ -158,6 +158,8 @@ public class GhostWave
         {
             ghostLevelTuple.ResetProgress();
         }
+        isWaveComplete = false;
+        SetWaveProgression();
     }
     /**************************    SERIALIZATION     ******************************/
     public JSONObject Serialize()
@@ -202,7 +204,7 @@ public class GhostWave
     }
     
     /// <summary>
-    /// Once set, the flag is never cleared in this class, so a completed wave stays complete.
+    /// Once set, the flag is cleared only by ResetProgress, so a completed wave stays complete.
     /// </summary>
     private void CheckForWaveCompletion()
     {

@@ -124,6 +124,8 @@ public class MissionCellManager : MonoBehaviour {
         t.eventReceiver = this.gameObject;
         // Tracking changes before the refreshes so every cell redraws its new tracked state.
         MissionController.Instance.SwapTrackedMission(swapIndex, untrackedCell.Mission);
+        cell.Mission.Cleanup();
+        MissionController.Instance.SetupNewlyTrackedMissions();
         trackedMissionCells[swapIndex].RefreshCell(trackedMissionCells[swapIndex].Mission.UID);
         untrackedCell.RefreshCell(untrackedCell.Mission.UID);
         lastCellClicked.RefreshCell(lastCellClicked.Mission.UID);

@@ -1014,6 +1014,7 @@ public class PlayerStats : BRATEVELBehaviour
 
         RegisterForRemoteNotifications();
         AnalyticsManager.ItemsConfigurationUpdated += ResourcesReceived;
+        ResourcesReceived();
     }
     
     private void UnregisterForEvents()

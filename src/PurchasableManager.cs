@@ -68,6 +68,7 @@ public class PurchasableManager : MonoBehaviour
 
         InitializeIAPsPlayStore();
         AnalyticsManager.ItemsConfigurationUpdated += UpdatePurchasables;
+        UpdatePurchasables();
     }
 
     void Start()

@@ -5,7 +5,7 @@ public class RecalibrationButton : MonoBehaviour {
     {
         if( isDown )
         {
-
+            BRATEVELEventManager.Instance.TriggerEvent(BRATEVELEventDefines.CALIBRATE_ACCELEROMETER);
         }
     }
 }

@@ -41,7 +41,8 @@ public static class GhostPrefab {
 		Build.Object(GONameDefines.CAPSULE_LIGHT_NAME, ghost);
 		if (projectile) {
 			GameObject thrown = Build.Object("Projectile", ghost);
-			Build.Add<ProjectileMotion>(thrown, "gameObjectToEnableOnImpact", Build.Object("Splat", thrown));
+			ProjectileMotion motion = Build.Add<ProjectileMotion>(thrown, "gameObjectToEnableOnImpact", Build.Object("Splat", thrown));
+			Build.Add<DisableComponentOnPause>(thrown, "componentToDisable", motion);
 		}
 		// 40 ahead of the camera; placed last, as a new child keeps its world place.
 		ghost.transform.position = new Vector3(0f, 0f, 40f);

@@ -5,7 +5,7 @@
 // Layout (the camera looks along +z when the device is held upright, `aim 90 0 90`):
 //   RootBattle (tag RootBattle, root script)            at the origin: a throwing ghost is put under it
 //     UI                                                 far from the battle world, so no ray or trigger meets it
-//       HUD: PauseButton, PlayerHealth(+Slider), GhostHealth(+Slider), GhostName, PlayerName, TrapTimer
+//       HUD: PauseButton, RecalibrationButton, PlayerHealth(+Slider), GhostHealth(+Slider), GhostName, PlayerName, TrapTimer
 //       Battle UI: OverheatSlider, BeamButton (fire, reticle, the overheat smoke, sparks and flare, the
 //         OVERHEATED sign), TrapBar, TrapButton (SwipeHint), PowerUps (PowerupUIManager; one button per power-up,
 //         named like the power-up, with its Count), CameraButton, PictureTaken, IntroSkip
@@ -27,6 +27,15 @@ public static class BattleScene {
 	private static readonly string[] PowerUpNames = { "Health", "DoubleDamage", "Stun", "Bomb" };
 	private static readonly System.Type[] PowerUpScripts = { typeof(PowerUpHealthPack), typeof(PowerUp2XDamage),
 		typeof(PowerupStasisBeam), typeof(PowerupProtonBomb) };
+
+	// Names a power-up count's PowerUpTracker once it is awake, as its UtilName shows the count at once.
+	private class PowerUpCount : MonoBehaviour {
+		public string utilName;
+
+		void Start() {
+			GetComponent<PowerUpTracker>().UtilName = utilName;
+		}
+	}
 
 	// What the other battle scenes add their own objects to.
 	public class Parts {
@@ -84,6 +93,7 @@ public static class BattleScene {
 	private static GameObject Hud(GameObject ui) {
 		GameObject hud = Build.Object("HUD", ui);
 		Build.Object("PauseButton", hud).AddComponent<PauseButton>().gameObject.AddComponent<BoxCollider>();
+		Build.Object("RecalibrationButton", hud).AddComponent<RecalibrationButton>().gameObject.AddComponent<BoxCollider>();
 		Health("Player", hud, GOTagDefines.PLAYER_TAG);
 		Health("Ghost", hud, GOTagDefines.DIFFICULTY_OBJECT_TAG);
 		GameObject ghostName = Build.Object("GhostName", hud, GOTagDefines.NAME_LABEL);
@@ -146,7 +156,8 @@ public static class BattleScene {
 			button.AddComponent<BoxCollider>();
 			GameObject count = Build.Object("Count", button);
 			count.AddComponent<UILabel>();
-			Build.Set(count.AddComponent<PowerUpTracker>(), "utilName", PowerUpNames[i]);
+			count.AddComponent<PowerUpTracker>();
+			count.AddComponent<PowerUpCount>().utilName = PowerUpNames[i];
 			buttons[i] = Hidden(button.transform);
 		}
 		Build.Add<PowerupUIManager>(powerUps, "activePowerupGOArray", buttons);

@@ -4,12 +4,13 @@
 //
 // Layout:
 //   Main Camera (MainCamera): MainCameraChargeOffset, GhostRenderParentPostBattle (its plane's renderer)
-//   PostBattleAudioManager
+//   PostBattleAudioManager (its sounds)
 //   RootPostBattle
 //     Foreground (off until RootPostBattle starts; slides in): the busted/escaped titles and vignette, Buttons
 //       (hidden while the level-up UI shows: ContainButton with its tube, lights and vault doors, HeadquartersButton),
 //       GetCashAnimator
 //     TopStats (a win's title and the wallet), TwitterButton (after the payout): off until the outcome shows them
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class PostBattleScene {
@@ -21,7 +22,15 @@ public static class PostBattleScene {
 		GameObject render = Build.At("GhostRenderParentPostBattle", camera, new Vector3(0f, 0f, 20f), GOTagDefines.GHOST_RENDER_PARENT_POST_BATTLE);
 		render.AddComponent<GhostRenderParentPostBattle>();
 		Build.Object("GhostPlane", render).AddComponent<MeshRenderer>();
-		Build.Object("PostBattleAudioManager", null, GOTagDefines.POST_BATTLE_AUDIO_MANAGER).AddComponent<AudioManager>();
+		// The music, the result's sting, the doors and the voice of an escaped ghost (in each of GhostManager's voices).
+		List<string> sounds = new List<string> { AudioManager.POST_BATTLE_MUSIC, AudioManager.POST_BATTLE_WIN, AudioManager.POST_BATTLE_LOSE,
+			AudioManager.DOOR_CLOSE };
+		foreach (string voice in new[] { "_F", "", "_SP" }) {
+			for (int i = 1; i <= 4; i++) {
+				sounds.AddRange(new[] { AudioManager.GHOST_LAUGH + i + voice, AudioManager.GHOST_SHRIEK + i + voice });
+			}
+		}
+		BattleScene.Sounds(Build.Object("PostBattleAudioManager", null, GOTagDefines.POST_BATTLE_AUDIO_MANAGER), sounds, 1);
 
 		GameObject root = Build.Object("RootPostBattle");
 		RootPostBattle script = root.AddComponent<RootPostBattle>();

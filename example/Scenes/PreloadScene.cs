@@ -9,6 +9,8 @@ public static class PreloadScene {
 	// Ghost names: a wave's `nm` is an index into this list (GhostNameEnum.Orb = 0).
 	static readonly string[] Ghosts = { "Orb", "Teleporter", "Tank", "Evader", "StayPuft" };
 	const int Levels = 5;
+	// Difficulty rows per ghost type: the debug list offers levels 1-16.
+	const int GhostLevels = 16;
 
 	[Scene("PreloadScene")]
 	static void Load() {
@@ -102,9 +104,12 @@ public static class PreloadScene {
 			Mission<ItemUpgradeMission>(go, "1013", "UPGRADE YOUR ARMOR TO LEVEL 2", 1, 200, 1,
 				"upgrades", new object[] { Build.Nested(typeof(ItemUpgradeMission), "ItemUpgradeDetails", "upgradeName", "Armor", "upgradeLevel", 2) }) };
 		string[] ranks = { "ROOKIE", "TRAINEE", "BUSTER", "SENIOR BUSTER", "VETERAN", "LEGEND" };
+		// The stars to the next rank: the calls' 27 stars reach the last rank, and no rank needs more than the rank
+		// display's 7.
+		int[] stars = { 3, 4, 6, 7, 7, 7 };
 		object[] levels = new object[ranks.Length];
 		for (int i = 0; i < ranks.Length; i++) {
-			levels[i] = Build.Set(new MissionController.LevelData(), "levelName", ranks[i], "starsToLevel", 3 + i, "pettyCashReward", 250 * (i + 1), "busterBucksReward", i + 1);
+			levels[i] = Build.Set(new MissionController.LevelData(), "levelName", ranks[i], "starsToLevel", stars[i], "pettyCashReward", 250 * (i + 1), "busterBucksReward", i + 1);
 		}
 		Build.Add<MissionController>(go, "missions", missions, "playerLevels", levels);
 		return missions;
@@ -162,10 +167,10 @@ public static class PreloadScene {
 		go.AddComponent<DifficultyMultipliers>();
 		object[] types = new object[(int)GhostType.Size];
 		for (int type = 0; type < types.Length; type++) {
-			object[] rows = new object[Levels];
+			object[] rows = new object[GhostLevels];
 			bool boss = type == (int)GhostType.StayPuft;
 			int health = boss ? 300 : 100;
-			for (int level = 0; level < Levels; level++) {
+			for (int level = 0; level < GhostLevels; level++) {
 				rows[level] = Build.Set(new DifficultyStats(),
 					"freeMotionFloating", new DifficultyStats.FreeMotionFloatingStats(),
 					"freeMotionTravelling", new DifficultyStats.FreeMotionTravellingStats(),

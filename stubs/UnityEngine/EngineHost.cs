@@ -114,6 +114,14 @@ namespace UnityEngine {
 			PlayerPrefs.Reload();
 		}
 
+		// A tap on target, as NGUI's UICamera sends it: OnPress(true), OnPress(false), then OnClick, none of them
+		// needing a receiver.
+		public static void Tap(GameObject target) {
+			target.SendMessageUnrequired("OnPress", true);
+			target.SendMessageUnrequired("OnPress", false);
+			target.SendMessageUnrequired("OnClick", null);
+		}
+
 		public static void SendApplicationPause(bool paused) {
 			for (int i = 0, n = scripts.Count; i < n; i++) {
 				MonoBehaviour s = scripts[i];

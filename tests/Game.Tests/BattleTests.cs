@@ -60,12 +60,20 @@ public class BattleTests {
 	}
 
 	[Fact]
-	public void RaisingThePhoneToTheGhostSetsItFreeToMoveAndAttack() {
+	public void RaisingThePhoneToTheGhostSetsItFreeToMoveAndAttackAndRecalibratingTurnsTheViewAhead() {
 		using (GameRun run = GameRun.ReturningPlayer()) {
 			string[] shows = Fight(run, Mild, "wait 30", "show", "aim 90 0 90", "wait 30", "show").Split("scene: ");
 			// Not found, the ghost waits; found, it moves freely and attacks.
 			Assert.Equal(100, Health(shows[1], "Player"));
 			Assert.True(Health(shows[2], "Player") < 100, shows[2]);
+		}
+		using (GameRun run = GameRun.ReturningPlayer()) {
+			// Found, then the phone lowered to the floor with the beam on: the beam misses the ghost until the
+			// recalibration turns the view straight ahead, to it, for a moment.
+			string[] shows = Fight(run, Mild, "aim 0 0 90", "wait 10", "aim 90 0 90", "wait 2", "aim 0 0 90", "wait 2", "press BeamButton",
+				"wait 1", "show", "click RecalibrationButton", "wait 1", "show").Split("scene: ");
+			Assert.Equal(100, Health(shows[1], "Ghost"));
+			Assert.True(Health(shows[2], "Ghost") < 100, shows[2]);
 		}
 	}
 
@@ -126,11 +134,11 @@ public class BattleTests {
 		}
 	}
 
-	// A returning player at level 4 (four three-star calls done), for whom every power-up is unlocked; one of each
+	// A returning player at level 4 (five three-star calls done), for whom every power-up is unlocked; one of each
 	// is in stock.
 	static GameRun Veteran() {
 		GameRun run = GameRun.ReturningPlayer();
-		foreach (string call in new[] { "1008", "1009", "1010", "1011" }) {
+		foreach (string call in new[] { "1008", "1009", "1010", "1011", "1012" }) {
 			run.Save(call, _ => "{\"progress\":1,\"over\":true}");
 		}
 		return run;
@@ -143,7 +151,7 @@ public class BattleTests {
 			string[] shows = Fight(run, Mild, "aim 90 0 90", "wait 30", "show", "release Health", "show",
 				"release Bomb", "wait 2", "show").Split("scene: ");
 			Assert.InRange(Health(shows[1], "Player"), 1, 90);
-			Assert.Equal("", Label(shows[1], "PowerUps/Health/Count"));
+			Assert.Equal("1", Label(shows[1], "PowerUps/Health/Count"));
 			Assert.Equal(100, Health(shows[2], "Player"));
 			Assert.Equal("0", Label(shows[2], "PowerUps/Health/Count"));
 			Assert.Equal("1", Label(shows[2], "PowerUps/Bomb/Count"));
@@ -183,6 +191,17 @@ public class BattleTests {
 			Assert.Contains(paused, shows[4]);
 			Assert.StartsWith("MapScene\n", shows[5]);
 			Assert.Equal(0, (int)run.SavedPlayer()["PLAYER_GHOSTS_FOUGHT"]);
+			Assert.DoesNotContain("Exception", output);
+		}
+		using (GameRun run = GameRun.ReturningPlayer()) {
+			// A throwing ghost, paused again and again: a projectile in flight lands only while the battle runs.
+			string[] cycle = { "click PauseButton", "wait 0.2", "show", "wait 5", "show", "click ResumeButton", "wait 0.5" };
+			string output = run.Play(Join(new[] { "wait 3", "select DebugGhostList Tank", "click DebugFightNowButton", "wait 3", "aim 90 0 90",
+				"wait 9" }, Enumerable.Repeat(cycle, 150).SelectMany(command => command).ToArray()));
+			string[] shows = output.Split("scene: ");
+			for (int i = 1; i + 1 < shows.Length; i += 2) {
+				Assert.Equal(Label(shows[i], "HUD/PlayerHealth"), Label(shows[i + 1], "HUD/PlayerHealth"));
+			}
 			Assert.DoesNotContain("Exception", output);
 		}
 	}

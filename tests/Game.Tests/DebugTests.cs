@@ -37,17 +37,24 @@ public class DebugTests {
 			Assert.Null(run.Save("1010"));
 			Assert.DoesNotContain("Exception", output);
 		}
+		using (GameRun run = GameRun.ReturningPlayer()) {
+			// Every call done: their stars take the player through every rank to the last.
+			string output = run.Play(new[] { "wait 3", "click DebugCompleteAllCallsButton", "wait 1", "click DebugLevelUpButton" }
+				.Concat(Enumerable.Repeat(new[] { "wait 3", "show" }, 60).SelectMany(look => look)).ToArray());
+			Assert.Contains("Level Up UI(Clone)/ProgressDisplay2/Rank: LEGEND\n", output);
+			Assert.DoesNotContain("Exception", output);
+		}
 	}
 
 	[Fact]
 	public void FightNowFightsTheGhostAndTheDifficultyPickedInTheLists() {
 		using (GameRun run = GameRun.ReturningPlayer()) {
-			string output = run.Play("wait 3", "select DebugGhostList Tank", "select DebugDifficultyList 3", "click DebugFightNowButton", "wait 3", "show");
+			string output = run.Play("wait 3", "select DebugGhostList Tank", "select DebugDifficultyList 16", "click DebugFightNowButton", "wait 3", "show");
 			string show = output.Split("scene: ").Last();
 			Assert.StartsWith("BattleScene\n", show);
 			Assert.Equal(new[] { "TANK" }, Labels(show, "RootBattle/UI/HUD/GhostName"));
-			// The third level's row: 100 + 50 * 2.
-			Assert.Equal(new[] { "200" }, Labels(show, "RootBattle/UI/HUD/GhostHealth"));
+			// The list's last level's row: 100 + 50 * 15.
+			Assert.Equal(new[] { "850" }, Labels(show, "RootBattle/UI/HUD/GhostHealth"));
 			Assert.DoesNotContain("Exception", output);
 		}
 	}

@@ -153,4 +153,23 @@ public class MapTests {
 			Assert.Contains("StayPuftButton/FightNow: FIGHT NOW!\n", shows[1]);
 		}
 	}
+
+	[Fact]
+	public void TheFinalWavesRewardIsPaidOnceAndTheWaveStartsAgain() {
+		using (GameRun run = Player(2, 3, false)) {
+			JObject before = run.SavedPlayer();
+			string[] shows = run.Play("wait 3", "click CollectRewardButton", "wait 2", "click WaveCompleteCloseButton", "wait 3", "show",
+				"click EquipmentButton", "wait 3", "show", "click BackButton", "wait 3", "show").Split("scene: ");
+			Assert.Contains("RootMapScene/WaveNumber: WAVE 3\n", shows[1]);
+			Assert.Contains("RootMapScene/WaveProgress: 0 %\n", shows[1]);
+			Assert.DoesNotContain("COLLECT", shows[1]);
+			// Back from the equipment, the map offers no reward again.
+			Assert.StartsWith("EquipmentScene\n", shows[2]);
+			Assert.StartsWith("MapScene\n", shows[3]);
+			Assert.DoesNotContain("COLLECT", shows[3]);
+			JObject after = run.SavedPlayer();
+			Assert.Equal((int)before["PLAYER_CURRENCY"] + 300, (int)after["PLAYER_CURRENCY"]);
+			Assert.Equal((int)before["PLAYER_PREMIUM_CURRENCY"] + 3, (int)after["PLAYER_PREMIUM_CURRENCY"]);
+		}
+	}
 }

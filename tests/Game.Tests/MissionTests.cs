@@ -50,30 +50,30 @@ public class MissionTests {
 	}
 
 	[Fact]
-	public void ACallNotTrackedSwapsInForThePickedTrackedOneAndProgressesOnceSetUp() {
+	public void ACallNotTrackedSwapsInForThePickedTrackedOneAndCountsAtOnceInItsPlace() {
 		using (GameRun run = GameRun.ReturningPlayer()) {
 			// The armor call (the fourth one-star cell) for the photo call, the hotels call (the eleventh cell) for the
-			// cash call; the armor is upgraded in the same visit.
-			string output = run.Play("wait 3", ToCalls, "wait 3", "click OverlayMissionCell(Clone) 3", "click MissionCell(Clone) 2",
+			// cash call; in the same visit the armor is upgraded and a ghost busted with three photos.
+			string output = run.Play(Join(new[] { "wait 3", ToCalls, "wait 3", "click OverlayMissionCell(Clone) 3", "click MissionCell(Clone) 2",
 				"click OverlayMissionCell(Clone) 3", "click MissionCell(Clone) 4", "wait 1", "click OverlayMissionCell(Clone) 3", "wait 1",
 				"click MissionCell(Clone) 11", "wait 1", "click OverlayMissionCell(Clone) 2", "wait 1", "click OverlayMissionCell(Clone) 1", "show", "click BackButton", "wait 3",
-				"show", "press EquipmentButton", "wait 3", "click GearCell(Clone) 1", "click UpgradeButton 1", "wait 4");
+				"show", "click EquipmentButton", "wait 3", "click GearCell(Clone) 1", "click UpgradeButton 1", "wait 4", "click BackButton" }, Fight, Photos, Win));
 			string[] shows = Shows(output);
 			// The overlay takes taps only from the pick of a call not tracked to the swap: a tracked call opens nothing.
 			Assert.Equal(3, Regex.Matches(output, "OverlayMissionCell\\(Clone\\) has no enabled collider").Count);
-			Assert.Equal("1001,1010,1013", run.Save(MissionDefines.MISSION_TRACKED_LIST));
 			Assert.Equal(new[] { "BUST 3 GHOSTS", "BUST 2 GHOSTS AT HOTELS", "UPGRADE YOUR ARMOR TO LEVEL 2" },
 				new[] { 1, 2, 3 }.Select(i => Labels(shows[1], Pane + i + "/Title").Single()));
 			Assert.Contains("MissionPullDown/NewCallsGrip/Label: NEW CALLS\n", shows[1]);
-			// Swapped in, a call is set up at the next start: the armor call is then done at once, the hotels call counts
-			// a win at a hotel.
-			Assert.Null(run.Save("1013"));
-			output = run.Play(Join(Fight, Win));
+			// Swapped in, a call counts at once: the armor call is done by the upgrade, the hotels call counts the win at
+			// a hotel; the photo call swapped out no longer counts photos.
 			string venue = Regex.Match(output, "MarkerPopup/Box/Venue: (.*)").Groups[1].Value;
 			Assert.Contains(" Mission: 1013 complete", output);
 			Assert.Equal(1, (int)run.Saved("1013")["progress"]);
 			Assert.Equal(venue == "Bed & Breakfast" ? "{\"progress\":1,\"over\":false}" : null, run.Save("1010"));
 			Assert.Equal(1, (int)run.Saved("1001")["progress"]);
+			Assert.Null(run.Save("1003"));
+			// The done armor call gave its place to the first call not tracked, the cash call.
+			Assert.Equal("1001,1010,1002", run.Save(MissionDefines.MISSION_TRACKED_LIST));
 			Assert.DoesNotContain("Exception", output);
 		}
 	}
@@ -126,13 +126,13 @@ public class MissionTests {
 	}
 
 	[Fact]
-	public void AchievementsAskGameCenterAtEachCallUpdateAndReportNothingWithoutASignedInPlayer() {
+	public void AchievementsSignThePlayerInAtStartAndReportEachCallsProgressWithItsIdAndPercent() {
 		using (GameRun run = GameRun.ReturningPlayer()) {
 			string output = run.Play(Join(Fight, Photos, Win));
-			// The map's forced update, then the busting and the photo calls' updates.
-			Assert.True(Regex.Matches(output, "GameCenterBinding: isPlayerAuthenticated -> False").Count >= 3, output);
-			Assert.DoesNotContain("GameCenterBinding: reportAchievement", output);
-			Assert.DoesNotContain("authenticateLocalPlayer", output);
+			Assert.Contains("GameCenterBinding: authenticateLocalPlayer (signed in)\n", output);
+			// The busting call at one ghost of three, the photo call at each photo of three.
+			Assert.Matches("GameCenterBinding: reportAchievement 1001 33\\.3\\d*%\n", output);
+			Assert.Contains("GameCenterBinding: reportAchievement 1003 100%\n", output);
 		}
 	}
 }

@@ -46,6 +46,8 @@ public class PostBattleTests {
 			JArray tuples = (JArray)player["GhostWaves"]["waves"][0]["waveTuples"];
 			Assert.Single(tuples, tuple => (bool)tuple["isCaptured"]);
 			Assert.Contains("\"over\":true", run.Save("1001"));
+			// The results' music, sting and doors are all there.
+			Assert.DoesNotContain("Did not find sound", output);
 			Assert.DoesNotContain("Exception", output);
 		}
 		using (GameRun run = Player(3)) {
@@ -63,6 +65,8 @@ public class PostBattleTests {
 			Assert.Equal(500, (int)player["PLAYER_CURRENCY"]);
 			Assert.DoesNotContain(player["GhostWaves"]["waves"][0]["waveTuples"], tuple => (bool)tuple["isCaptured"]);
 			Assert.Contains("\"over\":false", run.Save("1001"));
+			// The escaped ghost's laugh and the loss's sting are all there.
+			Assert.DoesNotContain("Did not find sound", output);
 			Assert.DoesNotContain("Exception", output);
 		}
 	}

@@ -110,15 +110,17 @@ public class SocialTests {
 	}
 
 	[Fact]
-	public void ACachedConfigurationServesTheManagersThatReadItAtStartButNotThoseWaitingForAFetch() {
+	public void ACachedConfigurationIsAppliedAtStartByTheBossThePlayersUpgradesAndTheShop() {
 		using (GameRun run = BossTests.BossReady()) {
 			run.Save("SWRVE.AB_RESOURCES.DATA", _ => "[{\"uid\":\"STAYPUFT.CONFIG\",\"CYCLELENGTH\":\"60\"},"
-				+ "{\"uid\":\"ARMOUR.UPGRADES\",\"ARMOUR.2\":\"999\"}]");
-			string output = run.Play("wait 3", "press EquipmentButton", "wait 3", "show", "click BackButton", "wait 3", "click StayPuftButton",
+				+ "{\"uid\":\"ARMOUR.UPGRADES\",\"ARMOUR.2\":\"999\"},{\"uid\":\"POWERUP.PACKS\",\"util.health.1\":\"2,7,TWO HEALTH PACKS\"}]");
+			string output = run.Play("wait 3", "click EquipmentButton", "wait 3", "click UtilTabButton", "wait 2", "show", "click BackButton", "wait 3", "click StayPuftButton",
 				"wait 1");
-			// The boss's cycle (read at start) gives the reminder's time; the armor's health (applied on a fetch) does not.
+			// The boss's cycle gives the reminder's time, the armor's next level its health, and the health pack its shop
+			// cell.
 			Assert.Contains(Reminder + "com.unity3d.player.UnityPlayer.currentActivity, 63)\n", output);
-			Assert.Equal("Upgrade health to 125HP", Label(output, "Equipment/Panes/GearPane/GearCell(Clone)/Stats"));
+			Assert.Equal("Upgrade health to 999HP", Label(output, "Equipment/Panes/GearPane/GearCell(Clone)/Stats"));
+			Assert.Equal("TWO HEALTH PACKS", Label(output, "Equipment/Panes/UtilPane/UtilCell(Clone)/Title"));
 		}
 	}
 
