@@ -243,7 +243,7 @@ public static class BattleScene {
 			AudioManager.STUN_BEAM, AudioManager.PROTON_BOMB, AudioManager.SLIME_HIT, AudioManager.PORTAL_OPEN,
 			AudioManager.STAYPUFT_ATTACK, AudioManager.STAYPUFT_DIES, AudioManager.STAYPUFT_HIGH_HIT, AudioManager.STAYPUFT_LOW_HIT,
 			AudioManager.STAYPUFT_IDLE_1, AudioManager.STAYPUFT_IDLE_2 };
-		foreach (string voice in new[] { "_F", "", "_SP" }) {
+		foreach (string voice in PreloadScene.Voices) {
 			for (int i = 1; i <= 4; i++) {
 				names.AddRange(new[] { AudioManager.GHOST_LAUGH + i + voice, AudioManager.GHOST_SHRIEK + i + voice, AudioManager.GHOST_DAMAGE + i + voice });
 			}

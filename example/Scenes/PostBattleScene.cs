@@ -25,7 +25,7 @@ public static class PostBattleScene {
 		// The music, the result's sting, the doors and the voice of an escaped ghost (in each of GhostManager's voices).
 		List<string> sounds = new List<string> { AudioManager.POST_BATTLE_MUSIC, AudioManager.POST_BATTLE_WIN, AudioManager.POST_BATTLE_LOSE,
 			AudioManager.DOOR_CLOSE };
-		foreach (string voice in new[] { "_F", "", "_SP" }) {
+		foreach (string voice in PreloadScene.Voices) {
 			for (int i = 1; i <= 4; i++) {
 				sounds.AddRange(new[] { AudioManager.GHOST_LAUGH + i + voice, AudioManager.GHOST_SHRIEK + i + voice });
 			}

@@ -8,6 +8,8 @@ using UnityEngine;
 public static class PreloadScene {
 	// Ghost names: a wave's `nm` is an index into this list (GhostNameEnum.Orb = 0).
 	static readonly string[] Ghosts = { "Orb", "Teleporter", "Tank", "Evader", "StayPuft" };
+	// GhostManager's sound-name suffix of each voice, by GhostGender (Female, Male, Boss).
+	public static readonly string[] Voices = { "_F", "", "_SP" };
 	const int Levels = 5;
 	// Difficulty rows per ghost type: the debug list offers levels 1-16.
 	const int GhostLevels = 16;
@@ -35,7 +37,7 @@ public static class PreloadScene {
 		Build.Add<GhostManager>(Build.Object("GhostManager", root, GOTagDefines.GHOST_MANAGER),
 			"ghostNames", Ghosts,
 			"ghostDisplayNames", new[] { "ORB", "TELEPORTER", "TANK", "EVADER", "GIANT" },
-			"genderNames", new[] { "_F", "", "_SP" },
+			"genderNames", Voices,
 			"levelNames", new[] { "MILD", "MODERATE", "SEVERE", "EXTREME", "LEGENDARY" },
 			"levelColours", new object[] { Color.green, new Color(1f, 1f, 0f, 1f), new Color(1f, 0.5f, 0f, 1f), Color.red, new Color(0.6f, 0f, 1f, 1f) });
 		Build.Object("UnityHelper", root).AddComponent<UnityHelper>();

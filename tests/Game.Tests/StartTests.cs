@@ -19,7 +19,6 @@ public class StartTests {
 		}
 	}
 
-	// A save that cannot be read (damaged in the file) is no save: the game starts a new player.
 	[Fact]
 	public void TheTutorialHintCoversTheLoadingUntilTheBattleIsIn() {
 		using (GameRun run = new GameRun()) {
