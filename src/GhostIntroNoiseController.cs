@@ -12,8 +12,6 @@ public class GhostIntroNoiseController : MonoBehaviour
 	protected virtual void Start()
 	{
 		initPos = transform.position;
-		// maxPos begins as an amplitude and becomes the amplitude plus the start position.
-		maxPos += transform.position;
 		BRATEVELEventManager.Instance.AddListener(DisableNoise, BRATEVELEventDefines.INTRO_PHASE_ENDED);
 		BRATEVELEventManager.Instance.AddListener(DisableNoise, BRATEVELEventDefines.INTRO_PHASE_ENDED_NOCALIB);
 		BRATEVELEventManager.Instance.AddListener(EnableNoise, BRATEVELEventDefines.TRANSITION_TO_PRE_TRAP);

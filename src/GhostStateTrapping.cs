@@ -145,11 +145,11 @@ public class GhostStateTrapping : GhostState
             
             BRATEVELEventManager.Instance.QueueEvent(BRATEVELEventDefines.GHOST_IN_TRAPING);
             
-            leftRotation.eulerAngles = new Vector3(ghostTransform.localRotation.x, leftAngle
-                , ghostTransform.localRotation.z);
+            leftRotation.eulerAngles = new Vector3(ghostTransform.localRotation.eulerAngles.x, leftAngle
+                , ghostTransform.localRotation.eulerAngles.z);
                 
-            rightRotation.eulerAngles = new Vector3(ghostTransform.localRotation.x, rightAngle
-                , ghostTransform.localRotation.z);
+            rightRotation.eulerAngles = new Vector3(ghostTransform.localRotation.eulerAngles.x, rightAngle
+                , ghostTransform.localRotation.eulerAngles.z);
             
             PlayShriekSound();
         }
@@ -259,6 +259,8 @@ public class GhostStateTrapping : GhostState
             ghostAI.transform.localPosition = ghostPosition;
             
             ghostScale += trapStats.ScalingFactor*Time.deltaTime;
+            
+            ghostAI.transform.localScale = ghostScale;
             
             ghostRotation.eulerAngles += trapStats.RotationFactor*Time.deltaTime;
             

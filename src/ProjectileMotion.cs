@@ -116,26 +116,24 @@ public class ProjectileMotion : BRATEVELBehaviour
 	
 	private IEnumerator HideCoroutine(float hideTimer)
 	{
-		// The whole hide, including deactivation, runs only while the ghost is visible; otherwise
-		// the projectile stays active but stops moving only if isMoving was already false.
-		if (ghostAI.IsVisible) {
-			isMoving = false;
-			// A zero timer (from Init) hides silently with no damage, noise or hit events.
-			if (hideTimer != 0f) {
-				cameraNoiseController.EnableNoise(true);
-				// Parenting to the camera keeps the impacted projectile fixed on screen while the
-				// view moves.
-				transform.parent = Camera.main.transform;
-				BRATEVELEventManager.Instance.QueueEvent (BRATEVELEventDefines.PROJECTILE_HIT_START);
-				BRATEVELEventManager.Instance.QueueEvent (BRATEVELEventDefines.DAMAGE_PLAYER, attackingStats.AttackDamageProjectile);
-				ghostAI.ShowRedEdgeSprite ();
-				yield return new WaitForSeconds(hideTimer);
-			}
-			cameraNoiseController.EnableNoise (false);
-			ResetProjectile ();
-			gameObject.SetActiveRecursively (false);			
-			BRATEVELEventManager.Instance.QueueEvent (BRATEVELEventDefines.PROJECTILE_HIT_END);
+		// The projectile always stops and is deactivated; only while the ghost is visible does an
+		// impact damage the player and stay on screen for the timer first.
+		isMoving = false;
+		// A zero timer (from Init) hides silently with no damage, noise or hit events.
+		if (hideTimer != 0f && ghostAI.IsVisible) {
+			cameraNoiseController.EnableNoise(true);
+			// Parenting to the camera keeps the impacted projectile fixed on screen while the
+			// view moves.
+			transform.parent = Camera.main.transform;
+			BRATEVELEventManager.Instance.QueueEvent (BRATEVELEventDefines.PROJECTILE_HIT_START);
+			BRATEVELEventManager.Instance.QueueEvent (BRATEVELEventDefines.DAMAGE_PLAYER, attackingStats.AttackDamageProjectile);
+			ghostAI.ShowRedEdgeSprite ();
+			yield return new WaitForSeconds(hideTimer);
 		}
+		cameraNoiseController.EnableNoise (false);
+		ResetProjectile ();
+		gameObject.SetActiveRecursively (false);			
+		BRATEVELEventManager.Instance.QueueEvent (BRATEVELEventDefines.PROJECTILE_HIT_END);
 	}
 
 	private bool TransitionToPostBattle(object obj)

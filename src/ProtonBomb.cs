@@ -47,9 +47,10 @@ public class ProtonBomb : MonoBehaviour {
     
     public void Move(Vector3 startPosition, Vector3 targetWorldPosition) {
         isMoving = true;
+        timeToTarget = 0f;
         targetPosition = targetWorldPosition;
-        // Move restarts the flight from startPosition; timeToTarget is reset only on arrival, so a
-        // call mid-flight keeps the elapsed time.
+        // Move restarts the flight from startPosition, with no elapsed time even when called
+        // mid-flight.
         transform.position = startPosition;
         EnableComponents(true);
     }

@@ -26,6 +26,7 @@ public class RedEdgeImpactManager : MonoBehaviour {
     }
     
     public void Show() {
+        StopAllCoroutines();
         StartCoroutine(FlashOnScreen());
     }
     
@@ -54,8 +55,8 @@ public class RedEdgeImpactManager : MonoBehaviour {
         foreach(UISprite sprite in redEdgeSprites) {
             sprite.enabled = false;
         }
-        // A second Show during a flash runs another coroutine; the first one to finish clears the
-        // flag and disables the sprites.
+        // A second Show during a flash stops this coroutine and starts the flash again, so only
+        // the last one clears the flag and disables the sprites.
         isFlashing = false;
     }
     

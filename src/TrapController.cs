@@ -217,17 +217,20 @@ public class TrapController : BRATEVELBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
+		// The ghost is looked up at the first entry, even before the trap opens, and kept: once
+		// hidden, a search by tag no longer finds it.
+		if (ghost == null) {
+			ghost = GameObject.FindGameObjectWithTag (GOTagDefines.GHOST_TAG);
+		}
 		// Once the ghost cannot be trapped, the collider is disabled for good and later entries
 		// are ignored.
-		if (!GameObject.FindGameObjectWithTag(GOTagDefines.GHOST_TAG).GetComponent<GhostStats>().CanTrapGhost){
+		if (!ghost.GetComponent<GhostStats>().CanTrapGhost){
 			this.collider.enabled = false;
 			return;
 		}
 		
 		if (other.gameObject.tag == GOTagDefines.GHOST_COLLIDER_TAG) {
 			BRATEVELEventManager.Instance.QueueEvent (BRATEVELEventDefines.TRAP_COLLIDED);
-			// ghost is set only in OpenTrap, so a collision before the trap opens has no ghost to
-			// hide.
 			ghost.SetActiveRecursively (false);
 			StartCoroutine (EndTrapScene());
 		}

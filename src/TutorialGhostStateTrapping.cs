@@ -18,8 +18,8 @@ public class TutorialGhostStateTrapping : GhostState
 		ghostTransform = ghostAI.transform;
 		BRATEVELEventManager.Instance.QueueEvent(BRATEVELEventDefines.GHOST_IN_TRAPING);
 		// Left and right rotations differ only in yaw, -90 and 90.
-		leftRotation.eulerAngles = new Vector3(ghostTransform.localRotation.x, leftAngle,ghostTransform.localRotation.z); 
-		rightRotation.eulerAngles= new Vector3(ghostTransform.localRotation.x, rightAngle,ghostTransform.localRotation.z);
+		leftRotation.eulerAngles = new Vector3(ghostTransform.localRotation.eulerAngles.x, leftAngle,ghostTransform.localRotation.eulerAngles.z); 
+		rightRotation.eulerAngles= new Vector3(ghostTransform.localRotation.eulerAngles.x, rightAngle,ghostTransform.localRotation.eulerAngles.z);
 
 	}
 	
