@@ -246,7 +246,7 @@ public class AudioManager : BRATEVELBehaviour
         if (audioDictionary.ContainsKey(key))
         {
             // A delay of 2 s with an overlap of 0.5 s starts after 1.5 × 44100 = 66150 samples.
-            audioDictionary[key].Source.Play((ulong)((delay - overlapDelay) * REF_OUTPUT_RATE));
+            audioDictionary[key].Source.Play((ulong)(Mathf.Max(0, delay - overlapDelay) * REF_OUTPUT_RATE));
         }
         else
         {

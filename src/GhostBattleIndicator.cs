@@ -108,9 +108,16 @@ public class GhostBattleIndicator : BRATEVELBehaviour
 		//calibrate (0,0) to the center of screen
 		indicatorPosition.x = screenPoint.x - Screen.width/2;
 		indicatorPosition.y = screenPoint.y - Screen.height/2;
+		// Behind the camera the projection is mirrored through the centre: turned back and pushed past
+		// the screen's edge, it pins the indicator to the side of the ghost.
+		if(screenPoint.z < 0)
+		{
+			indicatorPosition.x *= -Screen.width;
+			indicatorPosition.y *= -Screen.width;
+		}
 
-		//check if ghost is on screen from the center of screen point
-		if(Mathf.Abs(indicatorPosition.x) >= Screen.width/2 || Mathf.Abs(indicatorPosition.y) >= Screen.height/2 )
+		//check if ghost is on screen from the center of screen point; behind the camera it is not
+		if(screenPoint.z < 0 || Mathf.Abs(indicatorPosition.x) >= Screen.width/2 || Mathf.Abs(indicatorPosition.y) >= Screen.height/2 )
 		{
 			// Clamping to the inspector bounds pins the indicator to a screen edge.
 			indicatorPosition.y = Mathf.Clamp(indicatorPosition.y, screenBottomBound, screenTopBound);
@@ -118,7 +125,7 @@ public class GhostBattleIndicator : BRATEVELBehaviour
 			
 			// The edges are checked in the order top, right, left, bottom, and the first match
 			// sets the arrow's rotation: 0 for top, -90 for right, 90 for left, 180 for bottom.
-			if(indicatorPosition.y == screenTopBound && rotationVector.z != 0)
+			if(indicatorPosition.y == screenTopBound)
 			{
 				rotationVector.z = 0;
 			}

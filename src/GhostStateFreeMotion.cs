@@ -422,6 +422,7 @@ public class GhostStateFreeMotion : GhostState
         private DifficultyStats.FreeMotionFloatingStats stateStats;
         Vector3 disableMotionDirection = Vector3.one;
         bool disableDirection = true;
+        int disableDirectionRun = 0;
         private bool isReceivingDamage = false;
         private GhostStats.AttacksConfiguration attacksConfig;
         private GhostStats.PortalingConfiguration portalConfig;
@@ -441,15 +442,15 @@ public class GhostStateFreeMotion : GhostState
 			// The current position becomes the anchor that the floating bounds and the charge
 			// respawn use.
 			ghostAI.SaveLocalPosition();
-            ghostAI.StartCoroutine(DisableDirection());
+            disableDirection = true;
+            ghostAI.StartCoroutine(DisableDirection(++disableDirectionRun));
             BRATEVELEventManager.Instance.AddListener(BeamGhostTriggerEnter, BRATEVELEventDefines.NORMAL_BEAM_GHOST_TRIGGER_ENTER);
             BRATEVELEventManager.Instance.AddListener(BeamGhostTriggerExit, BRATEVELEventDefines.NORMAL_BEAM_GHOST_TRIGGER_EXIT);
         }
 
         public override void OnExit()
         {
-            // Ends the DisableDirection coroutine loop; the flag is never set back to true, so
-            // later entries do not restart that loop.
+            // Ends the DisableDirection coroutine loop; the next entry starts a new one.
             disableDirection = false;
             isReceivingDamage = false;
             BRATEVELEventManager.Instance.DetachListener(BeamGhostTriggerEnter, BRATEVELEventDefines.NORMAL_BEAM_GHOST_TRIGGER_ENTER);
@@ -500,9 +501,10 @@ public class GhostStateFreeMotion : GhostState
         /// Every DisableDirectionTimer seconds, it may zero one axis of velocity and stop that axis
         /// from accelerating.
         /// </summary>
-        IEnumerator DisableDirection()
+        IEnumerator DisableDirection(int run)
         {
-            while (disableDirection)
+            // A loop still waiting from an earlier entry ends at its next pass.
+            while (disableDirection && run == disableDirectionRun)
             {
                 // This chooses among 1, 2 and 3 as zeroing x, y or z, and 0 as leaving all axes
                 // free.
@@ -567,11 +569,11 @@ public class GhostStateFreeMotion : GhostState
         private void ChangeVelocity(float ghostPosition, float initPosition, float maxPosition, float maxSpeed, float acceleration, float deceleration, float disableMotion ,ref float velocity)
         {
            
-            if (disableMotion != 0 && ghostPosition > (initPosition - maxPosition) && velocity < maxSpeed)
+            if (disableMotion != 0 && ghostPosition > (initPosition - maxPosition) && velocity > -maxSpeed)
             {
                 velocity -= acceleration * Time.deltaTime;
             }
-            else if (disableMotion != 0 && ghostPosition < (initPosition + maxPosition) && velocity > -maxSpeed)
+            else if (disableMotion != 0 && ghostPosition < (initPosition + maxPosition) && velocity < maxSpeed)
             {
                 velocity += acceleration * Time.deltaTime;
             }

@@ -145,11 +145,11 @@ public class LockOnManager : BRATEVELBehaviour {
 		beamSparkleGO = normalSparkleGO;
 		
 		GameObject collateralSparkleGO = GameObject.Find(GONameDefines.FX_COLLATERAL_SPARKS_NAME);
-		collateralSparkleGO.transform.localPosition = Vector3.zero;
 		if (!collateralSparkleGO) {
 			GONameDefines.LogError(GONameDefines.FX_COLLATERAL_SPARKS_NAME);
 		}
 		else {
+			collateralSparkleGO.transform.localPosition = Vector3.zero;
 			collateralManager = collateralSparkleGO.GetComponent<CollateralSparkleManager>();
 		}
 		

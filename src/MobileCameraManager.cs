@@ -135,11 +135,11 @@ public class MobileCameraManager : MonoBehaviour
 		if (isZoomingCamera)
 		{
 			zoomTime+= Time.deltaTime;
-			// The target is scaled by FovScaleFactor, but the stop test below compares with the
-			// unscaled target.
+			// The target is scaled by FovScaleFactor, and the stop test below compares with the
+			// same scaled target.
 			cameraAR.fov = MathFx.Hermite(cameraAR.fov, targetFOV * AspectRatioCamera.FovScaleFactor, zoomSpeed * zoomTime);
 			
-			if(Mathf.Abs(cameraAR.fov - targetFOV) < 1)
+			if(Mathf.Abs(cameraAR.fov - targetFOV * AspectRatioCamera.FovScaleFactor) < 1)
 			{
 				isZoomingCamera = false;
 				zoomTime = 0;

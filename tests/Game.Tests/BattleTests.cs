@@ -75,6 +75,13 @@ public class BattleTests {
 			Assert.Equal(100, Health(shows[1], "Ghost"));
 			Assert.True(Health(shows[2], "Ghost") < 100, shows[2]);
 		}
+		using (GameRun run = new GameRun()) {
+			// A new player's tutorial battle: its find-the-ghost popup closes while the ghost is on screen. Turned
+			// right away from the ghost (lowered and facing back), the view has it behind: the popup stays until tapped.
+			string output = run.Play("wait 2", "aim 90 0 90", "wait 10", "aim -58 0 -90", "wait 8", "click TutorialBackground",
+				"wait 1", "click TutorialBackground");
+			Assert.Single(Regex.Matches(output, "TutorialBackground has no enabled collider"));
+		}
 	}
 
 	[Fact]
