@@ -355,9 +355,18 @@ public class GhostStateFreeMotion : GhostState
 		
 			float animDuration = animManager.PlayRangedAttack();
 			yield return new WaitForSeconds(animDuration/2.0f);
+			// A transition that left this state during the wait ends the attack, with no damage.
+			if(ownerFSM.CurrentState != this)
+			{
+				yield break;
+			}
 		
 			ghostAI.ShowRedEdgeSprite();
 			yield return new WaitForSeconds(animDuration/2.0f);
+			if(ownerFSM.CurrentState != this)
+			{
+				yield break;
+			}
 		
 			BRATEVELEventManager.Instance.QueueEvent(BRATEVELEventDefines.DAMAGE_PLAYER, this.difficultyStats.FreeMotionAttacking.AttackDamageRanged);
 			ownerFSM.ChangeState(typeof(GhostStateFreeMotionFloating));
