@@ -80,8 +80,8 @@ public class BounceScript : MonoBehaviour
 				}
 			}
 			else
-			//if not repeating, stop bouncing
-			if(counter > timeBetweenBounces && !repeating)
+			//if not repeating, stop bouncing once it is back at rest
+			if(counter > timeBetweenBounces && !repeating && transform.localPosition.y == initialPosition && velocity == 0)
 			{
 				// This frame's movement still runs after the bounce is deactivated.
 				activated = false;
@@ -149,6 +149,8 @@ public class BounceScript : MonoBehaviour
 	public void Bounce()
 	{
 		initialPosition = transform.localPosition.y;
+		counter = 0;
+		velocity = initialVelocity;
 		activated = true;
 		repeating = false;
 	}

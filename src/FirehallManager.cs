@@ -65,6 +65,7 @@ public class FirehallManager : MonoBehaviour {
 	// Scene Management
 	void TransitionToMapOrBattle()
 	{
+		isDownloadingSHD = false;
 		EnableDownLoadingLabel(false);
 		loadingLabel.enabled = true;
 		

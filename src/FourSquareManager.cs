@@ -161,7 +161,7 @@ public class FoursquareManager
 		}
 		
 		JSONObject json1 = json.GetField(FoursquareDefines.RESPONSE);
-		JSONObject venues = json1.GetField(FoursquareDefines.VENUES);
+		JSONObject venues = json1 != null ? json1.GetField(FoursquareDefines.VENUES) : null;
 		if (venues==null)
 		{
 			Debug.LogWarning("Bad Foursquare Responce");

@@ -227,9 +227,8 @@ public class GhostWaveManager : MonoBehaviour
     {
         if (jWaveManager != null && !resetWaveProgress)
         {
-            // No fallback value is passed here, unlike the other fields; a saved index past the
-            // list end makes CurrentWave throw.
-            currentWaveIndex = (int)JSONObject.GetNumber(jWaveManager.GetField(GhostWaveDefines.CURRENT_WAVE));
+            // A saved index past the list end (the list got shorter) is held at the final wave.
+            currentWaveIndex = Mathf.Clamp((int)JSONObject.GetNumber(jWaveManager.GetField(GhostWaveDefines.CURRENT_WAVE)), 0, waveList.Count - 1);
             isStayPuftLocked = JSONObject.GetBoolean(jWaveManager.GetField(GhostWaveDefines.IS_STAYPUFT_LOCKED), isStayPuftLocked);
             // Saved waves are matched by position; extra saved entries are dropped and waves
             // without a save keep their defaults.
@@ -292,7 +291,7 @@ public class GhostWaveManager : MonoBehaviour
                     // Six characters is the shortest string holding a count and one tuple.
                     if (isNumTupleValid && swrveString.Length >= 6)
                     {
-                        // Drops the count digit so tuple k starts at offset k*5.
+                        // Drops the count digit; the tuples follow.
                         swrveString = swrveString.Substring(1, swrveString.Length - 1);
                         //Create a regex string where each tuple is added on
                         string regexString = string.Empty;
@@ -301,8 +300,8 @@ public class GhostWaveManager : MonoBehaviour
                             regexString += regexSubPattern;
                         }
                         Regex pattern = new Regex(regexString, RegexOptions.Singleline | RegexOptions.IgnoreCase);
-                        // Unanchored, so extra trailing text still matches; a multi-digit value
-                        // passes the regex but breaks the fixed offsets below.
+                        // Unanchored, so extra trailing text still matches; each tuple's numbers are
+                        // read from the match's groups, so they may have several digits.
                         Match m = pattern.Match(swrveString);
 
                         if (m.Success)
@@ -314,10 +313,10 @@ public class GhostWaveManager : MonoBehaviour
                             {
                                 //Created the new tuples
                                 JSONObject tuple = new JSONObject(JSONObject.Type.OBJECT);
-                                // Offset k*5+1 is the name digit and k*5+3 the level digit, e.g.
-                                // in "[2,1]" they are 2 and 1.
-                                tuple.AddField(GhostWaveDefines.GHOST_NAME, int.Parse(swrveString.Substring(tupleCount*5 + 1, 1)));
-                                tuple.AddField(GhostWaveDefines.GHOST_LEVEL, int.Parse(swrveString.Substring(tupleCount * 5 + 3, 1)));
+                                // Tuple k's five groups start at k*5+1: group k*5+2 is the name and
+                                // k*5+4 the level, e.g. in "[2,12]" they are 2 and 12.
+                                tuple.AddField(GhostWaveDefines.GHOST_NAME, int.Parse(m.Groups[tupleCount*5 + 2].Value));
+                                tuple.AddField(GhostWaveDefines.GHOST_LEVEL, int.Parse(m.Groups[tupleCount * 5 + 4].Value));
                                 newTupleList.Add(tuple);
                             }
                             newWave.AddField(GhostWaveDefines.WAVE_TUPLES, newTupleList);

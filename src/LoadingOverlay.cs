@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// The loading overlay that gets shown while scenes are still being prepared
@@ -7,6 +8,17 @@ public class LoadingOverlay : MonoBehaviour
 {	
 	[SerializeField]
 	private float animationDuration = 0.5f;
+	
+	// Each widget's own colour, which an open brings back after a close has faded it to clear.
+	private Dictionary<UIWidget, Color> colours = new Dictionary<UIWidget, Color>();
+	
+	private void Awake()
+	{
+		foreach(UIWidget w in GetComponentsInChildren<UIWidget>())
+		{
+			colours[w] = w.color;
+		}
+	}
 	
 	/// <summary>
 	/// Fades in and shows this overlay
@@ -31,12 +43,12 @@ public class LoadingOverlay : MonoBehaviour
 		{
 			if(instant)
 			{
-				// An instant open leaves the widgets' current colours unchanged.
-				continue;
+				// An instant open puts the widgets' own colours back at once.
+				w.color = colours[w];
 			}
 			else
 			{
-				Color fadeTo = w.color;
+				Color fadeTo = colours[w];
 				w.color = Color.clear;
 				
 				TweenColor tween = TweenColor.Begin(w.gameObject, animationDuration, fadeTo);

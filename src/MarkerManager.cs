@@ -289,11 +289,10 @@ public class MarkerManager : MonoBehaviour
 			// nothing.
 			hasFightNowClicked = true;
 		audioManager.PlayAudio ( AudioManager.GENERAL_CLICK );
-		// atDestination is only ever set false in this file, so this branch runs only if something
-		// else sets it.
+		// atDestination is set by the location button and cleared by cancel or a newly chosen marker.
 		if (atDestination) {
 			BRATEVELEventManager.Instance.QueueEvent (BRATEVELEventDefines.EN_ROUTE_STARTED);
-			battleResultData.SetValueWithKey(BattleResultData.IS_GO_TO_LOCATION, true.ToString());
+			battleResultData.SetValueWithKey(BattleResultData.IS_GO_TO_LOCATION, "true");
 
 		}
 		// Keeps the battle data alive across the scene load into pre-battle.
@@ -307,6 +306,7 @@ public class MarkerManager : MonoBehaviour
 	{
 		BRATEVELEventManager.Instance.QueueEvent (BRATEVELEventDefines.EN_ROUTE_CLICKED);
 		popUp.CancelMode = true;
+		atDestination = true;
 		SetFade ();
 	}
 	

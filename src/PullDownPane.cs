@@ -159,8 +159,9 @@ public class PullDownPane : MonoBehaviour {
             float velocity = Mathf.Abs(touchDelta.y / touchTime);
             if( velocity > snapSpeed )
             {
-                // A fast flick toggles the pane whatever distance it has covered.
-                if( desiredOffset == 0 )
+                // A fast flick opens the pane downward or closes it upward, whatever distance it
+                // has covered.
+                if( touchDelta.y < 0 )
                 {
                     Open();
                 }

@@ -168,7 +168,8 @@ public class RotatingMenu : MonoBehaviour {
 		// Touches too close to the centre or too far out select nothing, so they send -1.
 		if( radius > minDetectRadius && radius < maxDetectRadius )
 		{
-			if( angle < 0 && angle > -overAngleThreshold )
+			// Just before the arc's start the angle has been wrapped to just under 360.
+			if( angle > 360 - overAngleThreshold )
 			{
 				selectedIndex = 0;
 			}

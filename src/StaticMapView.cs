@@ -103,6 +103,7 @@ public class StaticMapView : MonoBehaviour {
 
     public void CenterToUser() {//centers camera to user, if different from last place
         shouldCenterToUser = true;
+        timeElapedForCentering = 0;
     }
 
     /// <summary>
@@ -183,6 +184,8 @@ public class StaticMapView : MonoBehaviour {
     {
         //immediately clear out current markers & refresh
         markerManager.ClearCurrent(true);
+        mapReady = false;
+        markersReady = false;
 
         //check to see if we have downloaded new venues
         markerManager.Refresh(mapCenterGeo);
@@ -199,7 +202,7 @@ public class StaticMapView : MonoBehaviour {
         }
         // The URL also serves as the cache key, so any change to its text makes the cached texture
         // miss.
-        string url = "http://maps.google.com/maps/api/staticmap" +
+        string url = "https://maps.google.com/maps/api/staticmap" +
                             "?key=" + MapHelper.MAPS_API_KEY +
                             "&center=" + mapCenterGeo.lat + "," + mapCenterGeo.lon + scaleString +
                             "&zoom=" + mapZoom + "&size=" + mapSizeX + "x" + mapSizeY +
@@ -252,7 +255,8 @@ public class StaticMapView : MonoBehaviour {
 
         CreateMapRect();
 
-        // Markers are placed by whichever of this method or MarkersReady finishes second.
+        // Markers are placed by whichever of this method or MarkersReady finishes second; both flags
+        // are cleared when a load starts.
         mapReady = true;
         
         if(markersReady) {//if the markers finished loading, place them where they are supposed to be

@@ -45,7 +45,7 @@ public class WaveProgressCircle : MonoBehaviour {
 			//Stop the animation when it is fairly close to it's destination, set flags to final location
             if(posToChangeTo >= 0.99f) {
                 animateToPos = false;
-                SetRendererValue(posToChangeTo);
+                SetRendererValue(1 - posToChangeTo);
             } else if(Mathf.Abs(posChanging - (1- posToChangeTo)) <= 0.01f) {
                 animateToPos = false;
                 SetRendererValue(posChanging);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -67,17 +68,22 @@ public class MapTests {
 	[Fact]
 	public void AMarkersPopupGoesEnRouteOrCancelsAndFightNowLoadsTheBattle() {
 		using (GameRun run = GameRun.ReturningPlayer()) {
-			string output = run.Play("wait 3", "click GhostMarker(Clone) 3", "show", "click EnRouteButton", "click EnRouteButton",
-				"click EnRouteButton", "click FightNowButton", "wait 3", "show");
+			// The on-location call (bust ghosts after going en route) is among the tracked ones.
+			run.Save(MissionDefines.MISSION_TRACKED_LIST, _ => "1012,1002,1003");
+			string output = run.Play("wait 3", "click GhostMarker(Clone) 1", "show", "click EnRouteButton", "click EnRouteButton",
+				"click EnRouteButton", "click FightNowButton", "wait 1", "show", "aim 0 0 90", "wait 10", "press BeamButton", "aim 90 0 90",
+				"wait 9", "release BeamButton", "wait 20");
 			string[] shows = output.Split("scene: ");
 			string[] popup = Popup(shows[1]);
 			Assert.Contains(popup[0], Venues);
-			Assert.Equal("Level: MODERATE", popup[1]);
+			Assert.Equal("Level: MILD", popup[1]);
 			Assert.Equal("Ghost: ???", popup[2]);
-			// The right button goes en route, then cancels, then goes en route again.
+			// The right button goes en route, then cancels, then goes en route again; fight now starts the trip.
 			Assert.Equal(2, Regex.Matches(output, "SwrveComponent: event Battle.EnRouteClicked").Count);
-			// Fight now leads through the pre-battle cover to the battle.
+			Assert.Single(Regex.Matches(output, "SwrveComponent: event Battle.EnRouteStarted"));
+			// Fight now leads through the pre-battle cover to the battle; the ghost busted there counts for the on-location call.
 			Assert.StartsWith("BattleScene\n", shows[2]);
+			Assert.Equal(1, (int)run.Saved("1012")["progress"]);
 		}
 	}
 
@@ -129,6 +135,17 @@ public class MapTests {
 			Assert.StartsWith("BattleScene\n", shows[4]);
 			// The fight restarted the boss's cycle (240 s).
 			Assert.InRange((int)run.SavedPlayer()["StayPuftStats"]["SECONDS_LEFT_IN_CYCLE"], 200, 240);
+		}
+	}
+
+	[Fact]
+	public void TheRemoteWaveConfigSetsTheGhostsOfTheWavesAhead() {
+		using (GameRun run = Player(0, 0)) {
+			run.Save("SWRVE.AB_RESOURCES.DATA", _ => "[{\"uid\":\"GHOST.WAVES.CONFIG\",\"WAVE.1\":\"2[1,12][3,10]\"}]");
+			string output = run.Play("wait 3", "pause");
+			JToken tuples = run.SavedPlayer()["GhostWaves"]["waves"][1]["waveTuples"];
+			Assert.Equal(new[] { "1 12", "3 10" }, tuples.Select(t => t["nm"] + " " + t["lv"]));
+			Assert.DoesNotContain("Exception", output);
 		}
 	}
 
