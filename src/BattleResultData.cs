@@ -21,8 +21,7 @@ public class BattleResultData : GenericDisplayStats
 	
 	private float timeToCompleteInSec;
 	/// <summary>
-	/// Seconds since Start while the battle runs; after UpdateTime the field holds a duration, not
-	/// a start time, so this value no longer means elapsed time.
+	/// Seconds since Start while the battle runs.
 	/// </summary>
 	public float TimeElapsed
 	{
@@ -38,7 +37,7 @@ public class BattleResultData : GenericDisplayStats
 		BRATEVELEventManager.Instance.AddListener( GhostDefeated, BRATEVELEventDefines.GHOST_DEFEATED);	
 		BRATEVELEventManager.Instance.AddListener( TrapDone, BRATEVELEventDefines.TRAP_DONE);
 		BRATEVELEventManager.Instance.AddListener( TrapFailed, BRATEVELEventDefines.PLAYER_DEATH);
-		// Records the level time at start; UpdateTime turns it into the battle length.
+		// Records the level time at start; UpdateTime measures the battle length from it.
 		timeToCompleteInSec = Time.timeSinceLevelLoad;
 	}
 	
@@ -65,9 +64,8 @@ public class BattleResultData : GenericDisplayStats
 			SetValueWithKey(BATTLE_OUTCOME, "true");
 			UpdateTime();
 		} else {
-			// A failed trap records a loss through TrapFailed, which also sends an update, so this
-			// path sends two.
-			TrapFailed( null );
+			// A failed trap records a loss through TrapFailed, which sends the update itself.
+			return TrapFailed( null );
 		}
 		SendBattleResultsUpdated();
 		return false;
@@ -88,16 +86,16 @@ public class BattleResultData : GenericDisplayStats
 	
 	void UpdateTime(){
 		float currentTime = Time.timeSinceLevelLoad;
-		// This overwrites the start time, so calling UpdateTime twice gives a wrong duration.
-		timeToCompleteInSec = currentTime - timeToCompleteInSec;
+		// The start time is kept, so a later call (a win after a failed trap) still measures from it.
+		float timeTaken = currentTime - timeToCompleteInSec;
 		
 		// Example: 125.7 seconds truncates to 125, giving minutes 2 and seconds 5, shown as
 		// "2:05".
-		int minutes = ((int)timeToCompleteInSec) / 60;
-		int seconds = ((int)timeToCompleteInSec) % 60;
+		int minutes = ((int)timeTaken) / 60;
+		int seconds = ((int)timeTaken) % 60;
 		
 		
-		SetValueWithKey(TIME_TAKEN_SECONDS, ((int)timeToCompleteInSec).ToString());
+		SetValueWithKey(TIME_TAKEN_SECONDS, ((int)timeTaken).ToString());
 		SetValueWithKey(TIME_TAKEN, minutes.ToString("0") + ":" + seconds.ToString("00"));
 	}
 }

@@ -63,6 +63,11 @@ public class ContainButton : MonoBehaviour
         BRATEVELEventManager.Instance.DetachListener(BackButtonPressedPostBattle, BRATEVELEventDefines.BACK_BUTTON_PRESSED_POST_BATTLE);
     }
 
+    private void OnDestroy()
+    {
+        BRATEVELEventManager.Instance.DetachListener(EnableTouch, BRATEVELEventDefines.LEVEL_UP_UI_DISABLED);
+    }
+
     /// <summary>
     /// Back button acts like a release on the contain button.
     /// </summary>

@@ -37,6 +37,11 @@ public class HeadquartersButton : MonoBehaviour
         BRATEVELEventManager.Instance.DetachListener(BackButtonPressedPostBattle, BRATEVELEventDefines.BACK_BUTTON_PRESSED_POST_BATTLE);
     }
 
+    private void OnDestroy()
+    {
+        BRATEVELEventManager.Instance.DetachListener(EnableTouch, BRATEVELEventDefines.LEVEL_UP_UI_DISABLED);
+    }
+
     private bool BackButtonPressedPostBattle(object obj)
     {
         OnClick();

@@ -39,8 +39,7 @@ public class LevelUpUI : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// With no just-completed missions after the initial delay, the UI destroys itself without
-	/// raising the close event.
+	/// With no just-completed missions after the initial delay, the UI closes at once.
 	/// </summary>
 	private IEnumerator StartMissionCompleteAnimation(){
 		yield return new WaitForSeconds(initialDelay);
@@ -48,7 +47,7 @@ public class LevelUpUI : MonoBehaviour {
 			activeMissionCell.Mission=missionController.GetJustCompletedMission();
 			AnimateStarsToDisplay();
 		}else{
-			Destroy(gameObject);
+			Close();
 		}
 	}
 	

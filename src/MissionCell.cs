@@ -109,7 +109,9 @@ public class MissionCell : MonoBehaviour {
             }
             // An untracked, incomplete mission shows the foreground overlay.
             if (!MissionController.Instance.IsTrackedMission(mission) && !mission.IsCompleted) {
-                foreground.SetActiveRecursively(true);
+                if (foreground != null) {
+                    foreground.SetActiveRecursively(true);
+                }
                 descriptionLabel.color = Color.black;
             } else if (foreground != null) {
                 foreground.SetActiveRecursively(false);

@@ -101,9 +101,6 @@ public class MissionController : MonoBehaviour
             if(!m.IsCompleted) {
                 m.MissionUpdated += MissionUpdated;
             }
-            else {
-                starsEarnedTotal += m.Stars;
-            }
 
             if(m.Stars == 1) {
                 this.Star1Missions.Add(m);
@@ -176,7 +173,7 @@ public class MissionController : MonoBehaviour
     {
         StarsEarnedTotal++;
         playerLevel.StarsRemainingToLevel--;
-        if(playerLevel.StarsRemainingToLevel == 0)
+        if(playerLevel.StarsRemainingToLevel == 0 && PlayerLevel.LevelNumber < MaxPlayerLevel)
         {
             if(!init)
             {

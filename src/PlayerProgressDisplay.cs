@@ -37,8 +37,8 @@ public class PlayerProgressDisplay : MonoBehaviour
     private AudioManager menusAudioManager;
 
     /// <summary>
-    /// Returns the first star whose sprite is not yet "active", scanning from the left; throws
-    /// IndexOutOfRange if all maxStars slots are active.
+    /// Returns the first star whose sprite is not yet "active", scanning from the left; the last
+    /// slot if all maxStars slots are active, as they are at the highest level.
     /// </summary>
     private GameObject NextOpenStar
     {
@@ -46,7 +46,7 @@ public class PlayerProgressDisplay : MonoBehaviour
         {
             int i = 0;
             GameObject star = null;
-            while(null == star || (star.GetComponent<UISprite>().spriteName == (starBaseName + "active")))
+            while(i < stars.Length && (null == star || (star.GetComponent<UISprite>().spriteName == (starBaseName + "active"))))
             {
                 star = stars[i++];
             }
@@ -176,6 +176,7 @@ public class PlayerProgressDisplay : MonoBehaviour
     /// </summary>
     private void Trigger(GameObject go)
     {
+        if(go == null) return;
         go.transform.parent = transform;
         go.transform.localPosition = newStars[animationIndex].transform.localPosition;
         go.SetActiveRecursively(true);

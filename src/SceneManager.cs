@@ -88,9 +88,13 @@ public class SceneManager : MonoBehaviour
 		// Tutorial runs skip saving pictures and go straight back to profile creation.
 		if (!PlayerStats.Instance.TutorialMode)
 		{
+			// The battle atlas is unloaded before the collection pass and the post-battle atlas
+			// loaded after it, so both atlases are never held together.
+			NGUIAtlasReplacementManager.Call("UnloadBattleAtlas");
 			// Force garbage collection and texture unload
 			Resources.UnloadUnusedAssets();
 			System.GC.Collect();
+			NGUIAtlasReplacementManager.Call("LoadPostBattle");
 			
 			// Pictures are saved after the unload and collection pass, so the save runs with the
 			// battle's unused assets already released.

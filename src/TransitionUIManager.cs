@@ -79,7 +79,7 @@ public class TransitionUIManager : MonoBehaviour
 		float logoFadeTime = 0.0f;
 
 		StartCoroutine(AnimateDots(loadingDotsLogo));
-		isFadeInLogoDone = false;
+		isFadeInLogoDone = logoLoadingTimerExpired = false;
 		
 		foreach (TransitionSprite sprite in logoTransitionSprites)
 		{
