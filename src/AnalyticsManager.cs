@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -476,9 +477,8 @@ public class AnalyticsManager : MonoBehaviour
 		{
 			JSONObject ret = new JSONObject(JSONObject.Type.OBJECT);
 			ret.AddField(SESSIONS_KEY, totalSessionsTaken);
-			// The binary DateTime is stored as a float, so it keeps only about seven significant
-			// digits and reads back as a nearby tick value rather than the exact time.
-			ret.AddField(START_TIME_KEY, (float)(startTime.ToBinary()));
+			// The binary DateTime is stored as text, so every digit of the tick value is kept.
+			ret.AddField(START_TIME_KEY, startTime.ToBinary().ToString(CultureInfo.InvariantCulture));
 			ret.AddField(MONEY_SPENT_KEY, totalMoneySpent);
 			ret.AddField(HARD_CURRENCY_GAINED_KEY, totalHardCurrencyObtained);
 			ret.AddField(SOFT_CURRENCY_GAINED_KEY, totalSoftCurrencyObtained);
@@ -498,7 +498,13 @@ public class AnalyticsManager : MonoBehaviour
 			
 			// A start time of zero, or a missing field read as zero, turns into DateTime.MinValue,
 			// which is treated as no stored start time and replaced with now.
-			System.DateTime parseDateTime = System.DateTime.FromBinary((long)JSONObject.GetNumber(json.GetField(START_TIME_KEY)));
+			// Older saves hold it as a float, read as before.
+			long startTimeBinary;
+			if (!long.TryParse(JSONObject.GetString(json.GetField(START_TIME_KEY)), NumberStyles.Integer, CultureInfo.InvariantCulture, out startTimeBinary))
+			{
+				startTimeBinary = (long)JSONObject.GetNumber(json.GetField(START_TIME_KEY));
+			}
+			System.DateTime parseDateTime = System.DateTime.FromBinary(startTimeBinary);
 			if (parseDateTime == System.DateTime.MinValue)
 			{
 				startTime = System.DateTime.Now;

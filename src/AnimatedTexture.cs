@@ -49,8 +49,8 @@ public class AnimatedTexture : MonoBehaviour {
 		if(index != lastIndex)
 		{						
 			// The offset uses the index from before this step, so the sprite shown lags the
-			// advance by one cell; V counts down from the top.
-			Vector2 pos = new Vector2(index_X*atlasSize.x, 1-atlasSize.y*index_Y);
+			// advance by one cell; V counts down from the top, row 0 starting one cell height below it.
+			Vector2 pos = new Vector2(index_X*atlasSize.x, 1-atlasSize.y*(index_Y+1));
 			
 			if (isUsingRandomFrame)
 			{

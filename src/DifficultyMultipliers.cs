@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 // This class contains difficulty multipliers for the game
 public class DifficultyMultipliers : MonoBehaviour
@@ -288,9 +289,9 @@ public class DifficultyMultipliers : MonoBehaviour
         if (HPObject != null) 
         {
           float HPParam;
-          // float.TryParse with no culture argument uses the current culture's number format. A
-          // string that fails to parse leaves the old value in place.
-          bool succeeded = float.TryParse (JSONObject.GetString(HPObject), out HPParam);
+          // Remote values are written with a dot decimal, so they are read with the invariant
+          // culture on any device. A string that fails to parse leaves the old value in place.
+          bool succeeded = float.TryParse (JSONObject.GetString(HPObject), NumberStyles.Float, CultureInfo.InvariantCulture, out HPParam);
           if (succeeded) 
             this.hpMultiplier[i] = (float)Mathf.Clamp(HPParam, 0.0f, HPParam);
         }
@@ -300,7 +301,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (attackFreqObject != null) 
         {
           float attackFreqParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(attackFreqObject), out attackFreqParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(attackFreqObject), NumberStyles.Float, CultureInfo.InvariantCulture, out attackFreqParam);
           if (succeeded) 
             this.attackFrequencyMultiplier[i] = (float)Mathf.Clamp(attackFreqParam, 0.0f, attackFreqParam);
         }
@@ -310,7 +311,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (attackDmgObject != null) 
         {
           float attackDmgParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(attackDmgObject), out attackDmgParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(attackDmgObject), NumberStyles.Float, CultureInfo.InvariantCulture, out attackDmgParam);
           if (succeeded) 
             this.attackDamageMultiplier[i] = (float)Mathf.Clamp(attackDmgParam, 0.0f, attackDmgParam);
         }
@@ -320,7 +321,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (accelObject != null) 
         {
           float accelParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(accelObject), out accelParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(accelObject), NumberStyles.Float, CultureInfo.InvariantCulture, out accelParam);
           if (succeeded) 
             this.accelerationMultiplier[i] = (float)Mathf.Clamp(accelParam, 0.0f, accelParam);
         }
@@ -330,7 +331,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (floatTimeObject != null) 
         {
           float floatTimeParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(floatTimeObject), out floatTimeParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(floatTimeObject), NumberStyles.Float, CultureInfo.InvariantCulture, out floatTimeParam);
           if (succeeded) 
             this.floatTimeMultiplier[i] = (float)Mathf.Clamp(floatTimeParam, 0.0f, floatTimeParam);
         }
@@ -340,7 +341,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (teleportTimeObject != null) 
         {
           float teleportTimeParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(teleportTimeObject), out teleportTimeParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(teleportTimeObject), NumberStyles.Float, CultureInfo.InvariantCulture, out teleportTimeParam);
           if (succeeded) 
             this.teleportTimeMultiplier[i] = (float)Mathf.Clamp(teleportTimeParam, 0.0f, teleportTimeParam);
         }
@@ -350,7 +351,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (circleHgtObject != null) 
         {
           float circleHgtParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(circleHgtObject), out circleHgtParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(circleHgtObject), NumberStyles.Float, CultureInfo.InvariantCulture, out circleHgtParam);
           if (succeeded) 
             this.circleHeightMultiplier[i] = (float)Mathf.Clamp(circleHgtParam, 0.0f, circleHgtParam);
         }
@@ -360,7 +361,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (angleRangeObject != null) 
         {
           float angleRangeParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(angleRangeObject), out angleRangeParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(angleRangeObject), NumberStyles.Float, CultureInfo.InvariantCulture, out angleRangeParam);
           if (succeeded) 
             this.angleRangeMultiplier[i] = (float)Mathf.Clamp(angleRangeParam, 0.0f, angleRangeParam);
         }
@@ -370,7 +371,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (totalTrapTimeObject != null) 
         {
           float totalTrapTimeParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(totalTrapTimeObject), out totalTrapTimeParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(totalTrapTimeObject), NumberStyles.Float, CultureInfo.InvariantCulture, out totalTrapTimeParam);
           if (succeeded) 
             this.totalTrapTimeMultiplier[i] = (float)Mathf.Clamp(totalTrapTimeParam, 0.0f, totalTrapTimeParam);
         }
@@ -380,7 +381,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (captureGhostSpeedObject != null) 
         {
           float captureGhostSpeed;
-          bool succeeded = float.TryParse (JSONObject.GetString(captureGhostSpeedObject), out captureGhostSpeed);
+          bool succeeded = float.TryParse (JSONObject.GetString(captureGhostSpeedObject), NumberStyles.Float, CultureInfo.InvariantCulture, out captureGhostSpeed);
           if (succeeded) 
             this.captureGhostSpeedMultiplier[i] = (float)Mathf.Clamp(captureGhostSpeed, 0.0f, captureGhostSpeed);
         }
@@ -390,7 +391,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (captureGhostAccelObject != null) 
         {
           float captureGhostAccel;
-          bool succeeded = float.TryParse (JSONObject.GetString(captureGhostAccelObject), out captureGhostAccel);
+          bool succeeded = float.TryParse (JSONObject.GetString(captureGhostAccelObject), NumberStyles.Float, CultureInfo.InvariantCulture, out captureGhostAccel);
           if (succeeded) 
             this.captureGhostAccelMultiplier[i] = (float)Mathf.Clamp(captureGhostAccel, 0.0f, captureGhostAccel);
         }
@@ -400,7 +401,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (extraBBObject != null) 
         {
           float extraBBParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(extraBBObject), out extraBBParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(extraBBObject), NumberStyles.Float, CultureInfo.InvariantCulture, out extraBBParam);
           if (succeeded) 
             this.busterBucksRewardMultiplier[i] = (float)Mathf.Clamp(extraBBParam, 0.0f, extraBBParam);
         }
@@ -410,7 +411,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (extraPCObject != null) 
         {
           float extraPCParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(extraPCObject), out extraPCParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(extraPCObject), NumberStyles.Float, CultureInfo.InvariantCulture, out extraPCParam);
           if (succeeded) 
             this.pettyCashRewardMultiplier[i] = (float)Mathf.Clamp(extraPCParam, 0.0f, extraPCParam);
         }
@@ -420,7 +421,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (attackChanceMultiplierObject != null) 
         {
           float attackChanceMultiplierParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(attackChanceMultiplierObject), out attackChanceMultiplierParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(attackChanceMultiplierObject), NumberStyles.Float, CultureInfo.InvariantCulture, out attackChanceMultiplierParam);
           if (succeeded) 
             this.attackChanceMultiplierSP[i] = (float)Mathf.Clamp(attackChanceMultiplierParam, 0.0f, attackChanceMultiplierParam);
         }
@@ -430,7 +431,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (damageHighAttackObject != null) 
         {
           float damageHighAttackParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(damageHighAttackObject), out damageHighAttackParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(damageHighAttackObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageHighAttackParam);
           if (succeeded) 
             this.damageHighAttackMultiplierSP[i] = (float)Mathf.Clamp(damageHighAttackParam, 0.0f, damageHighAttackParam);
         }
@@ -440,7 +441,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (damageLowAttackObject != null) 
         {
           float damageLowAttackParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(damageLowAttackObject), out damageLowAttackParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(damageLowAttackObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageLowAttackParam);
           if (succeeded) 
             this.damageLowAttackMultiplierSP[i] = (float)Mathf.Clamp(damageLowAttackParam, 0.0f, damageLowAttackParam);
         }
@@ -450,7 +451,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (damageHighIdleObject != null) 
         {
           float damageHighIdleParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(damageHighIdleObject), out damageHighIdleParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(damageHighIdleObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageHighIdleParam);
           if (succeeded) 
             this.damageHighIdleMultiplierSP[i] = (float)Mathf.Clamp(damageHighIdleParam, 0.0f, damageHighIdleParam);
         }
@@ -460,7 +461,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (damageLowIdleObject != null) 
         {
           float damageLowIdleParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(damageLowIdleObject), out damageLowIdleParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(damageLowIdleObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageLowIdleParam);
           if (succeeded) 
             this.damageLowIdleMultiplierSP[i] = (float)Mathf.Clamp(damageLowIdleParam, 0.0f, damageLowIdleParam);
         }
@@ -470,7 +471,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (damageHighHitReactObject != null) 
         {
           float damageHighHitReactParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(damageHighHitReactObject), out damageHighHitReactParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(damageHighHitReactObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageHighHitReactParam);
           if (succeeded) 
             this.damageHighHitReactMultiplierSP[i] = (float)Mathf.Clamp(damageHighHitReactParam, 0.0f, damageHighHitReactParam);
         }
@@ -480,7 +481,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (damageLowHitReactObject != null) 
         {
           float damageLowHitReactParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(damageLowHitReactObject), out damageLowHitReactParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(damageLowHitReactObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageLowHitReactParam);
           if (succeeded) 
             this.damageLowHitReactMultiplierSP[i] = (float)Mathf.Clamp(damageLowHitReactParam, 0.0f, damageLowHitReactParam);
         }
@@ -490,7 +491,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (damageHighTauntReactObject != null) 
         {
           float damageHighTauntReactParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(damageHighTauntReactObject), out damageHighTauntReactParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(damageHighTauntReactObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageHighTauntReactParam);
           if (succeeded) 
             this.damageHighTauntReactMultiplierSP[i] = (float)Mathf.Clamp(damageHighTauntReactParam, 0.0f, damageHighTauntReactParam);
         }
@@ -500,7 +501,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (damageLowTauntReactObject != null) 
         {
           float damageLowTauntReactParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(damageLowTauntReactObject), out damageLowTauntReactParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(damageLowTauntReactObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageLowTauntReactParam);
           if (succeeded) 
             this.damageLowTauntReactMultiplierSP[i] = (float)Mathf.Clamp(damageLowTauntReactParam, 0.0f, damageLowTauntReactParam);
         }
@@ -510,7 +511,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (damageTimeBlockObject != null) 
         {
           float damageTimeBlockParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(damageTimeBlockObject), out damageTimeBlockParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(damageTimeBlockObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageTimeBlockParam);
           if (succeeded) 
             this.damageTimeBlockMultiplierSP[i] = (float)Mathf.Clamp(damageTimeBlockParam, 0.0f, damageTimeBlockParam);
         }
@@ -520,7 +521,7 @@ public class DifficultyMultipliers : MonoBehaviour
         if (recoveryTimeObject != null) 
         {
           float recoveryTimeParam;
-          bool succeeded = float.TryParse (JSONObject.GetString(recoveryTimeObject), out recoveryTimeParam);
+          bool succeeded = float.TryParse (JSONObject.GetString(recoveryTimeObject), NumberStyles.Float, CultureInfo.InvariantCulture, out recoveryTimeParam);
           if (succeeded) 
             this.recoveryTimeMultiplierSP[i] = (float)Mathf.Clamp(recoveryTimeParam, 0.0f, recoveryTimeParam);
         }

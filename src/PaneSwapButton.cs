@@ -20,7 +20,8 @@ public class PaneSwapButton : MonoBehaviour {
 					// anything.
 					sprite.spriteName = sprite.spriteName.Replace("inactive", "active");
 				} else {
-					sprite.spriteName = sprite.spriteName.Replace("active", "inactive");
+					// An inactive name is made active first, so its prefix is not doubled.
+					sprite.spriteName = sprite.spriteName.Replace("inactive", "active").Replace("active", "inactive");
 				}
 			}
 		}

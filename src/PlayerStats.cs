@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 
@@ -695,7 +696,7 @@ public class PlayerStats : BRATEVELBehaviour
     {
         int newLevel = playerUpgrades.GetLevelForUpgrade(upgradeName) + 2;
         int upgradePrice = playerUpgrades.GetLevelCostForUpgrade(upgradeName, newLevel);
-        return Currency >= upgradePrice;
+        return upgradePrice >= 0 && Currency >= upgradePrice;
     }
 
     public string GetStatsTextForUpgrade(string upgrade)
@@ -825,7 +826,7 @@ public class PlayerStats : BRATEVELBehaviour
         player.AddField(PLAYER_AVATAR_IMAGE_NAME_KEY, avatarImageName);
         player.AddField(PLAYER_SWRVE_ID_KEY, swrveID);
         player.AddField(PLAYER_SWRVE_VERSION_KEY, swrveVersion);
-        player.AddField(PLAYER_START_TIME_KEY, (float)startTime.ToBinary());
+        player.AddField(PLAYER_START_TIME_KEY, startTime.ToBinary().ToString(CultureInfo.InvariantCulture));
         player.AddField(PLAYER_PUSH_TOKEN_KEY, pushNotificationToken);
         player.AddField(PLAYER_NUMBER_OF_SESSIONS, numberOfSessions);
         player.AddField(PLAYER_GHOSTS_CAPTURED_NAMES, String.Join("|", capturedGhostsList.ToArray()));
@@ -854,7 +855,12 @@ public class PlayerStats : BRATEVELBehaviour
         player.AddField(PLAYER_INTEGRITY_VALIDATED, isApplicationIntegrityValidated);
         player.AddField(PLAYER_HACKED, IsApplicationHacked);
         player.AddField(PLAYER_GHOST_WAVE_MANAGER, GhostWaveManager.Instance.Serialize());
-        player.AddField(STAY_PUFT_STATS, StayPuftStats.Instance.Serialize());
+        // StayPuftStats may not exist yet when a new player is saved in Awake. In that case its
+        // block is left out, as LoadPlayer skips it.
+        if(StayPuftStats.Instance != null)
+        {
+            player.AddField(STAY_PUFT_STATS, StayPuftStats.Instance.Serialize());
+        }
 
         string social = string.Empty;
         foreach (bool earned in busterBuckBonuses)
@@ -890,7 +896,12 @@ public class PlayerStats : BRATEVELBehaviour
         avatarImageName = JSONObject.GetString(playerObject.GetField(PLAYER_AVATAR_IMAGE_NAME_KEY), string.Empty);
         swrveID = JSONObject.GetString(playerObject.GetField(PLAYER_SWRVE_ID_KEY), string.Empty);
         swrveVersion = (int)JSONObject.GetNumber(playerObject.GetField(PLAYER_SWRVE_VERSION_KEY), 1);
-        long time = (long)JSONObject.GetNumber(playerObject.GetField(PLAYER_START_TIME_KEY), -1);
+        long time;
+        // Older saves hold the binary start time as a float, read as before.
+        if (!long.TryParse(JSONObject.GetString(playerObject.GetField(PLAYER_START_TIME_KEY)), NumberStyles.Integer, CultureInfo.InvariantCulture, out time))
+        {
+            time = (long)JSONObject.GetNumber(playerObject.GetField(PLAYER_START_TIME_KEY), -1);
+        }
         // A stored 0 resets the start time to now.
         if (time == 0)
         {
@@ -1035,13 +1046,19 @@ public class PlayerStats : BRATEVELBehaviour
         // Local JNI references made by the Java calls are released when the frame is popped below,
         // on every path.
         AndroidJNI.PushLocalFrame(32);
-        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.bratevel.ghostbusters.GCMIntentService");
-        string newToken = unityPlayer.CallStatic<string>("getRegId");
-        if (newToken != null)
+        try
         {
-            StartCoroutine(RegisterTokenWithPushServer(newToken));
-        }            
-        AndroidJNI.PopLocalFrame(System.IntPtr.Zero);
+            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.bratevel.ghostbusters.GCMIntentService");
+            string newToken = unityPlayer.CallStatic<string>("getRegId");
+            if (newToken != null)
+            {
+                StartCoroutine(RegisterTokenWithPushServer(newToken));
+            }            
+        }
+        finally
+        {
+            AndroidJNI.PopLocalFrame(System.IntPtr.Zero);
+        }
     }
 
     private bool DamagePlayer(object obj)
@@ -1292,19 +1309,19 @@ public class PlayerStats : BRATEVELBehaviour
 					if (data.Length == 4)
 					{
 						float value;
-						if (float.TryParse(data[0], out value))
+						if (float.TryParse(data[0], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
 						{
 							protonPackUpgradePath.protonPackStats[i].overheatLimit = Mathf.Clamp(value, 0, value);
 						}
-						if (float.TryParse(data[1], out value))
+						if (float.TryParse(data[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
 						{
 							protonPackUpgradePath.protonPackStats[i].overheatGeneration = Mathf.Clamp(value, 0, value);
 						}
-						if (float.TryParse(data[2], out value))
+						if (float.TryParse(data[2], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
 						{
 							protonPackUpgradePath.protonPackStats[i].overheatRegen = Mathf.Clamp(value, 0, value);
 						}
-						if (float.TryParse(data[3], out value))
+						if (float.TryParse(data[3], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
 						{
 							protonPackUpgradePath.protonPackStats[i].overheatRecoveryTime = Mathf.Clamp(value, 0, value);
 						}
@@ -1358,11 +1375,11 @@ public class PlayerStats : BRATEVELBehaviour
 					if (data.Length == 2)
 					{
 						float value;
-						if (float.TryParse(data[0], out value))
+						if (float.TryParse(data[0], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
 						{
 							trapUpgradePath.trapStats[i].ghostMovementOffset = Mathf.Clamp(value, 0, value);
 						}
-						if (float.TryParse(data[1], out value))
+						if (float.TryParse(data[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
 						{
 							trapUpgradePath.trapStats[i].ghostTimeOffset = Mathf.Clamp(value, 0, value);
 						}

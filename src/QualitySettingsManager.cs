@@ -34,16 +34,6 @@ public class QualitySettingsManager : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		// This check runs before the memory query below, so it sees the 64 MB default and never
-		// fires here.
-		if (IsLastGen())
-		{
-			Debug.LogWarning("Changing qualty level");
-			UnityEngine.QualitySettings.SetQualityLevel(0);
-			QualitySettings.blendWeights = BlendWeights.OneBone;
-			QualitySettings.lodBias = 0.3f;
-		}
-		
 		if (IsAndroid())
 		{
 			// The local JNI frame keeps the references made by the Java call from building up; it
@@ -61,6 +51,15 @@ public class QualitySettingsManager : MonoBehaviour
 			}
 			AndroidJNI.PopLocalFrame(System.IntPtr.Zero);
 			Debug.Log("Total Android app memory  " + androidDeviceTotalMemory + " MB");
+		}
+		
+		// This check runs after the memory query above, so it sees the device's memory.
+		if (IsLastGen())
+		{
+			Debug.LogWarning("Changing qualty level");
+			UnityEngine.QualitySettings.SetQualityLevel(0);
+			QualitySettings.blendWeights = BlendWeights.OneBone;
+			QualitySettings.lodBias = 0.3f;
 		}
 	}
 		

@@ -118,8 +118,9 @@ public class SnapPanel : MonoBehaviour {
 			int objectIndex = -(offset-1);
 			foreach( GameObject go in items )
 			{
-				Vector2 currentPos = new Vector2( go.transform.localPosition.x, go.transform.localPosition.y );
-				Vector2 goalPos = new Vector2( go.transform.localPosition.x, go.transform.localPosition.y );
+				// z is kept, as ChangeDepth set it.
+				Vector3 currentPos = go.transform.localPosition;
+				Vector3 goalPos = go.transform.localPosition;
 				goalPos.x = currentX;
 				go.transform.localPosition = NGUIMath.SpringLerp( currentPos, goalPos, MoveSpringStrength, deltaTime );
 
@@ -282,7 +283,7 @@ public class SnapPanel : MonoBehaviour {
         // Items closer to the middle get a higher depth. With 5 items, the middle gets 5 and items
         // two away get 3.
         int set = items.Count - Mathf.Abs(i);
-        vec.z = -set/10;
+        vec.z = -set/10f;
         go.transform.localPosition = vec;
 
         UIWidget[] widg = go.GetComponentsInChildren<UIWidget>();

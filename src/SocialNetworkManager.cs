@@ -59,7 +59,7 @@ public class SocialNetworkManager {
         // login-success handler rather than from here.
         this.imagePath = imagePath;
         string battleText = battleOutcome?"caught":"saw";
-        message = ghostName + " at " + url + " Download the game http://game-download.example #gbparanormal";
+        message = "I " + battleText + " " + ghostName + " at " + url + " Download the game http://game-download.example #gbparanormal";
 
         if (IsLoggedIn) {
             Debug.Log("IsLoggedIn and Calling PostMessage()");

@@ -207,6 +207,7 @@ public class UpgradeOverlay : MonoBehaviour {
 			
 			
 			UIWidget[] objects = activePane.GetComponentsInChildren<UIWidget>();
+			bool stampChained = false;
 			
 			foreach(UIWidget w in objects) {
 
@@ -215,11 +216,12 @@ public class UpgradeOverlay : MonoBehaviour {
 					Color c = w.color;
 					c.a = Color.white.a;
 					TweenColor temp = TweenColor.Begin(w.gameObject, fadeInDuration, c);
-					// Only the confirmation pane chains on to StampDown, once per finished widget
-					// tween.
-					if(activePane == gameObject) {
+					// Only the confirmation pane chains on to StampDown, through its first widget's
+					// tween alone, so the stamp comes down once.
+					if(activePane == gameObject && !stampChained) {
 						temp.eventReceiver = gameObject;
 						temp.callWhenFinished = "StampDown";
+						stampChained = true;
 					} else {
 						// Begin can reuse a tweener that Close left on the widget, so its callback
 						// is cleared here.

@@ -15,6 +15,8 @@ using UnityEngine;
 public sealed class GameRun : IDisposable {
 	private static readonly object SaveLock = new object();
 	public readonly string DataDir;
+	// The game's culture (LC_ALL, e.g. "de_DE.UTF-8"), where set.
+	public string Culture;
 
 	public GameRun() {
 		DataDir = Path.Combine(Path.GetTempPath(), "ghostgame-test-" + Guid.NewGuid().ToString("N"));
@@ -40,6 +42,9 @@ public sealed class GameRun : IDisposable {
 			UseShellExecute = false,
 		};
 		start.Environment["GAME_DATA_DIR"] = DataDir;
+		if (Culture != null) {
+			start.Environment["LC_ALL"] = Culture;
+		}
 		using (Process process = Process.Start(start)) {
 			var error = process.StandardError.ReadToEndAsync();
 			var output = killAfter == null ? process.StandardOutput.ReadToEndAsync() : ReadUntil(process.StandardOutput, killAfter);

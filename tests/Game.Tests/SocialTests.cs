@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
@@ -29,7 +30,7 @@ public class SocialTests {
 			string[] shows = output.Split("scene: ");
 			// Logged in at the first tweet; each post names the ghost and the venue's page.
 			Assert.Single(Regex.Matches(output, "TwitterAndroid: showLoginDialog"));
-			Assert.Equal(3, Regex.Matches(output, "TwitterAndroid: postUpdateWithImage \"ORB at https://foursquare.com/v/\\S+ Download").Count);
+			Assert.Equal(3, Regex.Matches(output, "TwitterAndroid: postUpdateWithImage \"I caught ORB at https://foursquare.com/v/\\S+ Download").Count);
 			Assert.Equal(2, Regex.Matches(output, "toast \"Thanks for Tweeting! Here's a Buster Buck!\"").Count);
 			Assert.Single(Regex.Matches(output, "toast \"Thanks for Tweeting!\"\n"));
 			Assert.Equal("11", Label(shows[1], "RootPostBattle/TopStats/Bucks"));
@@ -37,6 +38,18 @@ public class SocialTests {
 			Assert.Equal(12, (int)run.SavedPlayer()["PLAYER_PREMIUM_CURRENCY"]);
 			Assert.Equal(3, Regex.Matches(output, "SwrveComponent: event Community.TWITTERPOSTED").Count);
 			Assert.DoesNotContain("Exception", output);
+		}
+	}
+
+	// A remote value is written with a dot, whatever the device's culture.
+	[Fact]
+	public void ACachedDifficultyMultiplierIsReadTheSameUnderACultureWithADecimalComma() {
+		using (GameRun run = GameRun.ReturningPlayer()) {
+			run.Culture = "de_DE.UTF-8";
+			run.Save("SWRVE.AB_RESOURCES.DATA", _ => "[" + string.Join(",", Enumerable.Range(0, 4).Select(i =>
+				"{\"uid\":\"DIFFICULTY.MULTIPLIERS." + i + "\",\"EXTRAREWARDS.PC\":\"1.5\"}")) + "]");
+			// The payout of 100 times 1.5 (not 15) on the 500 held.
+			Assert.Equal("650", Label(run.Play(Join(Win, new[] { "show" })), "RootPostBattle/TopStats/Cash"));
 		}
 	}
 
@@ -106,6 +119,9 @@ public class SocialTests {
 			Assert.Contains("Error attempting to fetch Swrve A/B Resource data.\n", output);
 			Assert.Equal(cached, run.Save("SWRVE.AB_RESOURCES.DATA"));
 			Assert.DoesNotContain("Exception", output);
+			// The level stats saved at the pause keep this session's start time (as a float it was hours off).
+			DateTime start = DateTime.FromBinary(long.Parse((string)run.Saved("LEVEL_ANALYTICS")["START_TIME"]));
+			Assert.InRange(DateTime.Now - start, TimeSpan.Zero, TimeSpan.FromMinutes(10));
 		}
 	}
 
