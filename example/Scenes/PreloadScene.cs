@@ -1,7 +1,7 @@
 // The first scene (PreloadScene): PreloadManager, which routes the player, and the persistent managers every
 // screen relies on, as children of one root kept across level loads (DontDestroyOnLoad). The managers' serialized
 // data (upgrades, power-ups, missions, levels, packs, waves, difficulty rows, sounds, loading covers) is plain
-// placeholder balance, sized for the jobs.
+// placeholder balance, sized for what the tests play.
 using System.Collections.Generic;
 using UnityEngine;
 

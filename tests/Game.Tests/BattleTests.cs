@@ -5,7 +5,7 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 using static GameRun;
 
-// Jobs 10-17 and 21: the ghost battle, entered from a ghost marker's fight now on the map by a returning player.
+// The ghost battle, entered from a ghost marker's fight now on the map by a returning player.
 // The device starts lying flat (the camera looks down at the floor): the ghost waits at the horizon until the
 // player raises the phone to it (`aim 90 0 90` holds it upright), which is when its free motion starts. A player
 // who cannot see the ghost finds it where it waits: holding the phone flat but turned as it will be held

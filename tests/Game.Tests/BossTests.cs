@@ -1,7 +1,7 @@
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-// Job 18: the boss battle, from the map's boss "fight now". The boss waits on the horizon and turns up where the
+// The boss battle, from the map's boss "fight now". The boss waits on the horizon and turns up where the
 // raised phone finds it, 60 ahead (`aim 30 0 90` holds the phone low, `aim 90 0 90` upright; `aim 55 -90 0` and
 // `aim 125 -90 0` turn it 35 degrees right and left, to the boss's arms; `aim 112.6 0 90` raises it to its head).
 // Every 11 s after it turns up it swings an arm for 4 s. The boss unlocked by the waves before and its countdown

@@ -3,7 +3,7 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 using static GameRun;
 
-// Job 35: the debug tools, on the map's debug panel, used by a returning player.
+// The debug tools, on the map's debug panel, used by a returning player.
 public class DebugTests {
 	[Fact]
 	public void TheCurrencyButtonsGiveCashOrBucksAndTheCallButtonsCompleteTheFirstTrackedCallOrEveryCall() {

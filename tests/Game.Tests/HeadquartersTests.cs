@@ -4,7 +4,7 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 using static GameRun;
 
-// Jobs 4, 5 and 22-26: the profile, the equipment panes, the settings and the gallery, reached from the map by a
+// The profile, the equipment panes, the settings and the gallery, reached from the map by a
 // returning player. Money, stats and captured ghosts come from the save, written through the game's own store
 // before the start; billing answers unpaid.
 public class HeadquartersTests {

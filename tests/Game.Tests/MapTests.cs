@@ -4,8 +4,8 @@ using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-// Jobs 6-9: the map with the wave's ghost markers, a marker's popup and fight now, the wave reward, the boss.
-// The player is a returning one; where a job needs what battles won would have saved (a wave's ghosts captured,
+// The map with the wave's ghost markers, a marker's popup and fight now, the wave reward, the boss.
+// The player is a returning one; where a test needs what battles won would have saved (a wave's ghosts captured,
 // the boss's wave reached), the test writes it into the save through the game's own store before the start.
 public class MapTests {
 	static readonly string[] Venues = { "Library Ruins", "Old Indian Burial Ground", "Psycho-Kinetic Energy Spike",

@@ -4,7 +4,7 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 using static GameRun;
 
-// Jobs 27-29: the calls (missions) made by play, shown on the calls screen and the map's pull-down, swapped into the
+// The calls (missions) made by play, shown on the calls screen and the map's pull-down, swapped into the
 // tracked three; their rewards, stars and rank-ups after a won battle; the prestige screen; achievements. The player
 // is a returning one; progress that earlier play would have made is written into the save through the game's own
 // store before the start.

@@ -3,7 +3,7 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 using static GameRun;
 
-// Job 20: the results after a battle, reached from a wave marker's fight now: a win is busted, paid and contained,
+// The results after a battle, reached from a wave marker's fight now: a win is busted, paid and contained,
 // a loss lets the ghost escape; both return to the map. A mission one capture short of done (as earlier battles
 // would have left it) is written into the save through the game's own store before the start.
 public class PostBattleTests {

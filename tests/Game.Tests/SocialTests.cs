@@ -5,7 +5,7 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 using static GameRun;
 
-// Jobs 30-34: the tweet after a battle, the studio's social pages, the rate prompt, the support e-mail, the other
+// The tweet after a battle, the studio's social pages, the rate prompt, the support e-mail, the other
 // games and the ads, analytics and the remote configuration, push and the boss reminder. Every run is offline (the
 // integrity check keeps it so, and the placeholder servers do not resolve). The player is a returning one; state
 // that earlier play or an earlier session online would have left is written into the save through the game's own

@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Jobs 1-3: starting the game, moving between its first screens, quitting, and the save kept between starts.
+// Starting the game, moving between its first screens, quitting, and the save kept between starts.
 public class StartTests {
 	[Fact]
 	public void FirstStartGoesToTheTutorialBattleAndAReturningPlayerToTheMap() {

@@ -1,9 +1,9 @@
 using Xunit;
 
-// Job 19: the tutorial battle of a new player's first start. Raised upright during the hint (`aim 90 0 90`), the
+// The tutorial battle of a new player's first start. Raised upright during the hint (`aim 90 0 90`), the
 // phone sees the ghost's intro; it then flies up (`aim 122 0 90` raises the phone 32 degrees to it) and to the left
 // (`aim 60 125 -141` turns the phone up and left to it); found twice, it strikes, and the gun comes up. Then the
-// profile, and the first visit of the map shows its tutorial popup, once (job 6).
+// profile, and the first visit of the map shows its tutorial popup, once.
 public class TutorialTests {
 	[Fact]
 	public void ANewPlayerFindsTheGhostTwiceShootsAndTrapsItThenMakesAProfileAndMeetsTheMap() {
