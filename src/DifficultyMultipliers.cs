@@ -293,7 +293,7 @@ public class DifficultyMultipliers : MonoBehaviour
           // culture on any device. A string that fails to parse leaves the old value in place.
           bool succeeded = float.TryParse (JSONObject.GetString(HPObject), NumberStyles.Float, CultureInfo.InvariantCulture, out HPParam);
           if (succeeded) 
-            this.hpMultiplier[i] = (float)Mathf.Clamp(HPParam, 0.0f, HPParam);
+            this.hpMultiplier[i] = Mathf.Clamp(HPParam, 0.0f, HPParam);
         }
 
         // Get attack frequency multiplier that is greater than zero
@@ -303,7 +303,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float attackFreqParam;
           bool succeeded = float.TryParse (JSONObject.GetString(attackFreqObject), NumberStyles.Float, CultureInfo.InvariantCulture, out attackFreqParam);
           if (succeeded) 
-            this.attackFrequencyMultiplier[i] = (float)Mathf.Clamp(attackFreqParam, 0.0f, attackFreqParam);
+            this.attackFrequencyMultiplier[i] = Mathf.Clamp(attackFreqParam, 0.0f, attackFreqParam);
         }
 
         // Get attack damage multiplier that is greater than zero
@@ -313,7 +313,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float attackDmgParam;
           bool succeeded = float.TryParse (JSONObject.GetString(attackDmgObject), NumberStyles.Float, CultureInfo.InvariantCulture, out attackDmgParam);
           if (succeeded) 
-            this.attackDamageMultiplier[i] = (float)Mathf.Clamp(attackDmgParam, 0.0f, attackDmgParam);
+            this.attackDamageMultiplier[i] = Mathf.Clamp(attackDmgParam, 0.0f, attackDmgParam);
         }
 
         // Get acceleration multiplier that is greater than zero
@@ -323,7 +323,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float accelParam;
           bool succeeded = float.TryParse (JSONObject.GetString(accelObject), NumberStyles.Float, CultureInfo.InvariantCulture, out accelParam);
           if (succeeded) 
-            this.accelerationMultiplier[i] = (float)Mathf.Clamp(accelParam, 0.0f, accelParam);
+            this.accelerationMultiplier[i] = Mathf.Clamp(accelParam, 0.0f, accelParam);
         }
 
         // Get float time multiplier that is greater than zero
@@ -333,7 +333,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float floatTimeParam;
           bool succeeded = float.TryParse (JSONObject.GetString(floatTimeObject), NumberStyles.Float, CultureInfo.InvariantCulture, out floatTimeParam);
           if (succeeded) 
-            this.floatTimeMultiplier[i] = (float)Mathf.Clamp(floatTimeParam, 0.0f, floatTimeParam);
+            this.floatTimeMultiplier[i] = Mathf.Clamp(floatTimeParam, 0.0f, floatTimeParam);
         }
 
         // Get teleport time multiplier that is greater than zero
@@ -343,7 +343,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float teleportTimeParam;
           bool succeeded = float.TryParse (JSONObject.GetString(teleportTimeObject), NumberStyles.Float, CultureInfo.InvariantCulture, out teleportTimeParam);
           if (succeeded) 
-            this.teleportTimeMultiplier[i] = (float)Mathf.Clamp(teleportTimeParam, 0.0f, teleportTimeParam);
+            this.teleportTimeMultiplier[i] = Mathf.Clamp(teleportTimeParam, 0.0f, teleportTimeParam);
         }
 
         // Get circle height multiplier that is greater than zero
@@ -353,7 +353,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float circleHgtParam;
           bool succeeded = float.TryParse (JSONObject.GetString(circleHgtObject), NumberStyles.Float, CultureInfo.InvariantCulture, out circleHgtParam);
           if (succeeded) 
-            this.circleHeightMultiplier[i] = (float)Mathf.Clamp(circleHgtParam, 0.0f, circleHgtParam);
+            this.circleHeightMultiplier[i] = Mathf.Clamp(circleHgtParam, 0.0f, circleHgtParam);
         }
 
         // Get angle range multiplier that is greater than zero
@@ -363,7 +363,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float angleRangeParam;
           bool succeeded = float.TryParse (JSONObject.GetString(angleRangeObject), NumberStyles.Float, CultureInfo.InvariantCulture, out angleRangeParam);
           if (succeeded) 
-            this.angleRangeMultiplier[i] = (float)Mathf.Clamp(angleRangeParam, 0.0f, angleRangeParam);
+            this.angleRangeMultiplier[i] = Mathf.Clamp(angleRangeParam, 0.0f, angleRangeParam);
         }
         
         // Get total trap time multiplier that is greater than zero
@@ -373,7 +373,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float totalTrapTimeParam;
           bool succeeded = float.TryParse (JSONObject.GetString(totalTrapTimeObject), NumberStyles.Float, CultureInfo.InvariantCulture, out totalTrapTimeParam);
           if (succeeded) 
-            this.totalTrapTimeMultiplier[i] = (float)Mathf.Clamp(totalTrapTimeParam, 0.0f, totalTrapTimeParam);
+            this.totalTrapTimeMultiplier[i] = Mathf.Clamp(totalTrapTimeParam, 0.0f, totalTrapTimeParam);
         }
         
         // Get capture ghost speed multiplier that is greater than zero
@@ -383,7 +383,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float captureGhostSpeed;
           bool succeeded = float.TryParse (JSONObject.GetString(captureGhostSpeedObject), NumberStyles.Float, CultureInfo.InvariantCulture, out captureGhostSpeed);
           if (succeeded) 
-            this.captureGhostSpeedMultiplier[i] = (float)Mathf.Clamp(captureGhostSpeed, 0.0f, captureGhostSpeed);
+            this.captureGhostSpeedMultiplier[i] = Mathf.Clamp(captureGhostSpeed, 0.0f, captureGhostSpeed);
         }
         
         // Get capture ghost acceleration multiplier that is greater than zero
@@ -393,7 +393,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float captureGhostAccel;
           bool succeeded = float.TryParse (JSONObject.GetString(captureGhostAccelObject), NumberStyles.Float, CultureInfo.InvariantCulture, out captureGhostAccel);
           if (succeeded) 
-            this.captureGhostAccelMultiplier[i] = (float)Mathf.Clamp(captureGhostAccel, 0.0f, captureGhostAccel);
+            this.captureGhostAccelMultiplier[i] = Mathf.Clamp(captureGhostAccel, 0.0f, captureGhostAccel);
         }
 
         // Get busterbucks reward multiplier that is greater than zero
@@ -403,7 +403,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float extraBBParam;
           bool succeeded = float.TryParse (JSONObject.GetString(extraBBObject), NumberStyles.Float, CultureInfo.InvariantCulture, out extraBBParam);
           if (succeeded) 
-            this.busterBucksRewardMultiplier[i] = (float)Mathf.Clamp(extraBBParam, 0.0f, extraBBParam);
+            this.busterBucksRewardMultiplier[i] = Mathf.Clamp(extraBBParam, 0.0f, extraBBParam);
         }
 
         // Get pettycash reward multiplier that is greater than zero
@@ -413,7 +413,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float extraPCParam;
           bool succeeded = float.TryParse (JSONObject.GetString(extraPCObject), NumberStyles.Float, CultureInfo.InvariantCulture, out extraPCParam);
           if (succeeded) 
-            this.pettyCashRewardMultiplier[i] = (float)Mathf.Clamp(extraPCParam, 0.0f, extraPCParam);
+            this.pettyCashRewardMultiplier[i] = Mathf.Clamp(extraPCParam, 0.0f, extraPCParam);
         }
 
         // Get attack chance multiplier for SP
@@ -423,7 +423,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float attackChanceMultiplierParam;
           bool succeeded = float.TryParse (JSONObject.GetString(attackChanceMultiplierObject), NumberStyles.Float, CultureInfo.InvariantCulture, out attackChanceMultiplierParam);
           if (succeeded) 
-            this.attackChanceMultiplierSP[i] = (float)Mathf.Clamp(attackChanceMultiplierParam, 0.0f, attackChanceMultiplierParam);
+            this.attackChanceMultiplierSP[i] = Mathf.Clamp(attackChanceMultiplierParam, 0.0f, attackChanceMultiplierParam);
         }
 
         // Get high attack damage multiplier for SP
@@ -433,7 +433,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float damageHighAttackParam;
           bool succeeded = float.TryParse (JSONObject.GetString(damageHighAttackObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageHighAttackParam);
           if (succeeded) 
-            this.damageHighAttackMultiplierSP[i] = (float)Mathf.Clamp(damageHighAttackParam, 0.0f, damageHighAttackParam);
+            this.damageHighAttackMultiplierSP[i] = Mathf.Clamp(damageHighAttackParam, 0.0f, damageHighAttackParam);
         }
 
         // Get low attack damage multiplier for SP
@@ -443,7 +443,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float damageLowAttackParam;
           bool succeeded = float.TryParse (JSONObject.GetString(damageLowAttackObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageLowAttackParam);
           if (succeeded) 
-            this.damageLowAttackMultiplierSP[i] = (float)Mathf.Clamp(damageLowAttackParam, 0.0f, damageLowAttackParam);
+            this.damageLowAttackMultiplierSP[i] = Mathf.Clamp(damageLowAttackParam, 0.0f, damageLowAttackParam);
         }
 
         // Get high idle damage multiplier for SP
@@ -453,7 +453,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float damageHighIdleParam;
           bool succeeded = float.TryParse (JSONObject.GetString(damageHighIdleObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageHighIdleParam);
           if (succeeded) 
-            this.damageHighIdleMultiplierSP[i] = (float)Mathf.Clamp(damageHighIdleParam, 0.0f, damageHighIdleParam);
+            this.damageHighIdleMultiplierSP[i] = Mathf.Clamp(damageHighIdleParam, 0.0f, damageHighIdleParam);
         }
 
         // Get low idle damage multiplier for SP
@@ -463,7 +463,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float damageLowIdleParam;
           bool succeeded = float.TryParse (JSONObject.GetString(damageLowIdleObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageLowIdleParam);
           if (succeeded) 
-            this.damageLowIdleMultiplierSP[i] = (float)Mathf.Clamp(damageLowIdleParam, 0.0f, damageLowIdleParam);
+            this.damageLowIdleMultiplierSP[i] = Mathf.Clamp(damageLowIdleParam, 0.0f, damageLowIdleParam);
         }
 
         // Get high hit react damage multiplier for SP
@@ -473,7 +473,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float damageHighHitReactParam;
           bool succeeded = float.TryParse (JSONObject.GetString(damageHighHitReactObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageHighHitReactParam);
           if (succeeded) 
-            this.damageHighHitReactMultiplierSP[i] = (float)Mathf.Clamp(damageHighHitReactParam, 0.0f, damageHighHitReactParam);
+            this.damageHighHitReactMultiplierSP[i] = Mathf.Clamp(damageHighHitReactParam, 0.0f, damageHighHitReactParam);
         }
 
         // Get low hit react damage multiplier for SP
@@ -483,7 +483,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float damageLowHitReactParam;
           bool succeeded = float.TryParse (JSONObject.GetString(damageLowHitReactObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageLowHitReactParam);
           if (succeeded) 
-            this.damageLowHitReactMultiplierSP[i] = (float)Mathf.Clamp(damageLowHitReactParam, 0.0f, damageLowHitReactParam);
+            this.damageLowHitReactMultiplierSP[i] = Mathf.Clamp(damageLowHitReactParam, 0.0f, damageLowHitReactParam);
         }
 
         // Get high taunt react damage multiplier for SP
@@ -493,7 +493,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float damageHighTauntReactParam;
           bool succeeded = float.TryParse (JSONObject.GetString(damageHighTauntReactObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageHighTauntReactParam);
           if (succeeded) 
-            this.damageHighTauntReactMultiplierSP[i] = (float)Mathf.Clamp(damageHighTauntReactParam, 0.0f, damageHighTauntReactParam);
+            this.damageHighTauntReactMultiplierSP[i] = Mathf.Clamp(damageHighTauntReactParam, 0.0f, damageHighTauntReactParam);
         }
 
         // Get low taunt react damage multiplier for SP
@@ -503,7 +503,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float damageLowTauntReactParam;
           bool succeeded = float.TryParse (JSONObject.GetString(damageLowTauntReactObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageLowTauntReactParam);
           if (succeeded) 
-            this.damageLowTauntReactMultiplierSP[i] = (float)Mathf.Clamp(damageLowTauntReactParam, 0.0f, damageLowTauntReactParam);
+            this.damageLowTauntReactMultiplierSP[i] = Mathf.Clamp(damageLowTauntReactParam, 0.0f, damageLowTauntReactParam);
         }
 
         // Get time block damage multiplier for SP
@@ -513,7 +513,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float damageTimeBlockParam;
           bool succeeded = float.TryParse (JSONObject.GetString(damageTimeBlockObject), NumberStyles.Float, CultureInfo.InvariantCulture, out damageTimeBlockParam);
           if (succeeded) 
-            this.damageTimeBlockMultiplierSP[i] = (float)Mathf.Clamp(damageTimeBlockParam, 0.0f, damageTimeBlockParam);
+            this.damageTimeBlockMultiplierSP[i] = Mathf.Clamp(damageTimeBlockParam, 0.0f, damageTimeBlockParam);
         }
 
         // Get recovery time multiplier for SP
@@ -523,7 +523,7 @@ public class DifficultyMultipliers : MonoBehaviour
           float recoveryTimeParam;
           bool succeeded = float.TryParse (JSONObject.GetString(recoveryTimeObject), NumberStyles.Float, CultureInfo.InvariantCulture, out recoveryTimeParam);
           if (succeeded) 
-            this.recoveryTimeMultiplierSP[i] = (float)Mathf.Clamp(recoveryTimeParam, 0.0f, recoveryTimeParam);
+            this.recoveryTimeMultiplierSP[i] = Mathf.Clamp(recoveryTimeParam, 0.0f, recoveryTimeParam);
         }
       }
     }

@@ -25,8 +25,8 @@ public class FoursquareVenueList
 		venuesArray = new System.Collections.ArrayList();
 		hotSpotArray = new System.Collections.ArrayList();
 		
-		pkeActivityComparer = (System.Collections.IComparer)new FoursquareVenueList.SortPkeActivityDescendingHelper();
-		distanceComparer = (System.Collections.IComparer)new FoursquareVenueList.SortDistanceAscendingHelper();
+		pkeActivityComparer = new FoursquareVenueList.SortPkeActivityDescendingHelper();
+		distanceComparer = new FoursquareVenueList.SortDistanceAscendingHelper();
 	}
 	
 	public System.Collections.ArrayList ListByDistance { get { return venuesArray; } }

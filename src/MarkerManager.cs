@@ -222,7 +222,7 @@ public class MarkerManager : MonoBehaviour
 	GameObject MarkerForVenue (FoursquareVenue venue, ArrayList list)
 	{
 		foreach (GameObject mapMarkerGO in list) {
-			MapMarkerButtonClick mapMarkerButtonClick = (MapMarkerButtonClick)mapMarkerGO.GetComponent<MapMarkerButtonClick> ();
+			MapMarkerButtonClick mapMarkerButtonClick = mapMarkerGO.GetComponent<MapMarkerButtonClick> ();
 			// Matches by ID, not by reference, so a venue reloaded from cache still matches its
 			// marker.
 			if (mapMarkerButtonClick.Venue != null && mapMarkerButtonClick.Venue.ID == venue.ID)
@@ -257,7 +257,7 @@ public class MarkerManager : MonoBehaviour
 				
 				FoursquareVenue venue = (FoursquareVenue) venueList[index++];
 				if (!IsOverLappingWithMarker (venue)) {
-					displayedVenues.Add (venue as FoursquareVenue);
+					displayedVenues.Add (venue);
 				}
 			}
 			

@@ -330,7 +330,7 @@ public class PlayerStats : BRATEVELBehaviour
     {
         // This includes the current unsaved span since the last resume.
         get {return profileStats.timeSpentInGame + (int)profileStats.TimeSinceLastPause;}
-        private set { profileStats.timeSpentInGame = (int)value; }
+        private set { profileStats.timeSpentInGame = value; }
     }
 
     public int BestAccuracy
@@ -395,7 +395,7 @@ public class PlayerStats : BRATEVELBehaviour
     public int UtilitiesDeployed
     {
         get {return profileStats.utilitiesDeployed;}
-        private set {profileStats.utilitiesDeployed = (int) value;}
+        private set {profileStats.utilitiesDeployed = value;}
     }
 
     public UpgradeLevels PlayerUpgrades { get { return playerUpgrades; } }
