@@ -1229,8 +1229,7 @@ public class AnalyticsManager : MonoBehaviour
         {
             payload.AddField("percentHPLeft", battleStats.GetPercentHPBucket());
 
-            float timeElapsed = battleResultData.TimeElapsed;
-            battleStats.timeToComplete = (int)timeElapsed;
+            battleStats.timeToComplete = (int)battleResultData.TimeElapsed;
             payload.AddField("time", battleStats.GetTimeBucket());
 
             AddNamedEvent("Battle.win", payload);

@@ -19,8 +19,7 @@ public class AttackSpriteAnimManager : BRATEVELBehaviour {
 	private AudioManager audioManger;
 	
 	public override void Init() {
-		string slimePath = slimePrefabName;
-		GameObject slimePrefab = (GameObject)Instantiate(Resources.Load("BattleFX/"+slimePath));
+		GameObject slimePrefab = (GameObject)Instantiate(Resources.Load("BattleFX/"+slimePrefabName));
 		slimePrefab.transform.parent = gameObject.transform;
 		slimePrefab.transform.localPosition = Vector3.zero;
 		slimePrefab.transform.localScale = Vector3.one;

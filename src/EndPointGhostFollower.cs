@@ -53,8 +53,7 @@ public class EndPointGhostFollower : MonoBehaviour {
 		}
 		
 		if( ghostGO ) {
-			GameObject go = obj as GameObject;
-			gameObjectToFollow = go;
+			gameObjectToFollow = obj as GameObject;
 			isFollowing = true;
 		}
 		return false;

@@ -129,9 +129,7 @@ public class FoursquareManager
 
         string categoryName = offlineVenues[rand, 1];
 
-		FoursquareVenue venue = new FakeFourSquareVenue (name, distance, location, categoryName);
-		
-        return venue;
+        return new FakeFourSquareVenue (name, distance, location, categoryName);
     }
 	
 	private FoursquareVenueList DeserializeVenues(string serverResponse,int visibleScanRadius)

@@ -102,8 +102,6 @@ public class GhostStateInitialMotion : GhostState
 
 		// The point lies at motionRadius from the origin, in the plane spanned by the camera's
 		// forward vector and forward crossed with right.
-		Vector3 dest = motionRadius * Mathf.Cos(phi) * lookDirection + motionRadius * Mathf.Sin(phi) * Vector3.Cross(lookDirection, right);
-        
-		return dest;
+		return motionRadius * Mathf.Cos(phi) * lookDirection + motionRadius * Mathf.Sin(phi) * Vector3.Cross(lookDirection, right);
 	}
 }

@@ -61,8 +61,7 @@ public class MissionCellManager : MonoBehaviour {
         obj.transform.localScale = Vector3.one;
         MissionCell cell = obj.GetComponent<MissionCell>();
         cell.Mission = mission;
-        ScrollViewCell scrollCell = obj.GetComponent<ScrollViewCell>();
-        return scrollCell;
+        return obj.GetComponent<ScrollViewCell>();
     }
 
     private MissionCell CreateMissionCell(Mission mission) {

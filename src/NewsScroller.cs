@@ -82,9 +82,7 @@ public class NewsScroller : MonoBehaviour {
 	
 	void LabelOut (UITweener tweener)
 	{
-		GameObject	go = tweener.gameObject;
-		
-		RecycleLabel (go);
+		RecycleLabel (tweener.gameObject);
 	}
 	
 	GameObject GetLabelFromPool()

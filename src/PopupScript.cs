@@ -94,8 +94,7 @@ public class PopupScript : MonoBehaviour {
 		
 		// Only x is compared; Shrink and Grow set x and y together.
 		if (currentScale.x != desiredScale.x) {
-			Vector3 newScale = NGUIMath.SpringLerp(currentScale, desiredScale, animationStrength, Time.deltaTime);
-			transform.localScale = newScale;
+			transform.localScale = NGUIMath.SpringLerp(currentScale, desiredScale, animationStrength, Time.deltaTime);
 
 			// SpringLerp only nears its target, so it snaps within snapThreshold to stop the
 			// per-frame updates.

@@ -103,8 +103,7 @@ public class ProjectileMotion : BRATEVELBehaviour
 			} else {
 				// With three control points at the start, the curve bends nothing; the path is the
 				// start-to-target line, eased by the curve polynomial.
-				Vector3 p = BezierMotion.PointOnQuadraticCurve (originalPosition, originalPosition, originalPosition, targetPositionTransform.position, currentTimeOnCurve);
-				transform.position = p;
+				transform.position = BezierMotion.PointOnQuadraticCurve (originalPosition, originalPosition, originalPosition, targetPositionTransform.position, currentTimeOnCurve);
 				if (isSpinning) {
 					transform.RotateAround (Vector3.right, projectileSpinSpeed * Time.deltaTime);
 				}

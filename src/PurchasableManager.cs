@@ -362,8 +362,7 @@ public class PurchasableManager : MonoBehaviour
                 powerUp.cost = Mathf.Clamp(result, 1, result);
             }
 
-            string name = args[2];
-            powerUp.displayName = name;
+            powerUp.displayName = args[2];
         }
     }
 

@@ -17,8 +17,7 @@ public class QuitToHQButton : MonoBehaviour {
 		Destroy(GameObject.FindGameObjectWithTag(GOTagDefines.PAUSE_MENU_BATTLE));
 		Destroy(GameObject.FindGameObjectWithTag(GOTagDefines.BATTLE_RESULT_DATA_TAG));
 		// We are destroying the ghost gameobject here, which may have unwanted side-effects when it gets recycled.
-		GameObject ghostGO = GameObject.FindGameObjectWithTag(GOTagDefines.GHOST_TAG);
-		Destroy(ghostGO);
+		Destroy(GameObject.FindGameObjectWithTag(GOTagDefines.GHOST_TAG));
 		// The map transition starts only after the pause menu, result data and ghost are gone.
 		SceneManager.Instance.TransitionToMap(SceneNameDefines.BATTLE_SCENE);
 	}	

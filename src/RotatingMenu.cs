@@ -98,10 +98,7 @@ public class RotatingMenu : MonoBehaviour {
 				// The counter-rotation cancels the spinner's turn away from its rest angle, so
 				// children under antiSpinner stay upright.
 				float orig = rotation.z - defaultRotation;
-				{
-					int mod = (int)orig % 360;
-					orig = mod;
-				}
+				orig = (int)orig % 360;
 				float normalSpin = -defaultRotation;
 				antiSpinRot.z = normalSpin - orig;
 				antiRot.eulerAngles = antiSpinRot;

@@ -32,15 +32,11 @@ public class TransitionSprite : MonoBehaviour
 	/// </summary>
 	public TweenColor FadeOut()
 	{
-		TweenColor tween = TweenColor.Begin(gameObject, shortFadeOutTime, transparent);
-		
-		return tween;
+		return TweenColor.Begin(gameObject, shortFadeOutTime, transparent);
 	}
 	
 	public TweenColor FadeIn()
 	{
-		TweenColor tween = TweenColor.Begin(gameObject, shortFadeInTime, originColor);
-		
-		return tween;
+		return TweenColor.Begin(gameObject, shortFadeInTime, originColor);
 	}
 }
