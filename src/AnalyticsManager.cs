@@ -1591,12 +1591,12 @@ public class AnalyticsManager : MonoBehaviour
 		JSONObject payload = new JSONObject(JSONObject.Type.OBJECT);
 		GhostWave wave = GhostWaveManager.Instance.JustCompletedWave;
 		payload.AddField(GBAnalyticsDefines.EP_MIN_PLAYED, waveStats.GetTimeSpentBucket(wave.TimeSpentInWave));
-		// Upgrade slot indices are fixed: 3 is armour, 2 is the gun nozzle, 1 is the trap, and 0
-		// is the proton pack. The level is reduced by one, so the base level reports 0.
-		payload.AddField(GBAnalyticsDefines.EP_ARMOUR_LEVEL, playerStats.PlayerUpgrades.upgradeLevels[3].currentLevel - 1);
-		payload.AddField(GBAnalyticsDefines.EP_GUNNOZZLE_LEVEL, playerStats.PlayerUpgrades.upgradeLevels[2].currentLevel - 1);
-		payload.AddField(GBAnalyticsDefines.EP_TRAP_LEVEL, playerStats.PlayerUpgrades.upgradeLevels[1].currentLevel - 1);
-		payload.AddField(GBAnalyticsDefines.EP_PROTONPACK_LEVEL, playerStats.PlayerUpgrades.upgradeLevels[0].currentLevel - 1);
+		// The upgrade slots are in UpgradeNamesEnum's order. The level is reduced by one, so the
+		// base level reports 0.
+		payload.AddField(GBAnalyticsDefines.EP_ARMOUR_LEVEL, playerStats.PlayerUpgrades.upgradeLevels[(int)UpgradeNamesEnum.Armor].currentLevel - 1);
+		payload.AddField(GBAnalyticsDefines.EP_GUNNOZZLE_LEVEL, playerStats.PlayerUpgrades.upgradeLevels[(int)UpgradeNamesEnum.GunNozzle].currentLevel - 1);
+		payload.AddField(GBAnalyticsDefines.EP_TRAP_LEVEL, playerStats.PlayerUpgrades.upgradeLevels[(int)UpgradeNamesEnum.Trap].currentLevel - 1);
+		payload.AddField(GBAnalyticsDefines.EP_PROTONPACK_LEVEL, playerStats.PlayerUpgrades.upgradeLevels[(int)UpgradeNamesEnum.ProtonPack].currentLevel - 1);
 		payload.AddField(GBAnalyticsDefines.EP_BOMBS_USED, waveStats.GetPowerUpBucket(wave.ProtonBombsUsed));
 		payload.AddField(GBAnalyticsDefines.EP_STASIS_USED, waveStats.GetPowerUpBucket(wave.StasisBeamsUsed));
 
@@ -1636,10 +1636,10 @@ public class AnalyticsManager : MonoBehaviour
         payload.AddField(GBAnalyticsDefines.UP_MISSIONS_COMPLETED, MissionController.Instance.CompletedMissions);
         payload.AddField(GBAnalyticsDefines.UP_TOTAL_BB_EARNED, playerStats.TotalPremiumCurrencyEarned);
         payload.AddField(GBAnalyticsDefines.UP_TOTAL_PC_EARNED, playerStats.TotalCurrencyEarned);
-		payload.AddField(GBAnalyticsDefines.UP_TOTAL_EQUIPMENT_ARMOUR_PURCHASED, playerStats.PlayerUpgrades.upgradeLevels[3].currentLevel - 1);
-		payload.AddField(GBAnalyticsDefines.UP_TOTAL_EQUIPMENT_GUNNOZZLE_PURCHASED, playerStats.PlayerUpgrades.upgradeLevels[2].currentLevel - 1);
-		payload.AddField(GBAnalyticsDefines.UP_TOTAL_EQUIPMENT_TRAP_PURCHASED, playerStats.PlayerUpgrades.upgradeLevels[1].currentLevel - 1);
-		payload.AddField(GBAnalyticsDefines.UP_TOTAL_EQUIPMENT_PROTONPACK_PURCHASED, playerStats.PlayerUpgrades.upgradeLevels[0].currentLevel - 1);
+		payload.AddField(GBAnalyticsDefines.UP_TOTAL_EQUIPMENT_ARMOUR_PURCHASED, playerStats.PlayerUpgrades.upgradeLevels[(int)UpgradeNamesEnum.Armor].currentLevel - 1);
+		payload.AddField(GBAnalyticsDefines.UP_TOTAL_EQUIPMENT_GUNNOZZLE_PURCHASED, playerStats.PlayerUpgrades.upgradeLevels[(int)UpgradeNamesEnum.GunNozzle].currentLevel - 1);
+		payload.AddField(GBAnalyticsDefines.UP_TOTAL_EQUIPMENT_TRAP_PURCHASED, playerStats.PlayerUpgrades.upgradeLevels[(int)UpgradeNamesEnum.Trap].currentLevel - 1);
+		payload.AddField(GBAnalyticsDefines.UP_TOTAL_EQUIPMENT_PROTONPACK_PURCHASED, playerStats.PlayerUpgrades.upgradeLevels[(int)UpgradeNamesEnum.ProtonPack].currentLevel - 1);
 		payload.AddField(GBAnalyticsDefines.UP_TOTAL_EQUIPMENT_UPGADENOTICES_BEFORE_OK, playerStats.NumberOfUpgradeNoticesBeforeFirstOK);
 		payload.AddField(GBAnalyticsDefines.UP_TOTAL_EQUIPMENT_UPGADENOTICES_SHOWN, playerStats.TotalNumberOfUpgradeNoticesShown);
 		payload.AddField(GBAnalyticsDefines.UP_GHOST_FOUGHT_TELEPORTER, playerStats.GhostTypesFoughtTracker[GhostType.Teleporter]);

@@ -269,9 +269,9 @@ public class DifficultyMultipliers : MonoBehaviour
   private void ResourcesUpdated()
   {
     // Four keys are read, "DIFFICULTY.MULTIPLIERS.0" to "DIFFICULTY.MULTIPLIERS.3", and index i
-    // also indexes every multiplier array. The bound 4 must match both the array lengths and the
+    // also indexes every multiplier array. The bound must match both the array lengths and the
     // GhostType values the getters cast to an index.
-    for (int i = 0; i < 4; ++i)
+    for (int i = 0; i < (int)GhostType.Size; ++i)
     {
       // Get the json object
       JSONObject difficultyMultipliersObject = AnalyticsManager.GetItemParams(AB_DIFFICULTY_MULTIPLIERS_PREFIX + i);

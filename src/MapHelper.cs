@@ -10,11 +10,11 @@ public class MapHelper
 	public static int DistanceFromGeoPoints(GeoLocation geo1, GeoLocation geo2)
 	{
 		float earthRadius = 6371;//in kilometres
-        // 0.017453292 is pi/180, turning degrees into radians.
-        float dLat = (geo2.lat - geo1.lat) * 0.017453292f; //i.e. (geo2.lat - geo1.lat)/180*PI
-        float dLon = (geo2.lon - geo1.lon) * 0.017453292f; //so just the
-        float lat1 = geo1.lat * 0.017453292f; //given coordinates are in degree
-        float lat2 = geo2.lat * 0.017453292f; //we need to convert them into radians
+        // Mathf.Deg2Rad is pi/180, turning degrees into radians.
+        float dLat = (geo2.lat - geo1.lat) * Mathf.Deg2Rad; //i.e. (geo2.lat - geo1.lat)/180*PI
+        float dLon = (geo2.lon - geo1.lon) * Mathf.Deg2Rad; //so just the
+        float lat1 = geo1.lat * Mathf.Deg2Rad; //given coordinates are in degree
+        float lat2 = geo2.lat * Mathf.Deg2Rad; //we need to convert them into radians
         //Haversine formula
         float a = Mathf.Sin(dLat/2)*Mathf.Sin(dLat/2) + Mathf.Sin(dLon/2) * Mathf.Sin(dLon/2) * Mathf.Cos(lat1) * Mathf.Cos(lat2); 
         float c = 2 * Mathf.Atan2(Mathf.Sqrt(a), Mathf.Sqrt(1 - a)); 

@@ -169,7 +169,7 @@ public class TrapController : BRATEVELBehaviour
 	private void TestOpenTrap()
 	{
 		// Clearing trapThrown first ensures GoToTrap starts only once.
-		if (Vector3.Distance (transform.localPosition, trapSlidedTransform.localPosition) < 1f) {
+		if (Vector3.Distance (transform.localPosition, trapSlidedTransform.localPosition) < minSlidedDistanceToTarget) {
 			trapThrown = false;
 			StartCoroutine(GoToTrap());
 		}
