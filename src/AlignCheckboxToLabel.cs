@@ -9,10 +9,10 @@ public class AlignCheckboxToLabel : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		Vector3 vector = gameObject.transform.localPosition;
+		Vector3 localPosition = gameObject.transform.localPosition;
 		// Places the checkbox half a label height up, less offsetDown. For example, a displayed
 		// height of 60 gives y = 20.
-		vector.y = referenceLabel.relativeSize.y*referenceLabel.gameObject.transform.localScale.y/2 - offsetDown;
-		gameObject.transform.localPosition = vector;
+		localPosition.y = referenceLabel.relativeSize.y*referenceLabel.gameObject.transform.localScale.y/2 - offsetDown;
+		gameObject.transform.localPosition = localPosition;
 	}
 }

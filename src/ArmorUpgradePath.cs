@@ -18,9 +18,9 @@ public class ArmorUpgradePath : UpgradePath
         if (index >= armorStats.Length)
             index = armorStats.Length - 1;
 
-        ArmorStats mov = armorStats[index];
+        ArmorStats stats = armorStats[index];
 
-        return "Upgrade health to " + mov.armorHealth + "HP";
+        return "Upgrade health to " + stats.armorHealth + "HP";
     }
 
 }

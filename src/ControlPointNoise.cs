@@ -32,7 +32,7 @@ public class ControlPointNoise : MonoBehaviour {
 	{
 		// Removing last frame's offset first recovers the undisturbed position, so the wobble
 		// oscillates around it instead of drifting away frame by frame.
-		Vector3 t = transform.localPosition - lastNoise;
+		Vector3 basePosition = transform.localPosition - lastNoise;
 
 		// Each axis samples time at its own rate (frequency times a fixed factor), so the three
 		// noise channels do not move in step.
@@ -40,17 +40,17 @@ public class ControlPointNoise : MonoBehaviour {
 		float y = Time.time * this.perlinFrequency.y * timeFactor.y;
 		float z = Time.time * this.perlinFrequency.z * timeFactor.z;
 
-		lastNoise.x = this.perlinAmplitude.x * noise.Noise(x + t.x, y + t.y, z + t.z);
+		lastNoise.x = this.perlinAmplitude.x * noise.Noise(x + basePosition.x, y + basePosition.y, z + basePosition.z);
 		// The same three time values are rotated between calls, giving each axis a different noise
 		// sample from one Perlin field.
-		lastNoise.y = this.perlinAmplitude.y * noise.Noise(z + t.x, x + t.y, y + t.z);
-		lastNoise.z = this.perlinAmplitude.z * noise.Noise(y + t.x, z + t.y, x + t.z);
+		lastNoise.y = this.perlinAmplitude.y * noise.Noise(z + basePosition.x, x + basePosition.y, y + basePosition.z);
+		lastNoise.z = this.perlinAmplitude.z * noise.Noise(y + basePosition.x, z + basePosition.y, x + basePosition.z);
 		
-		t.x += lastNoise.x;		
-		t.y += lastNoise.y;		
-		t.z += lastNoise.z;		
+		basePosition.x += lastNoise.x;		
+		basePosition.y += lastNoise.y;		
+		basePosition.z += lastNoise.z;		
 		
-		transform.localPosition = t;
+		transform.localPosition = basePosition;
 	}
 	
 }

@@ -9,8 +9,8 @@ public class FixBoxToLabel : MonoBehaviour
 		UILabel label = gameObject.GetComponentInChildren<UILabel>();
 		// Matches the collider's height to the label's displayed height. Only y is changed.
 		float height = label.relativeSize.y*label.gameObject.transform.localScale.y;
-		Vector3 vector = box.size;
-		vector.y = height;
-		box.size = vector;
+		Vector3 boxSize = box.size;
+		boxSize.y = height;
+		box.size = boxSize;
 	}
 }

@@ -158,8 +158,8 @@ public class FoursquareManager
 			}
 		}
 		
-		JSONObject json1 = json.GetField(FoursquareDefines.RESPONSE);
-		JSONObject venues = json1 != null ? json1.GetField(FoursquareDefines.VENUES) : null;
+		JSONObject responseObj = json.GetField(FoursquareDefines.RESPONSE);
+		JSONObject venues = responseObj != null ? responseObj.GetField(FoursquareDefines.VENUES) : null;
 		if (venues==null)
 		{
 			Debug.LogWarning("Bad Foursquare Responce");

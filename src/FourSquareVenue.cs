@@ -39,7 +39,7 @@ public class FoursquareVenue
 		get 
 		{ 
 				// Returns the name of the primary category, or an empty string when there is none.
-				string str = string.Empty;
+				string categoryName = string.Empty;
 				JSONObject categories = jVenue.GetField(FoursquareDefines.CATEGORIES);
 				if (categories != null)
 				{
@@ -47,13 +47,13 @@ public class FoursquareVenue
 						{
 								if (JSONObject.GetBoolean(category.GetField(FoursquareDefines.PRIMARY_CATEGORY)))
 								{
-										str = JSONObject.GetString(category.GetField(FoursquareDefines.VENUE_NAME));
+										categoryName = JSONObject.GetString(category.GetField(FoursquareDefines.VENUE_NAME));
 										break;
 								}
 						}
 				}
 				
-				return str;
+				return categoryName;
 		}			
 	}
 	

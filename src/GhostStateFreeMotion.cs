@@ -517,17 +517,17 @@ public class GhostStateFreeMotion : GhostState
             {
                 // This chooses among 1, 2 and 3 as zeroing x, y or z, and 0 as leaving all axes
                 // free.
-                int newRand = NGUITools.RandomRange(0, 3);
+                int zeroedAxis = NGUITools.RandomRange(0, 3);
                 disableMotionDirection = Vector3.one;
-                if (newRand == 1)
+                if (zeroedAxis == 1)
                 {
                     disableMotionDirection.x = Velocity.x = 0;
                 }
-                else if (newRand == 2)
+                else if (zeroedAxis == 2)
                 {
                     disableMotionDirection.y = Velocity.y = 0;
                 }
-                else if (newRand == 3)
+                else if (zeroedAxis == 3)
                 {
                     disableMotionDirection.z = Velocity.z = 0;
                 }
@@ -538,12 +538,11 @@ public class GhostStateFreeMotion : GhostState
 
         private void DoMotion()
         {
-           Transform newTransform = ghostAI.transform;
-           Vector3 newPos = newTransform.localPosition;
+           Vector3 currentPos = ghostAI.transform.localPosition;
            Vector3 initPos = ghostAI.LastSavedLocalPosition();
-           ChangeVelocity(newPos.x, initPos.x, stateStats.MaxPos.x, stateStats.MaxSpeed.x, stateStats.Acceleration.x, stateStats.Deceleration.x, disableMotionDirection.x, ref Velocity.x);
-           ChangeVelocity(newPos.y, initPos.y, stateStats.MaxPos.y, stateStats.MaxSpeed.y, stateStats.Acceleration.y, stateStats.Deceleration.y, disableMotionDirection.y, ref Velocity.y);
-            ChangeVelocity(newPos.z, initPos.z, stateStats.MaxPos.z, stateStats.MaxSpeed.z, stateStats.Acceleration.z, stateStats.Deceleration.z, disableMotionDirection.z, ref Velocity.z);
+           ChangeVelocity(currentPos.x, initPos.x, stateStats.MaxPos.x, stateStats.MaxSpeed.x, stateStats.Acceleration.x, stateStats.Deceleration.x, disableMotionDirection.x, ref Velocity.x);
+           ChangeVelocity(currentPos.y, initPos.y, stateStats.MaxPos.y, stateStats.MaxSpeed.y, stateStats.Acceleration.y, stateStats.Deceleration.y, disableMotionDirection.y, ref Velocity.y);
+            ChangeVelocity(currentPos.z, initPos.z, stateStats.MaxPos.z, stateStats.MaxSpeed.z, stateStats.Acceleration.z, stateStats.Deceleration.z, disableMotionDirection.z, ref Velocity.z);
            Vector3 ghostPos = ghostAI.transform.localPosition;
            ghostPos += (((Velocity) * Time.deltaTime));
            ghostAI.transform.localPosition = ghostPos;

@@ -10,7 +10,7 @@ public class GhostStateInitialMotion : GhostState
     private CalibrationCollider calibrationCollider;
     Vector3 initialGhostPosition;
 	Camera mainCamera;
-	float start = 0;
+	float elapsedTime = 0;
     private Vector3 downVector;
 	private float speedFactor =  0.1f;
     private Vector3 downVectorIOS = new Vector3(0, 0, 1);
@@ -46,11 +46,11 @@ public class GhostStateInitialMotion : GhostState
 	{
         animManager.PlayIdle();
         Vector3 ghostBoundaryArc = ChangeDestination();
-		start += Time.deltaTime;
+		elapsedTime += Time.deltaTime;
 		// The lerp factor grows with time, so the ghost closes on the moving target faster and
-		// faster. start is zeroed again on each pass near the target without calibration, so the
+		// faster. elapsedTime is zeroed again on each pass near the target without calibration, so the
 		// approach begins slowly again.
-		ghostAI.transform.localPosition =  Vector3.Lerp(ghostAI.transform.localPosition, ghostBoundaryArc, start * speedFactor);
+		ghostAI.transform.localPosition =  Vector3.Lerp(ghostAI.transform.localPosition, ghostBoundaryArc, elapsedTime * speedFactor);
         
         // Compares world position against a point computed in local space.
         if(Vector3.Distance(ghostAI.transform.position,  ghostBoundaryArc) < 5)
@@ -62,7 +62,7 @@ public class GhostStateInitialMotion : GhostState
             }
             else
             {
-                start = 0;
+                elapsedTime = 0;
             }
 		}
 
@@ -78,14 +78,14 @@ public class GhostStateInitialMotion : GhostState
 	Vector3 ChangeDestination()
 	{
 		float alpha = Vector3.Dot(mainCamera.transform.forward, downVector);
-        Vector3 vector3Cross = Vector3.Cross(mainCamera.transform.forward, downVector);
+        Vector3 forwardCrossDown = Vector3.Cross(mainCamera.transform.forward, downVector);
 		float theta = 0;
 		
 		// Acos is only taken when the forward vector is not parallel to the down vector, and theta
 		// stays 0 otherwise.
 		if(Mathf.Abs(alpha) < 1)
 		{
-			theta = Mathf.Sign(vector3Cross.z) * Mathf.Acos(alpha);
+			theta = Mathf.Sign(forwardCrossDown.z) * Mathf.Acos(alpha);
 		}
 		
 		Vector3 lookDirection = mainCamera.transform.forward;

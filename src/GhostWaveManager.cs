@@ -309,14 +309,14 @@ public class GhostWaveManager : MonoBehaviour
                             //Create the new waves
                             JSONObject newWave = new JSONObject(JSONObject.Type.OBJECT);
                             JSONObject newTupleList = new JSONObject(JSONObject.Type.ARRAY);
-                            for (int tupleCount = 0; tupleCount < numTuplesInWave; tupleCount++)
+                            for (int tupleIndex = 0; tupleIndex < numTuplesInWave; tupleIndex++)
                             {
                                 //Created the new tuples
                                 JSONObject tuple = new JSONObject(JSONObject.Type.OBJECT);
                                 // Tuple k's five groups start at k*5+1: group k*5+2 is the name and
                                 // k*5+4 the level, e.g. in "[2,12]" they are 2 and 12.
-                                tuple.AddField(GhostWaveDefines.GHOST_NAME, int.Parse(m.Groups[tupleCount*5 + 2].Value));
-                                tuple.AddField(GhostWaveDefines.GHOST_LEVEL, int.Parse(m.Groups[tupleCount * 5 + 4].Value));
+                                tuple.AddField(GhostWaveDefines.GHOST_NAME, int.Parse(m.Groups[tupleIndex*5 + 2].Value));
+                                tuple.AddField(GhostWaveDefines.GHOST_LEVEL, int.Parse(m.Groups[tupleIndex * 5 + 4].Value));
                                 newTupleList.Add(tuple);
                             }
                             newWave.AddField(GhostWaveDefines.WAVE_TUPLES, newTupleList);

@@ -18,9 +18,9 @@ public class GunNozzleUpgradePath : UpgradePath
         if( index >= gunStats.Length)
             index = gunStats.Length - 1;
         
-        GunNozzleStats mov = gunStats[index];
+        GunNozzleStats stats = gunStats[index];
         
-        return "Upgrade wand damage to " + mov.beamDamage + " HP/sec";
+        return "Upgrade wand damage to " + stats.beamDamage + " HP/sec";
     }
 	
 }

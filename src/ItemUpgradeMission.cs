@@ -39,29 +39,29 @@ public class ItemUpgradeMission : Mission
 
 
         Dictionary<string, UpgradeLevels.UpgradeLevelStruct> checkDictionary = new Dictionary<string, UpgradeLevels.UpgradeLevelStruct>();
-        foreach(UpgradeLevels.UpgradeLevelStruct m in upgradeLevels.upgradeLevels)
+        foreach(UpgradeLevels.UpgradeLevelStruct upgrade in upgradeLevels.upgradeLevels)
         {
-            checkDictionary[m.upgradeName] = m;
+            checkDictionary[upgrade.upgradeName] = upgrade;
         }
 
-        foreach(ItemUpgradeDetails i in upgrades)
+        foreach(ItemUpgradeDetails requirement in upgrades)
         {
             // A blank name means any single upgrade at or above the level satisfies this entry.
-            if(string.IsNullOrEmpty( i.upgradeName ))
+            if(string.IsNullOrEmpty( requirement.upgradeName ))
             {
                 foreach(UpgradeLevels.UpgradeLevelStruct upgrade in upgradeLevels.upgradeLevels)
                 {
-                    if(upgrade.currentLevel >= i.upgradeLevel)
+                    if(upgrade.currentLevel >= requirement.upgradeLevel)
                     {
                         ++upgradesAchieved;
                         break;
                     }
                 }
             }
-            else if(checkDictionary.ContainsKey(i.upgradeName))
+            else if(checkDictionary.ContainsKey(requirement.upgradeName))
             {
-                int upgradeLevel = checkDictionary[i.upgradeName].currentLevel;
-                if(upgradeLevel >= i.upgradeLevel)
+                int upgradeLevel = checkDictionary[requirement.upgradeName].currentLevel;
+                if(upgradeLevel >= requirement.upgradeLevel)
                 {
                     upgradesAchieved++;
                 }
@@ -70,7 +70,7 @@ public class ItemUpgradeMission : Mission
             {
                 // Unknown names are logged and left unmet, so the mission cannot progress until
                 // the name is corrected.
-                Debug.LogError(i.upgradeName + " is not a valid upgrade!");
+                Debug.LogError(requirement.upgradeName + " is not a valid upgrade!");
             }
         }
         if(upgradesAchieved == upgrades.Length)

@@ -21,10 +21,10 @@ public class ProtonPackUpgradePath : UpgradePath
         if( index >= protonPackStats.Length)
             index = protonPackStats.Length - 1;
         
-        ProtonPackStats mov = protonPackStats[index];
+        ProtonPackStats stats = protonPackStats[index];
 
-        int overheatLimitInSeconds = (int)( mov.overheatLimit / mov.overheatGeneration );
-        return "Overheat limit: " + overheatLimitInSeconds + "sec,  Cooldown time: " + mov.overheatRecoveryTime + "sec" ;
+        int overheatLimitInSeconds = (int)( stats.overheatLimit / stats.overheatGeneration );
+        return "Overheat limit: " + overheatLimitInSeconds + "sec,  Cooldown time: " + stats.overheatRecoveryTime + "sec" ;
     }
 	
 }

@@ -232,28 +232,28 @@ public class SnapPanel : MonoBehaviour {
 		
 		foreach( GameObject go in items )
 		{
-			Vector3 midScale = scaleDown;
+			Vector3 targetScale = scaleDown;
 			if( objectIndex == 0)
 			{
-				midScale = middleScale;
+				targetScale = middleScale;
 			}
 			
 			if( instant )
 			{
-				go.transform.localScale = midScale;
+				go.transform.localScale = targetScale;
 			}
 			else
 			{
-				TweenScale tween = TweenScale.Begin( go, scaleDuration, midScale );
+				TweenScale tween = TweenScale.Begin( go, scaleDuration, targetScale );
 		        tween.eventReceiver = this.gameObject;
 		        tween.callWhenFinished = "AnimationOver";
 			}
 			
 			
-			Color sideCol = sideColour;
+			Color targetColour = sideColour;
 			if( objectIndex == 0 )
 			{
-				sideCol = middleColour;
+				targetColour = middleColour;
 			}
 
 			float durOfColour = colourDuration;
@@ -262,7 +262,7 @@ public class SnapPanel : MonoBehaviour {
 				durOfColour = 0;
 			}
 
-			TweenColor colorTween = TweenColor.Begin( go, durOfColour, sideCol );
+			TweenColor colorTween = TweenColor.Begin( go, durOfColour, targetColour );
 			colorTween.eventReceiver = this.gameObject;
 			colorTween.callWhenFinished = "AnimationOver";
 			colorTween.enabled = true;
@@ -279,12 +279,12 @@ public class SnapPanel : MonoBehaviour {
     {
         yield return new WaitForSeconds(timeOfDepthChange);
 
-        Vector3 vec = go.transform.localPosition;
+        Vector3 localPosition = go.transform.localPosition;
         // Items closer to the middle get a higher depth. With 5 items, the middle gets 5 and items
         // two away get 3.
-        int set = items.Count - Mathf.Abs(i);
-        vec.z = -set/10f;
-        go.transform.localPosition = vec;
+        int depth = items.Count - Mathf.Abs(i);
+        localPosition.z = -depth/10f;
+        go.transform.localPosition = localPosition;
 
         UIWidget[] widg = go.GetComponentsInChildren<UIWidget>();
 
@@ -292,7 +292,7 @@ public class SnapPanel : MonoBehaviour {
         {
             foreach (UIWidget w in widg)
             {
-                w.depth = set;
+                w.depth = depth;
             }
         }
         

@@ -119,8 +119,8 @@ public class StayPuftStateInitialMotion : StayPuftState
 		}
 		
 		// get camera raw vectors.
-		Vector3 dj = mainCamera.transform.forward;
-		Vector3 dk = mainCamera.transform.right;
+		Vector3 cameraForward = mainCamera.transform.forward;
+		Vector3 cameraRight = mainCamera.transform.right;
 
 		// projAngle is the camera's pitch above horizontal, e.g. about 0 when level, up to PI/2
 		// looking up or down.
@@ -134,8 +134,8 @@ public class StayPuftStateInitialMotion : StayPuftState
 		
 		// compute stay puft new position by adding forward(z) and heading(x) components 
 		// of camera raw vector on a circumference 'motionRadius' distance away from camera.
-		Vector3 newGhostPosition = motionRadius * Mathf.Cos(projAngle) * dj + 
-									motionRadius * Mathf.Sin(projAngle) * Vector3.Cross(dj, dk);
+		Vector3 newGhostPosition = motionRadius * Mathf.Cos(projAngle) * cameraForward + 
+									motionRadius * Mathf.Sin(projAngle) * Vector3.Cross(cameraForward, cameraRight);
 		
 		return newGhostPosition;
 	}

@@ -34,8 +34,8 @@ public class TrapUpgradePath : UpgradePath
         if (index >= trapStats.Length)
             index = trapStats.Length - 1;
 
-        TrapStats mov = trapStats[index];
+        TrapStats stats = trapStats[index];
 
-        return "Reduce ghost trapping by " + mov.SuckSpeedFactor + " times";
+        return "Reduce ghost trapping by " + stats.SuckSpeedFactor + " times";
     }
 }
