@@ -19,16 +19,16 @@ public class AttackSpriteAnimManager : BRATEVELBehaviour {
 	private AudioManager audioManger;
 	
 	public override void Init() {
-		GameObject slimePrefab = (GameObject)Instantiate(Resources.Load("BattleFX/"+slimePrefabName));
-		slimePrefab.transform.parent = gameObject.transform;
-		slimePrefab.transform.localPosition = Vector3.zero;
-		slimePrefab.transform.localScale = Vector3.one;
-		animComponent = slimePrefab.GetComponentInChildren<Animation>();
+		GameObject slime = (GameObject)Instantiate(Resources.Load("BattleFX/"+slimePrefabName));
+		slime.transform.parent = gameObject.transform;
+		slime.transform.localPosition = Vector3.zero;
+		slime.transform.localScale = Vector3.one;
+		animComponent = slime.GetComponentInChildren<Animation>();
 		meshRenderers = gameObject.GetComponentsInChildren<SkinnedMeshRenderer>(true);
 		ResetColor();
-		// The prefab is kept hidden until Show is called; renderers are gathered with inactive
+		// The slime is kept hidden until Show is called; renderers are gathered with inactive
 		// ones included so the later fade reaches them.
-		slimePrefab.SetActiveRecursively(false);
+		slime.SetActiveRecursively(false);
 		audioManger = GameObject.FindGameObjectWithTag(GOTagDefines.BATTLE_AUDIO_MANAGER).GetComponent<AudioManager>();
 	}
 	

@@ -267,12 +267,12 @@ public class BRATEVELEventManager
 	/// </summary>
 	public void Update()
 	{
-		float timerStart = 0;
+		float elapsedTime = 0;
 		while (m_eventQueue.Count > 0)
 		{
 			if (LimitQueueProcesing)
 			{
-				if (timerStart > QueueProcessTime)
+				if (elapsedTime > QueueProcessTime)
 				{
 					return;
 				}
@@ -285,7 +285,7 @@ public class BRATEVELEventManager
 			
 			if(LimitQueueProcesing)
 			{
-				timerStart += Time.deltaTime;
+				elapsedTime += Time.deltaTime;
 			}
 		}
 	}

@@ -72,19 +72,19 @@ public class BankCell : MonoBehaviour {
 		else {
 			//Setup Title, Flavor and Cost
 			
-			PurchasableManager.BusterBuckPurchaseData purchasableSO = PurchasableManager.Instance.GetBusterBuckPurchase(Id);
+			PurchasableManager.BusterBuckPurchaseData purchaseData = PurchasableManager.Instance.GetBusterBuckPurchase(Id);
 			
 
 			transactionTypeLabel.text = "BUSTER BUCKS";
 			// Pack cells have no second amount, so the conversion number box is hidden.
 			numberBox.SetActiveRecursively(false);
-			costLabel.CostChanged(purchasableSO.quantity);
-			titleLabel.text = purchasableSO.title.ToUpper();
-			flavorLabel.text = purchasableSO.flavorText;
+			costLabel.CostChanged(purchaseData.quantity);
+			titleLabel.text = purchaseData.title.ToUpper();
+			flavorLabel.text = purchaseData.flavorText;
 			
 			
 			//Script
-			GetComponentInChildren<BankButtonScript>().id = purchasableSO.ID;
+			GetComponentInChildren<BankButtonScript>().id = purchaseData.ID;
 		
 		}
 	}

@@ -19,7 +19,7 @@ public class BattleResultData : GenericDisplayStats
 	public static readonly string OVERHEAT_COUNT = "Overheat Count";
 	public static readonly string WAVE_MARKER_INDEX = "WaveMarkerIndex";
 	
-	private float timeToCompleteInSec;
+	private float battleStartTime;
 	/// <summary>
 	/// Seconds since Start while the battle runs.
 	/// </summary>
@@ -27,7 +27,7 @@ public class BattleResultData : GenericDisplayStats
 	{
 		get {
 			float currentTime = Time.timeSinceLevelLoad;
-			return currentTime - timeToCompleteInSec;
+			return currentTime - battleStartTime;
 		}
 	}
 	
@@ -38,7 +38,7 @@ public class BattleResultData : GenericDisplayStats
 		BRATEVELEventManager.Instance.AddListener( TrapDone, BRATEVELEventDefines.TRAP_DONE);
 		BRATEVELEventManager.Instance.AddListener( TrapFailed, BRATEVELEventDefines.PLAYER_DEATH);
 		// Records the level time at start; UpdateTime measures the battle length from it.
-		timeToCompleteInSec = Time.timeSinceLevelLoad;
+		battleStartTime = Time.timeSinceLevelLoad;
 	}
 	
 	void OnDestroy(){
@@ -87,7 +87,7 @@ public class BattleResultData : GenericDisplayStats
 	void UpdateTime(){
 		float currentTime = Time.timeSinceLevelLoad;
 		// The start time is kept, so a later call (a win after a failed trap) still measures from it.
-		float timeTaken = currentTime - timeToCompleteInSec;
+		float timeTaken = currentTime - battleStartTime;
 		
 		// Example: 125.7 seconds truncates to 125, giving minutes 2 and seconds 5, shown as
 		// "2:05".

@@ -23,10 +23,10 @@ public class EffectsGUIManager : BRATEVELBehaviour {
 	private void LoadEffect(bool hasEffect, string[] effectPrefabArray, string directoryPath) {
 		if (hasEffect) {
 			foreach (string effectName in effectPrefabArray) {
-				GameObject prefab = (GameObject)Instantiate(Resources.Load(directoryPath + "/" + effectName));
-				prefab.transform.parent = gameObject.transform;
-				prefab.transform.localScale = Vector3.one;
-				UISprite[] uiSprites = prefab.GetComponentsInChildren<UISprite>();
+				GameObject effect = (GameObject)Instantiate(Resources.Load(directoryPath + "/" + effectName));
+				effect.transform.parent = gameObject.transform;
+				effect.transform.localScale = Vector3.one;
+				UISprite[] uiSprites = effect.GetComponentsInChildren<UISprite>();
 				foreach (UISprite uiSprite in uiSprites) {
 					if (uiSprite != null) {
 						uiSprite.MakePixelPerfect();

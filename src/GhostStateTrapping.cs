@@ -177,19 +177,19 @@ public class GhostStateTrapping : GhostState
 		
 		private void GhostRotation(bool ghostDirection)
 		{
-			Quaternion eulerRotation;
+			Quaternion targetRotation;
 			
 			if (ghostDirection)
 			{
-				eulerRotation = leftRotation;
+				targetRotation = leftRotation;
 			}
 			else
 			{
-				eulerRotation = rightRotation;
+				targetRotation = rightRotation;
 			}
     	
     		ghostTransform.localRotation = Quaternion.Lerp( 
-				ghostTransform.localRotation ,eulerRotation,
+				ghostTransform.localRotation ,targetRotation,
 				Time.deltaTime);		
 		}
         

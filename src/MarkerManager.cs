@@ -61,10 +61,10 @@ public class MarkerManager : MonoBehaviour
 
 		//Stuff at the location
 		for (int i = 0; i < GhostWaveManager.Instance.CurrentWave.GhostCount; i++) {
-			GameObject prefabGameObject = Instantiate (ghostLocationPrefab) as GameObject;
-			prefabGameObject.transform.parent = ghostLocationParent;
-			prefabGameObject.transform.localPosition = new Vector3 (5000.0f, 0.0f, 0.0f);
-			activeMarkers.Add(prefabGameObject);
+			GameObject marker = Instantiate (ghostLocationPrefab) as GameObject;
+			marker.transform.parent = ghostLocationParent;
+			marker.transform.localPosition = new Vector3 (5000.0f, 0.0f, 0.0f);
+			activeMarkers.Add(marker);
 		}
 		
 		// Wave marker index i in activeMarkers matches the wave's ghost tuple index i, so the
@@ -205,8 +205,8 @@ public class MarkerManager : MonoBehaviour
 	FoursquareVenue GetUnusedVenue ()
 	{
 		foreach (FoursquareVenue venue in displayedVenues) {
-			UnityEngine.Object obj = MarkerForVenue (venue);
-			if (obj == null) {
+			UnityEngine.Object marker = MarkerForVenue (venue);
+			if (marker == null) {
 				return venue;
 			}
 		}

@@ -354,12 +354,12 @@ public class MissionController : MonoBehaviour
     /// </summary>
     private void ResourcesUpdated()
     {
-        JSONObject playerXpReward = AnalyticsManager.GetItemParams( AB_LEVEL_UP_BONUSES);
-        if ( null == playerXpReward) {
+        JSONObject levelUpBonuses = AnalyticsManager.GetItemParams( AB_LEVEL_UP_BONUSES);
+        if ( null == levelUpBonuses) {
             Debug.LogWarning( "No level data exists in SWRVE!" );
         } else {
             for ( int i = 0; i<playerLevels.Length; i++) {
-                JSONObject reward = playerXpReward.GetField( AB_LEVEL_UP_BONUS_PREFIX + ( i + 1 ) );
+                JSONObject reward = levelUpBonuses.GetField( AB_LEVEL_UP_BONUS_PREFIX + ( i + 1 ) );
                 if ( null != reward) {
                     string[] rewards = JSONObject.GetString( reward ).Split( ',' );
                     if ( rewards.Length == 2 ) {

@@ -35,15 +35,15 @@ public class NewsScroller : MonoBehaviour {
 	
 	void MoveTo(GameObject go, float xPos, string callback = "LabelIn")
 	{
-		Vector3	curPosition = go.transform.localPosition;
+		Vector3	targetPosition = go.transform.localPosition;
 		float	distance;
 		
-		curPosition.x = xPos;
-		distance = Mathf.Abs (curPosition.x - go.transform.localPosition.x);
+		targetPosition.x = xPos;
+		distance = Mathf.Abs (targetPosition.x - go.transform.localPosition.x);
 		// Constant speed: time is distance over speed, e.g. 300 units at 100 gives 3 seconds.
 		float	animTime = distance /animationSpeed;
 
-		TweenPosition	tween = TweenPosition.Begin (go, animTime, curPosition);
+		TweenPosition	tween = TweenPosition.Begin (go, animTime, targetPosition);
 		
 		tween.eventReceiver		= gameObject;
 		tween.callWhenFinished	= callback;

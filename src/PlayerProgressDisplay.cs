@@ -202,15 +202,15 @@ public class PlayerProgressDisplay : MonoBehaviour
     /// </summary>
     public void SetDisplay()
     {
-        MissionController.LevelInfo player = MissionController.Instance.PlayerLevel;
-        levelNumberLabel.text = player.LevelNumber.ToString("00");
+        MissionController.LevelInfo playerLevel = MissionController.Instance.PlayerLevel;
+        levelNumberLabel.text = playerLevel.LevelNumber.ToString("00");
 
-        if(null != player.LevelData)
+        if(null != playerLevel.LevelData)
         {
-            levelTitleLabel.text = player.LevelData.LevelName.ToUpper();
-            float xPos = levelNumberLabel.relativeSize.x * levelNumberLabel.transform.localScale.x;
+            levelTitleLabel.text = playerLevel.LevelData.LevelName.ToUpper();
+            float levelNumberWidth = levelNumberLabel.relativeSize.x * levelNumberLabel.transform.localScale.x;
             Vector3 curLocalPos = levelTitleLabel.transform.localPosition;
-            curLocalPos.x = levelNumberLabel.transform.localPosition.x + xPos + levelSpacing;
+            curLocalPos.x = levelNumberLabel.transform.localPosition.x + levelNumberWidth + levelSpacing;
             levelTitleLabel.transform.localPosition = curLocalPos;
 
             int i = 0;
@@ -225,11 +225,11 @@ public class PlayerProgressDisplay : MonoBehaviour
                 star.spriteName = starBaseName + "fade";
                 // At max level every star shows as active; otherwise earned stars are active,
                 // unearned ones up to StarsToLevel are inactive and the rest fade.
-                if(i < player.StarsEarnedInLevel || MissionController.Instance.PlayerLevel.LevelNumber >= MissionController.Instance.MaxPlayerLevel)
+                if(i < playerLevel.StarsEarnedInLevel || MissionController.Instance.PlayerLevel.LevelNumber >= MissionController.Instance.MaxPlayerLevel)
                 {
                     star.spriteName = starBaseName + "active";
                 }
-                else if(i < player.LevelData.StarsToLevel)
+                else if(i < playerLevel.LevelData.StarsToLevel)
                 {
                     star.spriteName = starBaseName + "inactive";
                 }

@@ -785,12 +785,12 @@ public class PlayerStats : BRATEVELBehaviour
         {
             CanPromptAtCurrentLossCount = false;
             
-            foreach(string zCount in upgradePopupLossCount)
+            foreach(string lossCountText in upgradePopupLossCount)
             {
                 int lossCount = 0;
                 // One unparsable entry stops the scan with no prompt, even if a later entry would
                 // match.
-                bool badATPCValue = !int.TryParse(zCount, out lossCount);
+                bool badATPCValue = !int.TryParse(lossCountText, out lossCount);
                 if(badATPCValue)
                 {
                     return false;
@@ -1048,8 +1048,8 @@ public class PlayerStats : BRATEVELBehaviour
         AndroidJNI.PushLocalFrame(32);
         try
         {
-            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.bratevel.ghostbusters.GCMIntentService");
-            string newToken = unityPlayer.CallStatic<string>("getRegId");
+            AndroidJavaClass gcmIntentService = new AndroidJavaClass("com.bratevel.ghostbusters.GCMIntentService");
+            string newToken = gcmIntentService.CallStatic<string>("getRegId");
             if (newToken != null)
             {
                 StartCoroutine(RegisterTokenWithPushServer(newToken));

@@ -176,7 +176,7 @@ public class PopupScript : MonoBehaviour {
 		mapCenterPosition.y			= -mapPlane.transform.localPosition.y;
 			
 		Quaternion	arrowRotation 	= arrow.transform.localRotation;
-		Vector3		arrowPosition 	= box.transform.localPosition;
+		Vector3		boxPosition 	= box.transform.localPosition;
 		Vector3		popupPosition	= markerPosition;
 		
 		popupPosition.z = transform.localPosition.z;
@@ -189,37 +189,37 @@ public class PopupScript : MonoBehaviour {
 			popupPosition.y	+= yOffsetWhenBeside;
 			if (distanceToCenter > 0) {
 				arrowRotation.eulerAngles = new Vector3(0, 0, 90);
-				arrowPosition.x = -horizontalBoxOffset;
+				boxPosition.x = -horizontalBoxOffset;
 				popupPosition.x -= besideMarkerOffset;
 			} else {
 				arrowRotation.eulerAngles = new Vector3(0, 0, 270);
-				arrowPosition.x = horizontalBoxOffset;
+				boxPosition.x = horizontalBoxOffset;
 				popupPosition.x += besideMarkerOffset;
 			}
 			
 			if (markerPosition.y > mapCenterPosition.y) {
-				arrowPosition.y = -sideArrowVerticalOffset;
+				boxPosition.y = -sideArrowVerticalOffset;
 			} else {
-				arrowPosition.y = sideArrowVerticalOffset;
+				boxPosition.y = sideArrowVerticalOffset;
 				popupPosition.y += nearBottomOffset;
 			}
 		} else {
 			// Moves the box toward screen centre so it stays visible while the arrow still points
 			// at the marker.
-			arrowPosition.x = mapCenterPosition.x - markerPosition.x;
+			boxPosition.x = mapCenterPosition.x - markerPosition.x;
 			if (markerPosition.y > mapCenterPosition.y) {
 				arrowRotation.eulerAngles = new Vector3(0, 0, 180);
 				popupPosition.y -= belowMarkerOffset;
-				arrowPosition.y = -verticalBoxOffset;
+				boxPosition.y = -verticalBoxOffset;
 			} else {
 				popupPosition.y = markerPosition.y + aboveMarkerOffset;
 				arrowRotation.eulerAngles = Vector3.zero;
-				arrowPosition.y = verticalBoxOffset;
+				boxPosition.y = verticalBoxOffset;
 			}
 		} 
 		
 		arrow.transform.localRotation = arrowRotation;
-		box.transform.localPosition = arrowPosition;
+		box.transform.localPosition = boxPosition;
 		transform.localPosition = popupPosition;
 		Grow();
 	}

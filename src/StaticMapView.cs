@@ -384,15 +384,14 @@ public class StaticMapView : MonoBehaviour {
     
     private void PlaceGameObjectFromGeoToMap(GameObject go, GeoLocation geo)
     {
-        // The offsets are in degrees; the names are swapped, so relativeLat holds the longitude
-        // difference.
-        float relativeLat = -mapCenterGeo.lon + geo.lon;
-        float relativeLon = -mapCenterGeo.lat + geo.lat;
+        // The offsets are in degrees.
+        float relativeLon = -mapCenterGeo.lon + geo.lon;
+        float relativeLat = -mapCenterGeo.lat + geo.lat;
         
         // The size is doubled per zoom step. At zoom 17 the factor is 2^15 = 32768; a 0.001°
         // offset gives 0.001/180 * 320 * 32768 ≈ 58 for a 640 wide rect.
-        float goScreenX = relativeLat / 180 * (mapRect.width / 2) * Mathf.Pow(2, Zoom - 2);
-        float goScreenY = relativeLon / 90 * (mapRect.height / 2) * Mathf.Pow(2, Zoom - 2);
+        float goScreenX = relativeLon / 180 * (mapRect.width / 2) * Mathf.Pow(2, Zoom - 2);
+        float goScreenY = relativeLat / 90 * (mapRect.height / 2) * Mathf.Pow(2, Zoom - 2);
         
         goScreenX += transform.position.x;
         goScreenY += transform.position.y;
@@ -417,9 +416,9 @@ public class StaticMapView : MonoBehaviour {
         
         // The x and y come from screen space while the width and height come from world bounds;
         // only the width and height are used in placement.
-        Vector3 screenBounds = camera2D.WorldToScreenPoint(renderer.bounds.center);
+        Vector3 screenCenter = camera2D.WorldToScreenPoint(renderer.bounds.center);
         Vector3 dimensions = renderer.bounds.size;
-        mapRect = new Rect(screenBounds.x - dimensions.x / 2, screenBounds.y - dimensions.y / 2, dimensions.x, dimensions.y);
+        mapRect = new Rect(screenCenter.x - dimensions.x / 2, screenCenter.y - dimensions.y / 2, dimensions.x, dimensions.y);
     }
 
     void SetUserLocation() {

@@ -113,10 +113,10 @@ public class StayPuftStats : MonoBehaviour
         {
             this.timeRemainingInCycle = (int)JSONObject.GetNumber(jStayPuftStats.GetField(TIME_LEFT_IN_CYCLE), this.cycleInSeconds);
 
-            string timeStampOnPause = JSONObject.GetString(jStayPuftStats.GetField(TIME_STAMP_ON_PAUSE));
-            if (!string.IsNullOrEmpty(timeStampOnPause))
+            string savedTimeStamp = JSONObject.GetString(jStayPuftStats.GetField(TIME_STAMP_ON_PAUSE));
+            if (!string.IsNullOrEmpty(savedTimeStamp))
             {
-                this.timeStampOnPause = DateTime.FromBinary(Int64.Parse(timeStampOnPause));
+                this.timeStampOnPause = DateTime.FromBinary(Int64.Parse(savedTimeStamp));
                 SubtractTimeStamp();
             }
         }

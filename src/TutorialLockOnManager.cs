@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class TutorialLockOnManager : LockOnManager 
 {
-	private float damagePerFrame = 70f;
+	private float damagePerSecond = 70f;
 	
 	/// <summary>
 	/// Registers its own three listeners and then initializes references. OnDestroy must detach the
@@ -31,7 +31,7 @@ public class TutorialLockOnManager : LockOnManager
 	{
 		// Scaled by frame time, so this is 70 per second. At 30 fps that is about 2.33 per frame,
 		// and 100 health lasts about 1.4 s of contact.
-		float damage = damagePerFrame * Time.deltaTime;
+		float damage = damagePerSecond * Time.deltaTime;
 		
 		DealGhostDamage(damage);
 	}

@@ -18,19 +18,19 @@ public class TwitterButton : MonoBehaviour
     //  NGUI button press
     private void OnClick()
     {
-        string BATTLE_CATEGORY_LOCATION_ID = battleResultData.GetValueWithKey(BattleResultData.BATTLE_CATEGORY_LOCATION_ID);
+        string locationID = battleResultData.GetValueWithKey(BattleResultData.BATTLE_CATEGORY_LOCATION_ID);
         string ghostName = battleResultData.GetValueWithKey(BattleResultData.GHOST_NAME);
         string displayName = GhostManager.Instance.GetDisplayNameForGhost(ghostName);
 
-        if ( string.IsNullOrEmpty(BATTLE_CATEGORY_LOCATION_ID) )
+        if ( string.IsNullOrEmpty(locationID) )
         {
-            BATTLE_CATEGORY_LOCATION_ID = foursquareDefaultID;
+            locationID = foursquareDefaultID;
         }
 
         // Only the exact string "true" counts as a win.
         bool win = battleResultData.GetValueWithKey(BattleResultData.BATTLE_OUTCOME) == "true" ? true : false;
 
-        SocialNetworkManager.Instance.PostFoursquareUpdate(BATTLE_CATEGORY_LOCATION_ID, PictureStorage.Instance.GetRandomPicturePath(), win, displayName);
+        SocialNetworkManager.Instance.PostFoursquareUpdate(locationID, PictureStorage.Instance.GetRandomPicturePath(), win, displayName);
         
         Debug.Log("TwitterButton OnClick Called");
     }

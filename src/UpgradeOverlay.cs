@@ -108,9 +108,9 @@ public class UpgradeOverlay : MonoBehaviour {
 		if(activePane != null) {
 		
 			// Disabled at once so it can't be clicked during the fade.
-			CallOnClick tween = activePane.GetComponentInChildren<CallOnClick>();
-			if(tween) {
-				tween.gameObject.GetComponent<BoxCollider>().enabled = false;
+			CallOnClick button = activePane.GetComponentInChildren<CallOnClick>();
+			if(button) {
+				button.gameObject.GetComponent<BoxCollider>().enabled = false;
 			}
 			
 			UIWidget[] objects = activePane.GetComponentsInChildren<UIWidget>();

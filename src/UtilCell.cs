@@ -42,13 +42,13 @@ public class UtilCell : MonoBehaviour {
 		
 		PurchasableManager.PowerUpPurchaseData purchaseData = PurchasableManager.Instance.GetPowerUpPurchase(Id);
 		
-		string name = purchaseData.powerUpName;
+		string powerUpName = purchaseData.powerUpName;
 		
 		titleLabel.text = purchaseData.displayName.ToUpper();
-		statsLabel.text = PlayerStats.Instance.PowerUps.GetPowerUpDescription(name);
-		flavorLabel.text = PlayerStats.Instance.PowerUps.GetPowerUpFlavorText(name);
+		statsLabel.text = PlayerStats.Instance.PowerUps.GetPowerUpDescription(powerUpName);
+		flavorLabel.text = PlayerStats.Instance.PowerUps.GetPowerUpFlavorText(powerUpName);
 		// "0" formats the quantity with no decimals.
-		numberLabel.text = PlayerStats.Instance.PowerUps.GetPowerUpQuantity(name).ToString("0");
+		numberLabel.text = PlayerStats.Instance.PowerUps.GetPowerUpQuantity(powerUpName).ToString("0");
 		
 		// Puts the count 10 units past the title's scaled width. A relativeSize.x of 5 at scale 20
 		// puts it 110 right of the title.
@@ -95,7 +95,7 @@ public class UtilCell : MonoBehaviour {
 		
 		GetComponentInChildren<CostLabel>().CostChanged(purchaseData.cost);
 		
-		GetComponentInChildren<PowerUpTracker>().UtilName = name;
+		GetComponentInChildren<PowerUpTracker>().UtilName = powerUpName;
 		
 	}
 }

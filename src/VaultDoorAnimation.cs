@@ -10,7 +10,7 @@ public class VaultDoorAnimation : MonoBehaviour
 
     [SerializeField]
     private Vector3 endPosition;
-    private float start;
+    private float elapsedTime;
     /// <summary>
     /// The lerp factor reaches 1 after 5 s, making the position exactly equal to endPosition so the
     /// equality check can pass.
@@ -44,9 +44,9 @@ public class VaultDoorAnimation : MonoBehaviour
     {
         if (animPlay)
         {
-            start += Time.deltaTime;
+            elapsedTime += Time.deltaTime;
 
-            sprite.transform.localPosition = Vector3.Lerp(sprite.transform.localPosition, endPosition, (start * speedFactor));
+            sprite.transform.localPosition = Vector3.Lerp(sprite.transform.localPosition, endPosition, (elapsedTime * speedFactor));
 
             if (sprite.transform.localPosition == endPosition)
             {
