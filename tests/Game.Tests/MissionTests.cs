@@ -66,7 +66,7 @@ public class MissionTests {
 			Assert.Contains("MissionPullDown/NewCallsGrip/Label: NEW CALLS\n", shows[1]);
 			// Swapped in, a call counts at once: the armor call is done by the upgrade, the hotels call counts the win at
 			// a hotel; the photo call swapped out no longer counts photos.
-			string venue = Regex.Match(output, "MarkerPopup/Box/Venue: (.*)").Groups[1].Value;
+			string venue = Regex.Match(output, "MarkerPopup/Box/Venue: (.+)").Groups[1].Value;
 			Assert.Contains(" Mission: 1013 complete", output);
 			Assert.Equal(1, (int)run.Saved("1013")["progress"]);
 			Assert.Equal(venue == "Bed & Breakfast" ? "{\"progress\":1,\"over\":false}" : null, run.Save("1010"));
