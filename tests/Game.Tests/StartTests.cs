@@ -53,7 +53,7 @@ public class StartTests {
 			string user = Regex.Match(first, "events for user (\\w+)").Groups[1].Value;
 			Assert.Matches("events for user " + user, second);
 			// The quit saved the time played in the wave since the pause.
-			float waveTime = (float)JSONObject.GetNumber(new JSONObject(run.Save(PlayerStats.PLAYER_SAVE_KEY))
+			float waveTime = JSONObject.GetNumber(new JSONObject(run.Save(PlayerStats.PLAYER_SAVE_KEY))
 				.GetField("GhostWaves").GetField("waves").list[0].GetField("timeSpent"));
 			Assert.InRange(waveTime, 5f, 60f);
 		}
