@@ -48,8 +48,8 @@ public class GhostStateInitialMotion : GhostState
         Vector3 ghostBoundaryArc = ChangeDestination();
 		elapsedTime += Time.deltaTime;
 		// The lerp factor grows with time, so the ghost closes on the moving target faster and
-		// faster. elapsedTime is zeroed again on each pass near the target without calibration, so the
-		// approach begins slowly again.
+		// faster. elapsedTime is zeroed again on each pass near the target without calibration, so
+		// the approach begins slowly again.
 		ghostAI.transform.localPosition =  Vector3.Lerp(ghostAI.transform.localPosition, ghostBoundaryArc, elapsedTime * speedFactor);
         
         // Compares world position against a point computed in local space.
